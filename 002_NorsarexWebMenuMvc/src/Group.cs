@@ -74,7 +74,7 @@ namespace Norsarex.WebMenu.Mvc
             UInt16 wLoVersion = 0;
             UInt16 wSerializedVersion = 0;
 
-            bool result = Serializer.ParseVersionHeader(
+            bool result = Util.ReadHeader(
                 stream,
                 ref dwVersion,
                 ref wHiVersion,
@@ -102,7 +102,7 @@ namespace Norsarex.WebMenu.Mvc
 
             // The identifier is the first field in every accepted format, ahead of any version
             // gate.
-            result = Serializer.ReadString(stream, ref identifier);
+            result = Util.ReadString(stream, ref identifier);
             if (!result)
             {
                 return false;
@@ -123,43 +123,43 @@ namespace Norsarex.WebMenu.Mvc
             }
             else
             {
-                result = Serializer.ReadString(stream, ref outerHighlightColor);
+                result = Util.ReadString(stream, ref outerHighlightColor);
                 if (!result)
                 {
                     return false;
                 }
 
-                result = Serializer.ReadString(stream, ref outerShadowColor);
+                result = Util.ReadString(stream, ref outerShadowColor);
                 if (!result)
                 {
                     return false;
                 }
 
-                result = Serializer.ReadString(stream, ref innerHighlightColor);
+                result = Util.ReadString(stream, ref innerHighlightColor);
                 if (!result)
                 {
                     return false;
                 }
 
-                result = Serializer.ReadString(stream, ref innerShadowColor);
+                result = Util.ReadString(stream, ref innerShadowColor);
                 if (!result)
                 {
                     return false;
                 }
 
-                result = Serializer.ReadString(stream, ref backgroundColor);
+                result = Util.ReadString(stream, ref backgroundColor);
                 if (!result)
                 {
                     return false;
                 }
 
-                result = Serializer.ReadString(stream, ref selectedColor);
+                result = Util.ReadString(stream, ref selectedColor);
                 if (!result)
                 {
                     return false;
                 }
 
-                result = Serializer.ReadString(stream, ref backgroundImage);
+                result = Util.ReadString(stream, ref backgroundImage);
                 if (!result)
                 {
                     return false;
@@ -175,13 +175,13 @@ namespace Norsarex.WebMenu.Mvc
             }
             else
             {
-                result = Serializer.ReadString(stream, ref caption);
+                result = Util.ReadString(stream, ref caption);
                 if (!result)
                 {
                     return false;
                 }
 
-                result = Serializer.ReadString(stream, ref downLevelURL);
+                result = Util.ReadString(stream, ref downLevelURL);
                 if (!result)
                 {
                     return false;
@@ -195,7 +195,7 @@ namespace Norsarex.WebMenu.Mvc
             }
             else
             {
-                result = Serializer.ReadBool(stream, ref showMenuBarItem);
+                result = Util.ReadBool16(stream, ref showMenuBarItem);
                 if (!result)
                 {
                     return false;
@@ -212,7 +212,7 @@ namespace Norsarex.WebMenu.Mvc
             {
                 string userDataString = null;
 
-                result = Serializer.ReadString(stream, ref userDataString);
+                result = Util.ReadString(stream, ref userDataString);
                 if (!result)
                 {
                     return false;
@@ -238,25 +238,25 @@ namespace Norsarex.WebMenu.Mvc
             }
             else
             {
-                result = Serializer.ReadString(stream, ref selectedHighlightColor);
+                result = Util.ReadString(stream, ref selectedHighlightColor);
                 if (!result)
                 {
                     return false;
                 }
 
-                result = Serializer.ReadString(stream, ref selectedShadowColor);
+                result = Util.ReadString(stream, ref selectedShadowColor);
                 if (!result)
                 {
                     return false;
                 }
 
-                result = Serializer.ReadString(stream, ref selectedBackgroundImage);
+                result = Util.ReadString(stream, ref selectedBackgroundImage);
                 if (!result)
                 {
                     return false;
                 }
 
-                result = Serializer.ReadString(stream, ref onMenuBarClick);
+                result = Util.ReadString(stream, ref onMenuBarClick);
                 if (!result)
                 {
                     return false;
@@ -277,37 +277,37 @@ namespace Norsarex.WebMenu.Mvc
             }
             else
             {
-                result = Serializer.ReadInt(stream, ref iconWidth);
+                result = Util.ReadInt32(stream, ref iconWidth);
                 if (!result)
                 {
                     return false;
                 }
 
-                result = Serializer.ReadInt(stream, ref iconHeight);
+                result = Util.ReadInt32(stream, ref iconHeight);
                 if (!result)
                 {
                     return false;
                 }
 
-                result = Serializer.ReadInt(stream, ref iconPaddingRight);
+                result = Util.ReadInt32(stream, ref iconPaddingRight);
                 if (!result)
                 {
                     return false;
                 }
 
-                result = Serializer.ReadString(stream, ref iconImage);
+                result = Util.ReadString(stream, ref iconImage);
                 if (!result)
                 {
                     return false;
                 }
 
-                result = Serializer.ReadString(stream, ref iconToolTip);
+                result = Util.ReadString(stream, ref iconToolTip);
                 if (!result)
                 {
                     return false;
                 }
 
-                result = Serializer.ReadBool(stream, ref clickOnMouseDown);
+                result = Util.ReadBool16(stream, ref clickOnMouseDown);
                 if (!result)
                 {
                     return false;
@@ -322,13 +322,13 @@ namespace Norsarex.WebMenu.Mvc
             }
             else
             {
-                result = Serializer.ReadString(stream, ref htmlAboveItems);
+                result = Util.ReadString(stream, ref htmlAboveItems);
                 if (!result)
                 {
                     return false;
                 }
 
-                result = Serializer.ReadString(stream, ref htmlBelowItems);
+                result = Util.ReadString(stream, ref htmlBelowItems);
                 if (!result)
                 {
                     return false;
@@ -344,13 +344,13 @@ namespace Norsarex.WebMenu.Mvc
             }
             else
             {
-                result = Serializer.ReadBool(stream, ref enabled);
+                result = Util.ReadBool16(stream, ref enabled);
                 if (!result)
                 {
                     return false;
                 }
 
-                result = Serializer.ReadString(stream, ref disabledIconImage);
+                result = Util.ReadString(stream, ref disabledIconImage);
                 if (!result)
                 {
                     return false;
@@ -366,7 +366,7 @@ namespace Norsarex.WebMenu.Mvc
             // The tag written here is one that Deserialize accepts. The order of the Emit calls
             // below must match the order of the reads in Deserialize, because the binary format
             // has no field names.
-            bool result = Serializer.EmitVersionHeader(stream,
+            bool result = Util.WriteHeader(stream,
                 315853899u,
                 7,
                 0);
@@ -375,67 +375,67 @@ namespace Norsarex.WebMenu.Mvc
                 return false;
             }
 
-            result = Serializer.EmitString(stream, identifier);
+            result = Util.WriteString(stream, identifier);
             if (!result)
             {
                 return false;
             }
 
-            result = Serializer.EmitString(stream, outerHighlightColor);
+            result = Util.WriteString(stream, outerHighlightColor);
             if (!result)
             {
                 return false;
             }
 
-            result = Serializer.EmitString(stream, outerShadowColor);
+            result = Util.WriteString(stream, outerShadowColor);
             if (!result)
             {
                 return false;
             }
 
-            result = Serializer.EmitString(stream, innerHighlightColor);
+            result = Util.WriteString(stream, innerHighlightColor);
             if (!result)
             {
                 return false;
             }
 
-            result = Serializer.EmitString(stream, innerShadowColor);
+            result = Util.WriteString(stream, innerShadowColor);
             if (!result)
             {
                 return false;
             }
 
-            result = Serializer.EmitString(stream, backgroundColor);
+            result = Util.WriteString(stream, backgroundColor);
             if (!result)
             {
                 return false;
             }
 
-            result = Serializer.EmitString(stream, selectedColor);
+            result = Util.WriteString(stream, selectedColor);
             if (!result)
             {
                 return false;
             }
 
-            result = Serializer.EmitString(stream, backgroundImage);
+            result = Util.WriteString(stream, backgroundImage);
             if (!result)
             {
                 return false;
             }
 
-            result = Serializer.EmitString(stream, caption);
+            result = Util.WriteString(stream, caption);
             if (!result)
             {
                 return false;
             }
 
-            result = Serializer.EmitString(stream, downLevelURL);
+            result = Util.WriteString(stream, downLevelURL);
             if (!result)
             {
                 return false;
             }
 
-            result = Serializer.EmitBool(stream, showMenuBarItem);
+            result = Util.WriteBool16(stream, showMenuBarItem);
             if (!result)
             {
                 return false;
@@ -451,91 +451,91 @@ namespace Norsarex.WebMenu.Mvc
             {
                 userDataString = (string)userData;
             }
-            result = Serializer.EmitString(stream, userDataString);
+            result = Util.WriteString(stream, userDataString);
             if (!result)
             {
                 return false;
             }
 
-            result = Serializer.EmitString(stream, selectedHighlightColor);
+            result = Util.WriteString(stream, selectedHighlightColor);
             if (!result)
             {
                 return false;
             }
 
-            result = Serializer.EmitString(stream, selectedShadowColor);
+            result = Util.WriteString(stream, selectedShadowColor);
             if (!result)
             {
                 return false;
             }
 
-            result = Serializer.EmitString(stream, selectedBackgroundImage);
+            result = Util.WriteString(stream, selectedBackgroundImage);
             if (!result)
             {
                 return false;
             }
 
-            result = Serializer.EmitString(stream, onMenuBarClick);
+            result = Util.WriteString(stream, onMenuBarClick);
             if (!result)
             {
                 return false;
             }
 
-            result = Serializer.EmitInt(stream, iconWidth);
+            result = Util.WriteInt32(stream, iconWidth);
             if (!result)
             {
                 return false;
             }
 
-            result = Serializer.EmitInt(stream, iconHeight);
+            result = Util.WriteInt32(stream, iconHeight);
             if (!result)
             {
                 return false;
             }
 
-            result = Serializer.EmitInt(stream, iconPaddingRight);
+            result = Util.WriteInt32(stream, iconPaddingRight);
             if (!result)
             {
                 return false;
             }
 
-            result = Serializer.EmitString(stream, iconImage);
+            result = Util.WriteString(stream, iconImage);
             if (!result)
             {
                 return false;
             }
 
-            result = Serializer.EmitString(stream, iconToolTip);
+            result = Util.WriteString(stream, iconToolTip);
             if (!result)
             {
                 return false;
             }
 
-            result = Serializer.EmitBool(stream, clickOnMouseDown);
+            result = Util.WriteBool16(stream, clickOnMouseDown);
             if (!result)
             {
                 return false;
             }
 
-            result = Serializer.EmitString(stream, htmlAboveItems);
+            result = Util.WriteString(stream, htmlAboveItems);
             if (!result)
             {
                 return false;
             }
 
-            result = Serializer.EmitString(stream, htmlBelowItems);
+            result = Util.WriteString(stream, htmlBelowItems);
             if (!result)
             {
                 return false;
             }
 
-            result = Serializer.EmitBool(stream, enabled);
+            result = Util.WriteBool16(stream, enabled);
             if (!result)
             {
                 return false;
             }
 
-            result = Serializer.EmitString(stream, disabledIconImage);
+            result = Util.WriteString(stream, disabledIconImage);
             if (!result)
             {
                 return false;
@@ -689,13 +689,13 @@ namespace Norsarex.WebMenu.Mvc
         internal bool Serialize(XmlTextWriter writer, string location)
         {
             bool result;
-            result = Serializer.EmitAttributeIfNotDefault(writer, this.backgroundColor, "BackgroundColor", "Inherited");
+            result = Util.WriteStringAttribute(writer, this.backgroundColor, "BackgroundColor", "Inherited");
             if (!result)
             {
                 return false;
             }
 
-            result = Serializer.EmitAttributeIfNotDefault(writer, this.backgroundImage, "BackgroundImage", "Inherited");
+            result = Util.WriteStringAttribute(writer, this.backgroundImage, "BackgroundImage", "Inherited");
             if (!result)
             {
                 return false;
@@ -703,149 +703,149 @@ namespace Norsarex.WebMenu.Mvc
 
             // Text settings use "" as their default here, while colour and image settings use
             // "Inherited", which matches the constructor.
-            result = Serializer.EmitAttributeIfNotDefault(writer, this.caption, "Caption", "");
+            result = Util.WriteStringAttribute(writer, this.caption, "Caption", "");
             if (!result)
             {
                 return false;
             }
 
-            result = Serializer.EmitAttributeIfNotDefault(writer, this.clickOnMouseDown, "ClickOnMouseDown", true);
+            result = Util.WriteBoolAttribute(writer, this.clickOnMouseDown, "ClickOnMouseDown", true);
             if (!result)
             {
                 return false;
             }
 
-            result = Serializer.EmitAttributeIfNotDefault(writer, this.disabledIconImage, "DisabledIconImage", "");
+            result = Util.WriteStringAttribute(writer, this.disabledIconImage, "DisabledIconImage", "");
             if (!result)
             {
                 return false;
             }
 
-            result = Serializer.EmitAttributeIfNotDefault(writer, this.downLevelURL, "DownLevelURL", "");
+            result = Util.WriteStringAttribute(writer, this.downLevelURL, "DownLevelURL", "");
             if (!result)
             {
                 return false;
             }
 
-            result = Serializer.EmitAttributeIfNotDefault(writer, this.enabled, "Enabled", true);
+            result = Util.WriteBoolAttribute(writer, this.enabled, "Enabled", true);
             if (!result)
             {
                 return false;
             }
 
-            result = Serializer.EmitAttributeIfNotDefault(writer, this.htmlAboveItems, "HtmlAboveItems", "");
+            result = Util.WriteStringAttribute(writer, this.htmlAboveItems, "HtmlAboveItems", "");
             if (!result)
             {
                 return false;
             }
 
-            result = Serializer.EmitAttributeIfNotDefault(writer, this.htmlBelowItems, "HtmlBelowItems", "");
+            result = Util.WriteStringAttribute(writer, this.htmlBelowItems, "HtmlBelowItems", "");
             if (!result)
             {
                 return false;
             }
 
-            result = Serializer.EmitAttributeIfNotDefault(writer, this.iconHeight, "IconHeight", 0);
+            result = Util.WriteInt32Attribute(writer, this.iconHeight, "IconHeight", 0);
             if (!result)
             {
                 return false;
             }
 
-            result = Serializer.EmitAttributeIfNotDefault(writer, this.iconImage, "IconImage", "");
+            result = Util.WriteStringAttribute(writer, this.iconImage, "IconImage", "");
             if (!result)
             {
                 return false;
             }
 
-            result = Serializer.EmitAttributeIfNotDefault(writer, this.iconPaddingRight, "IconPaddingRight", 0);
+            result = Util.WriteInt32Attribute(writer, this.iconPaddingRight, "IconPaddingRight", 0);
             if (!result)
             {
                 return false;
             }
 
-            result = Serializer.EmitAttributeIfNotDefault(writer, this.iconToolTip, "IconToolTip", "");
+            result = Util.WriteStringAttribute(writer, this.iconToolTip, "IconToolTip", "");
             if (!result)
             {
                 return false;
             }
 
-            result = Serializer.EmitAttributeIfNotDefault(writer, this.iconWidth, "IconWidth", 0);
+            result = Util.WriteInt32Attribute(writer, this.iconWidth, "IconWidth", 0);
             if (!result)
             {
                 return false;
             }
 
-            result = Serializer.EmitAttributeIfNotDefault(writer, this.identifier, "ID", "");
+            result = Util.WriteStringAttribute(writer, this.identifier, "ID", "");
             if (!result)
             {
                 return false;
             }
 
-            result = Serializer.EmitAttributeIfNotDefault(writer, this.innerHighlightColor, "InnerHighlightColor", "Inherited");
+            result = Util.WriteStringAttribute(writer, this.innerHighlightColor, "InnerHighlightColor", "Inherited");
             if (!result)
             {
                 return false;
             }
 
-            result = Serializer.EmitAttributeIfNotDefault(writer, this.innerShadowColor, "InnerShadowColor", "Inherited");
+            result = Util.WriteStringAttribute(writer, this.innerShadowColor, "InnerShadowColor", "Inherited");
             if (!result)
             {
                 return false;
             }
 
-            result = Serializer.EmitAttributeIfNotDefault(writer, this.onMenuBarClick, "OnMenuBarClick", "");
+            result = Util.WriteStringAttribute(writer, this.onMenuBarClick, "OnMenuBarClick", "");
             if (!result)
             {
                 return false;
             }
 
-            result = Serializer.EmitAttributeIfNotDefault(writer, this.outerHighlightColor, "OuterHighlightColor", "Inherited");
+            result = Util.WriteStringAttribute(writer, this.outerHighlightColor, "OuterHighlightColor", "Inherited");
             if (!result)
             {
                 return false;
             }
 
-            result = Serializer.EmitAttributeIfNotDefault(writer, this.outerShadowColor, "OuterShadowColor", "Inherited");
+            result = Util.WriteStringAttribute(writer, this.outerShadowColor, "OuterShadowColor", "Inherited");
             if (!result)
             {
                 return false;
             }
 
             // runat="server" is added only when the location is not an aspx location.
-            if (!Serializer.IsAspxLocation(location))
+            if (!Util.IsNullOrEmpty(location))
             {
-                result = Serializer.EmitAttributeIfNotDefault(writer, "server", "runat", "");
+                result = Util.WriteStringAttribute(writer, "server", "runat", "");
                 if (!result)
                 {
                     return false;
                 }
             }
 
-            result = Serializer.EmitAttributeIfNotDefault(writer, this.selectedBackgroundImage, "SelectedBackgroundImage", "Inherited");
+            result = Util.WriteStringAttribute(writer, this.selectedBackgroundImage, "SelectedBackgroundImage", "Inherited");
             if (!result)
             {
                 return false;
             }
 
-            result = Serializer.EmitAttributeIfNotDefault(writer, this.selectedColor, "SelectedColor", "Inherited");
+            result = Util.WriteStringAttribute(writer, this.selectedColor, "SelectedColor", "Inherited");
             if (!result)
             {
                 return false;
             }
 
-            result = Serializer.EmitAttributeIfNotDefault(writer, this.selectedHighlightColor, "SelectedHighlightColor", "Inherited");
+            result = Util.WriteStringAttribute(writer, this.selectedHighlightColor, "SelectedHighlightColor", "Inherited");
             if (!result)
             {
                 return false;
             }
 
-            result = Serializer.EmitAttributeIfNotDefault(writer, this.selectedShadowColor, "SelectedShadowColor", "Inherited");
+            result = Util.WriteStringAttribute(writer, this.selectedShadowColor, "SelectedShadowColor", "Inherited");
             if (!result)
             {
                 return false;
             }
 
-            result = Serializer.EmitAttributeIfNotDefault(writer, this.showMenuBarItem, "ShowMenuBarItem", true);
+            result = Util.WriteBoolAttribute(writer, this.showMenuBarItem, "ShowMenuBarItem", true);
             if (!result)
             {
                 return false;
@@ -854,7 +854,7 @@ namespace Norsarex.WebMenu.Mvc
             // Non-string or empty user data produces no attribute at all.
             if (userData is string && ((string)userData).Length > 0)
             {
-                result = Serializer.EmitAttributeIfNotDefault(writer, (string)userData, "UserDataString", "");
+                result = Util.WriteStringAttribute(writer, (string)userData, "UserDataString", "");
                 if (!result)
                 {
                     return false;
@@ -914,7 +914,7 @@ namespace Norsarex.WebMenu.Mvc
         {
             set
             {
-                string str = Serializer.Unencode(value);
+                string str = Util.NormalizeBlank(value);
                 if (str == null || str.Length == 0)
                 {
                     this.userData = null;
@@ -957,7 +957,7 @@ namespace Norsarex.WebMenu.Mvc
                 }
                 // The identifier is stored decoded. The markup writer emits the stored field, so a
                 // value set here is written back in its decoded form.
-                this.identifier = Serializer.Unencode(value);
+                this.identifier = Util.NormalizeBlank(value);
             }
         }
 
@@ -973,9 +973,9 @@ namespace Norsarex.WebMenu.Mvc
             }
             set
             {
-                // Every string setter stores the decoded value from Serializer.Unencode. Values
+                // Every string setter stores the decoded value from Util.NormalizeBlank. Values
                 // read from a binary stream bypass the setters and are stored as read.
-                this.outerHighlightColor = Serializer.Unencode(value);
+                this.outerHighlightColor = Util.NormalizeBlank(value);
             }
         }
 
@@ -991,7 +991,7 @@ namespace Norsarex.WebMenu.Mvc
             }
             set
             {
-                this.outerShadowColor = Serializer.Unencode(value);
+                this.outerShadowColor = Util.NormalizeBlank(value);
             }
         }
 
@@ -1007,7 +1007,7 @@ namespace Norsarex.WebMenu.Mvc
             }
             set
             {
-                this.innerHighlightColor = Serializer.Unencode(value);
+                this.innerHighlightColor = Util.NormalizeBlank(value);
             }
         }
 
@@ -1023,7 +1023,7 @@ namespace Norsarex.WebMenu.Mvc
             }
             set
             {
-                this.innerShadowColor = Serializer.Unencode(value);
+                this.innerShadowColor = Util.NormalizeBlank(value);
             }
         }
 
@@ -1039,7 +1039,7 @@ namespace Norsarex.WebMenu.Mvc
             }
             set
             {
-                this.backgroundColor = Serializer.Unencode(value);
+                this.backgroundColor = Util.NormalizeBlank(value);
             }
         }
 
@@ -1055,7 +1055,7 @@ namespace Norsarex.WebMenu.Mvc
             }
             set
             {
-                this.selectedColor = Serializer.Unencode(value);
+                this.selectedColor = Util.NormalizeBlank(value);
             }
         }
 
@@ -1071,7 +1071,7 @@ namespace Norsarex.WebMenu.Mvc
             }
             set
             {
-                this.backgroundImage = Serializer.Unencode(value);
+                this.backgroundImage = Util.NormalizeBlank(value);
             }
         }
 
@@ -1087,7 +1087,7 @@ namespace Norsarex.WebMenu.Mvc
             }
             set
             {
-                this.caption = Serializer.Unencode(value);
+                this.caption = Util.NormalizeBlank(value);
             }
         }
 
@@ -1103,7 +1103,7 @@ namespace Norsarex.WebMenu.Mvc
             }
             set
             {
-                this.downLevelURL = Serializer.Unencode(value);
+                this.downLevelURL = Util.NormalizeBlank(value);
             }
         }
 
@@ -1135,7 +1135,7 @@ namespace Norsarex.WebMenu.Mvc
             }
             set
             {
-                this.selectedHighlightColor = Serializer.Unencode(value);
+                this.selectedHighlightColor = Util.NormalizeBlank(value);
             }
         }
 
@@ -1151,7 +1151,7 @@ namespace Norsarex.WebMenu.Mvc
             }
             set
             {
-                this.selectedShadowColor = Serializer.Unencode(value);
+                this.selectedShadowColor = Util.NormalizeBlank(value);
             }
         }
 
@@ -1167,7 +1167,7 @@ namespace Norsarex.WebMenu.Mvc
             }
             set
             {
-                this.selectedBackgroundImage = Serializer.Unencode(value);
+                this.selectedBackgroundImage = Util.NormalizeBlank(value);
             }
         }
 
@@ -1183,7 +1183,7 @@ namespace Norsarex.WebMenu.Mvc
             }
             set
             {
-                this.onMenuBarClick = Serializer.Unencode(value);
+                this.onMenuBarClick = Util.NormalizeBlank(value);
             }
         }
 
@@ -1247,7 +1247,7 @@ namespace Norsarex.WebMenu.Mvc
             }
             set
             {
-                this.iconImage = Serializer.Unencode(value);
+                this.iconImage = Util.NormalizeBlank(value);
             }
         }
 
@@ -1263,7 +1263,7 @@ namespace Norsarex.WebMenu.Mvc
             }
             set
             {
-                this.iconToolTip = Serializer.Unencode(value);
+                this.iconToolTip = Util.NormalizeBlank(value);
             }
         }
 
@@ -1295,7 +1295,7 @@ namespace Norsarex.WebMenu.Mvc
             }
             set
             {
-                this.htmlAboveItems = Serializer.Unencode(value);
+                this.htmlAboveItems = Util.NormalizeBlank(value);
             }
         }
 
@@ -1311,7 +1311,7 @@ namespace Norsarex.WebMenu.Mvc
             }
             set
             {
-                this.htmlBelowItems = Serializer.Unencode(value);
+                this.htmlBelowItems = Util.NormalizeBlank(value);
             }
         }
 
@@ -1343,7 +1343,7 @@ namespace Norsarex.WebMenu.Mvc
             }
             set
             {
-                this.disabledIconImage = Serializer.Unencode(value);
+                this.disabledIconImage = Util.NormalizeBlank(value);
             }
         }
 
@@ -1358,7 +1358,7 @@ namespace Norsarex.WebMenu.Mvc
             }
             set
             {
-                this.name = Serializer.Unencode(value);
+                this.name = Util.NormalizeBlank(value);
             }
         }
 

@@ -37,7 +37,7 @@ namespace Norsarex.WebMenu.Mvc
             UInt16 build = 0;
             // The header is read before anything else. Its build number decides further down which
             // trailing field blocks are present in the stream.
-            bool result = Ox2C5.Ox2EB(stream, ref signature, ref majorVersion, ref minorVersion, ref build);
+            bool result = Util.ReadHeader(stream, ref signature, ref majorVersion, ref minorVersion, ref build);
             
             // A header that cannot be read aborts the whole read. The same happens for every later
             // field, so a failed read can leave the item partly filled.
@@ -56,7 +56,7 @@ namespace Norsarex.WebMenu.Mvc
             }
             int styleValue = 0;
 
-            result = Ox2C5.OxDC3(stream, ref styleValue);
+            result = Util.ReadInt32(stream, ref styleValue);
             
             if(!result)return(false);
             
@@ -64,30 +64,30 @@ namespace Norsarex.WebMenu.Mvc
             // than 0 and 1.
             this.style = (StyleConstants)styleValue;
             
-            result = Ox2C5.OxDC3(stream, ref this.dividerHeight);
+            result = Util.ReadInt32(stream, ref this.dividerHeight);
             
             if(!result)return(false);
             
-            result = Ox2C5.Ox608(stream, ref this.dividerColor);
+            result = Util.ReadString(stream, ref this.dividerColor);
             
             if(!result)return(false);
             
-            result = Ox2C5.Ox608(stream, ref this.caption);
+            result = Util.ReadString(stream, ref this.caption);
             
             if(!result)return(false);
             
-            result = Ox2C5.Ox608(stream, ref this.url);
+            result = Util.ReadString(stream, ref this.url);
             
             if(!result)return(false);
             
-            result = Ox2C5.Ox608(stream, ref this.onClick);
+            result = Util.ReadString(stream, ref this.onClick);
             
             if(!result)return(false);
             
             
             bool hasGroup = false;
 
-            result = Ox2C5.Ox72E(stream, ref hasGroup);
+            result = Util.ReadBool32(stream, ref hasGroup);
             
             if(!result)return(false);
             
@@ -106,7 +106,7 @@ namespace Norsarex.WebMenu.Mvc
                 
                 // The group's own data comes before the item count. This order must match
                 // WriteBinary: group data, then count, then each item.
-                result = newGroup.Ox632(stream);
+                result = newGroup.Deserialize(stream);
                 
                 if(!result)return(false);
                 
@@ -115,7 +115,7 @@ namespace Norsarex.WebMenu.Mvc
 
                 // A count of zero or less reads no child items. Each child then reads its own
                 // header, so children are versioned one by one.
-                result = Ox2C5.OxDC3(stream, ref count);
+                result = Util.ReadInt32(stream, ref count);
                 
                 if(!result)return(false);
                 
@@ -154,67 +154,67 @@ namespace Norsarex.WebMenu.Mvc
             }
             else
             {
-                result = Ox2C5.Ox9C7(stream, ref this.enabled);
+                result = Util.ReadBool16(stream, ref this.enabled);
 
                 if(!result)return(false);
                 
-                result = Ox2C5.OxDC3(stream, ref this.iconWidth);
+                result = Util.ReadInt32(stream, ref this.iconWidth);
                 
                 if(!result)return(false);
                 
-                result = Ox2C5.OxDC3(stream, ref this.iconHeight);
+                result = Util.ReadInt32(stream, ref this.iconHeight);
                 
                 if(!result)return(false);
                 
-                result = Ox2C5.OxDC3(stream, ref this.iconPaddingRight);
+                result = Util.ReadInt32(stream, ref this.iconPaddingRight);
                 
                 if(!result)return(false);
                 
-                result = Ox2C5.Ox608(stream, ref this.iconImage);
+                result = Util.ReadString(stream, ref this.iconImage);
                 
                 if(!result)return(false);
                 
-                result = Ox2C5.Ox608(stream, ref this.selectedIconImage);
+                result = Util.ReadString(stream, ref this.selectedIconImage);
                 
                 if(!result)return(false);
                 
-                result = Ox2C5.Ox608(stream, ref this.backgroundColor);
+                result = Util.ReadString(stream, ref this.backgroundColor);
                 
                 if(!result)return(false);
                 
-                result = Ox2C5.Ox608(stream, ref this.selectedColor);
+                result = Util.ReadString(stream, ref this.selectedColor);
                 
                 if(!result)return(false);
                 
-                result = Ox2C5.Ox608(stream, ref this.backgroundImage);
+                result = Util.ReadString(stream, ref this.backgroundImage);
                 
                 if(!result)return(false);
                 
-                result = Ox2C5.Ox608(stream, ref this.cssClass);
+                result = Util.ReadString(stream, ref this.cssClass);
                 
                 if(!result)return(false);
                 
-                result = Ox2C5.Ox608(stream, ref this.dividerImage);
+                result = Util.ReadString(stream, ref this.dividerImage);
                 
                 if(!result)return(false);
                 
-                result = Ox2C5.Ox608(stream, ref this.dividerImageAlignment);
+                result = Util.ReadString(stream, ref this.dividerImageAlignment);
                 
                 if(!result)return(false);
                 
-                result = Ox2C5.Ox608(stream, ref this.dividerBackgroundImage);
+                result = Util.ReadString(stream, ref this.dividerBackgroundImage);
                 
                 if(!result)return(false);
                 
-                result = Ox2C5.Ox608(stream, ref this.statusBar);
+                result = Util.ReadString(stream, ref this.statusBar);
                 
                 if(!result)return(false);
                 
-                result = Ox2C5.Ox608(stream, ref this.onMouseOver);
+                result = Util.ReadString(stream, ref this.onMouseOver);
                 
                 if(!result)return(false);
                 
-                result = Ox2C5.Ox608(stream, ref this.onMouseOut);
+                result = Util.ReadString(stream, ref this.onMouseOut);
                 
                 if(!result)return(false);
              }
@@ -226,7 +226,7 @@ namespace Norsarex.WebMenu.Mvc
             }
             else
             {
-                result = Ox2C5.Ox608(stream, ref this.disabledIconImage);
+                result = Util.ReadString(stream, ref this.disabledIconImage);
             
                 if(!result)return(false);
             }
@@ -239,13 +239,13 @@ namespace Norsarex.WebMenu.Mvc
             }
             else
             {
-                result = Ox2C5.Ox608(stream, ref this.identifier);
+                result = Util.ReadString(stream, ref this.identifier);
                 
                 if(!result)return(false);
                 
                 string userDataText = null;
                 
-                result = Ox2C5.Ox608(stream, ref userDataText);
+                result = Util.ReadString(stream, ref userDataText);
                 
                 if(!result)return(false);
 
@@ -270,11 +270,11 @@ namespace Norsarex.WebMenu.Mvc
             }
             else
             {
-                result = Ox2C5.Ox608(stream, ref this.selectedHighlightColor);
+                result = Util.ReadString(stream, ref this.selectedHighlightColor);
                 if(!result)return(false);
-                result = Ox2C5.Ox608(stream, ref this.selectedShadowColor);
+                result = Util.ReadString(stream, ref this.selectedShadowColor);
                 if(!result)return(false);
-                result = Ox2C5.Ox608(stream, ref this.selectedBackgroundImage);
+                result = Util.ReadString(stream, ref this.selectedBackgroundImage);
 
                 if(!result)return(false);
             }
@@ -287,32 +287,32 @@ namespace Norsarex.WebMenu.Mvc
             // Every field below is written unconditionally. The header written here must therefore
             // name a layout that ReadBinary reads in full; otherwise the trailing fields would be
             // left unread and the next sibling item would start reading in the wrong place.
-            bool result = Ox2C5.Ox143(stream, 315853897u, 7, 0);
+            bool result = Util.WriteHeader(stream, 315853897u, 7, 0);
 
             if(!result)return(false);
             
             // The fields carry no tags. Their order must match ReadBinary exactly, including the
             // submenu block written between onClick and enabled.
-            result = Ox2C5.Ox0F8(stream, (int)style);
+            result = Util.WriteInt32(stream, (int)style);
             if(!result)return(false);
             
-            result = Ox2C5.Ox0F8(stream, this.dividerHeight);
-
-            if(!result)return(false);
-            
-            result = Ox2C5.Ox748(stream, this.dividerColor);
+            result = Util.WriteInt32(stream, this.dividerHeight);
 
             if(!result)return(false);
             
-            result = Ox2C5.Ox748(stream, this.caption);
-
-            if(!result)return(false);
-
-            result = Ox2C5.Ox748(stream, this.url);
+            result = Util.WriteString(stream, this.dividerColor);
 
             if(!result)return(false);
             
-            result = Ox2C5.Ox748(stream, this.onClick);
+            result = Util.WriteString(stream, this.caption);
+
+            if(!result)return(false);
+
+            result = Util.WriteString(stream, this.url);
+
+            if(!result)return(false);
+            
+            result = Util.WriteString(stream, this.onClick);
 
             if(!result)return(false);
             
@@ -322,20 +322,20 @@ namespace Norsarex.WebMenu.Mvc
              {
                 hasGroup = true;
              }
-            result = Ox2C5.Ox795(stream, hasGroup);
+            result = Util.WriteBool32(stream, hasGroup);
 
             if(!result)return(false);
             
             if (hasGroup)
             {
-                result = this.group.OxF22(stream);
+                result = this.group.Serialize(stream);
                 if(!result)return(false);
                 
                 Items items = this.group.Items;
                 
                 int count = items.Count;
                 
-                result = Ox2C5.Ox0F8(stream, count);
+                result = Util.WriteInt32(stream, count);
 
                 if(!result)return(false);
 
@@ -348,58 +348,58 @@ namespace Norsarex.WebMenu.Mvc
                 }
             }
             
-            result = Ox2C5.OxB1E(stream, this.enabled);
+            result = Util.WriteBool16(stream, this.enabled);
             if(!result)return(false);
             
-            result = Ox2C5.Ox0F8(stream, this.iconWidth);
+            result = Util.WriteInt32(stream, this.iconWidth);
             if(!result)return(false);
             
-            result = Ox2C5.Ox0F8(stream, this.iconHeight);
+            result = Util.WriteInt32(stream, this.iconHeight);
             if(!result)return(false);
             
-            result = Ox2C5.Ox0F8(stream, this.iconPaddingRight);
+            result = Util.WriteInt32(stream, this.iconPaddingRight);
             if(!result)return(false);
             
-            result = Ox2C5.Ox748(stream, this.iconImage);
+            result = Util.WriteString(stream, this.iconImage);
             if(!result)return(false);
             
-            result = Ox2C5.Ox748(stream, this.selectedIconImage);
+            result = Util.WriteString(stream, this.selectedIconImage);
             if(!result)return(false);
             
-            result = Ox2C5.Ox748(stream, this.backgroundColor);
+            result = Util.WriteString(stream, this.backgroundColor);
             if(!result)return(false);
             
-            result = Ox2C5.Ox748(stream, this.selectedColor);
+            result = Util.WriteString(stream, this.selectedColor);
             if(!result)return(false);
             
-            result = Ox2C5.Ox748(stream, this.backgroundImage);
+            result = Util.WriteString(stream, this.backgroundImage);
             if(!result)return(false);
             
-            result = Ox2C5.Ox748(stream, this.cssClass);
+            result = Util.WriteString(stream, this.cssClass);
             if(!result)return(false);
             
-            result = Ox2C5.Ox748(stream, this.dividerImage);
+            result = Util.WriteString(stream, this.dividerImage);
             if(!result)return(false);
             
-            result = Ox2C5.Ox748(stream, this.dividerImageAlignment);
+            result = Util.WriteString(stream, this.dividerImageAlignment);
             if(!result)return(false);
             
-            result = Ox2C5.Ox748(stream, this.dividerBackgroundImage);
+            result = Util.WriteString(stream, this.dividerBackgroundImage);
             if(!result)return(false);
             
-            result = Ox2C5.Ox748(stream, this.statusBar);
+            result = Util.WriteString(stream, this.statusBar);
             if(!result)return(false);
             
-            result = Ox2C5.Ox748(stream, this.onMouseOver);
+            result = Util.WriteString(stream, this.onMouseOver);
             if(!result)return(false);
             
-            result = Ox2C5.Ox748(stream, this.onMouseOut);
+            result = Util.WriteString(stream, this.onMouseOut);
             if(!result)return(false);
             
-            result = Ox2C5.Ox748(stream, this.disabledIconImage);
+            result = Util.WriteString(stream, this.disabledIconImage);
             if(!result)return(false);
             
-            result = Ox2C5.Ox748(stream, this.identifier);
+            result = Util.WriteString(stream, this.identifier);
             if(!result)return(false);
 
             string userDataText = null;
@@ -415,15 +415,15 @@ namespace Norsarex.WebMenu.Mvc
                 }
             }
 
-            result = Ox2C5.Ox748(stream, userDataText);
+            result = Util.WriteString(stream, userDataText);
             if(!result)return(false);
             
             // 3.1 Sequence
-            result = Ox2C5.Ox748(stream, this.selectedHighlightColor);
+            result = Util.WriteString(stream, this.selectedHighlightColor);
             if(!result)return(false);
-            result = Ox2C5.Ox748(stream, this.selectedShadowColor);
+            result = Util.WriteString(stream, this.selectedShadowColor);
             if(!result)return(false);
-            result = Ox2C5.Ox748(stream, this.selectedBackgroundImage);
+            result = Util.WriteString(stream, this.selectedBackgroundImage);
             if(!result)return(false);
 
             return(true);
@@ -643,7 +643,7 @@ namespace Norsarex.WebMenu.Mvc
                     }
                 }
 
-                if(Ox2C5.Ox6ED(reader, "Group"))
+                if(Util.IsEndElement(reader, "Group"))
                 {
                     break;
                 }
@@ -672,7 +672,7 @@ namespace Norsarex.WebMenu.Mvc
                     {
                         try
                         {
-                            newGroup.OxE67(reader.Name, reader.Value);
+                            newGroup.Deactivate(reader.Name, reader.Value);
                         }
                         catch(Exception)
                         {
@@ -686,7 +686,7 @@ namespace Norsarex.WebMenu.Mvc
                     }
                 }
 
-                if(Ox2C5.Ox6ED(reader, "Item"))
+                if(Util.IsEndElement(reader, "Item"))
                 {
                     break;
                 }
@@ -702,92 +702,92 @@ namespace Norsarex.WebMenu.Mvc
         {
             // The last argument matches the constructor default for each property. Keep the two in
             // step when a default changes.
-            bool result = Ox2C5.Ox44A(writer, backgroundColor, "BackgroundColor", "Inherited");
+            bool result = Util.WriteStringAttribute(writer, backgroundColor, "BackgroundColor", "Inherited");
             if(!result)return(false);
             
-            result = Ox2C5.Ox44A(writer, backgroundImage, "BackgroundImage", "Inherited");
+            result = Util.WriteStringAttribute(writer, backgroundImage, "BackgroundImage", "Inherited");
             if(!result)return(false);
             
-            result = Ox2C5.Ox44A(writer, caption, "Caption", "");
+            result = Util.WriteStringAttribute(writer, caption, "Caption", "");
             if(!result)return(false);
             
-            result = Ox2C5.Ox44A(writer, cssClass, "CssClass", "");
+            result = Util.WriteStringAttribute(writer, cssClass, "CssClass", "");
             if(!result)return(false);
             
-            result = Ox2C5.Ox44A(writer, disabledIconImage, "DisabledIconImage", "");
+            result = Util.WriteStringAttribute(writer, disabledIconImage, "DisabledIconImage", "");
             if(!result)return(false);
             
-            result = Ox2C5.Ox44A(writer, dividerBackgroundImage, "DividerBackgroundImage", "");
+            result = Util.WriteStringAttribute(writer, dividerBackgroundImage, "DividerBackgroundImage", "");
             if(!result)return(false);
             
-            result = Ox2C5.Ox44A(writer, dividerColor, "DividerColor", "#000000");
+            result = Util.WriteStringAttribute(writer, dividerColor, "DividerColor", "#000000");
             if(!result)return(false);
             
-            result = Ox2C5.Ox124(writer, dividerHeight, "DividerHeight", 1);
+            result = Util.WriteInt32Attribute(writer, dividerHeight, "DividerHeight", 1);
             if(!result)return(false);
             
-            result = Ox2C5.Ox44A(writer, dividerImage, "DividerImage", "");
+            result = Util.WriteStringAttribute(writer, dividerImage, "DividerImage", "");
             if(!result)return(false);
             
-            result = Ox2C5.Ox44A(writer, dividerImageAlignment, "DividerImageAlignment", "Left");
+            result = Util.WriteStringAttribute(writer, dividerImageAlignment, "DividerImageAlignment", "Left");
             if(!result)return(false);
             
-            result = Ox2C5.OxD40(writer, enabled, "Enabled", true);
+            result = Util.WriteBoolAttribute(writer, enabled, "Enabled", true);
             if(!result)return(false);
             
-            result = Ox2C5.Ox124(writer, iconHeight, "IconHeight", 0);
+            result = Util.WriteInt32Attribute(writer, iconHeight, "IconHeight", 0);
             if(!result)return(false);
             
-            result = Ox2C5.Ox44A(writer, iconImage, "IconImage", "");
+            result = Util.WriteStringAttribute(writer, iconImage, "IconImage", "");
             if(!result)return(false);
             
-            result = Ox2C5.Ox124(writer, iconPaddingRight, "IconPaddingRight", 0);
+            result = Util.WriteInt32Attribute(writer, iconPaddingRight, "IconPaddingRight", 0);
             if(!result)return(false);
             
-            result = Ox2C5.Ox124(writer, iconWidth, "IconWidth", 0);
+            result = Util.WriteInt32Attribute(writer, iconWidth, "IconWidth", 0);
             if(!result)return(false);
             
-            result = Ox2C5.Ox44A(writer, identifier, "ID", "");
+            result = Util.WriteStringAttribute(writer, identifier, "ID", "");
             if(!result)return(false);
             
-            result = Ox2C5.Ox44A(writer, onClick, "OnClick", "");
+            result = Util.WriteStringAttribute(writer, onClick, "OnClick", "");
             if(!result)return(false);
             
-            result = Ox2C5.Ox44A(writer, onMouseOut, "OnMouseOut", "");
+            result = Util.WriteStringAttribute(writer, onMouseOut, "OnMouseOut", "");
             if(!result)return(false);
             
-            result = Ox2C5.Ox44A(writer, onMouseOver, "OnMouseOver", "");
+            result = Util.WriteStringAttribute(writer, onMouseOver, "OnMouseOver", "");
             if(!result)return(false);
             
             
             
-            if(!Ox2C5.Ox949(prefix))
+            if(!Util.IsNullOrEmpty(prefix))
             {
-                result = Ox2C5.Ox44A(writer, "server", "runat", "");
+                result = Util.WriteStringAttribute(writer, "server", "runat", "");
                 if(!result)return(false);
             }
 
-            result = Ox2C5.Ox44A(writer, selectedBackgroundImage, "SelectedBackgroundImage", "Inherited");
+            result = Util.WriteStringAttribute(writer, selectedBackgroundImage, "SelectedBackgroundImage", "Inherited");
             if(!result)return(false);
             
-            result = Ox2C5.Ox44A(writer, selectedColor, "SelectedColor", "Inherited");
+            result = Util.WriteStringAttribute(writer, selectedColor, "SelectedColor", "Inherited");
             if(!result)return(false);
             
-            result = Ox2C5.Ox44A(writer, selectedHighlightColor, "SelectedHighlightColor", "Inherited");
+            result = Util.WriteStringAttribute(writer, selectedHighlightColor, "SelectedHighlightColor", "Inherited");
             if(!result)return(false);
             
-            result = Ox2C5.Ox44A(writer, selectedIconImage, "SelectedIconImage", "");
+            result = Util.WriteStringAttribute(writer, selectedIconImage, "SelectedIconImage", "");
             if(!result)return(false);
 
-            result = Ox2C5.Ox44A(writer, selectedShadowColor, "SelectedShadowColor", "Inherited");
+            result = Util.WriteStringAttribute(writer, selectedShadowColor, "SelectedShadowColor", "Inherited");
             if(!result)return(false);
             
             // Style is written as its enum name, so that SetAttribute can read it back with
             // Enum.Parse.
-            result = Ox2C5.Ox44A(writer, this.style.ToString(), "Style", "Normal");
+            result = Util.WriteStringAttribute(writer, this.style.ToString(), "Style", "Normal");
             if(!result)return(false);
             
-            result = Ox2C5.Ox44A(writer, url, "URL", "");
+            result = Util.WriteStringAttribute(writer, url, "URL", "");
             if(!result)return(false);
             
             if((this.userData != null) && (this.userData is string))
@@ -795,7 +795,7 @@ namespace Norsarex.WebMenu.Mvc
                 string text = this.userData.ToString();
                 if(text.Length > 0)
                 {
-                    result = Ox2C5.Ox44A(writer, text, "UserDataString", "");
+                    result = Util.WriteStringAttribute(writer, text, "UserDataString", "");
                     if(!result)return(false);
                 }
             }
@@ -812,7 +812,7 @@ namespace Norsarex.WebMenu.Mvc
             {
                 string groupElement = prefix + "Group";
                 
-                if(Ox2C5.Ox949(prefix))
+                if(Util.IsNullOrEmpty(prefix))
                 {
                     groupElement = "Group";
                 }
@@ -820,7 +820,7 @@ namespace Norsarex.WebMenu.Mvc
                 
                 string itemElement = prefix + "Item";
                 
-                if(Ox2C5.Ox949(prefix))
+                if(Util.IsNullOrEmpty(prefix))
                 {
                     itemElement = "Item";
                 }
@@ -828,7 +828,7 @@ namespace Norsarex.WebMenu.Mvc
                 writer.WriteStartElement(groupElement);
                 
                 
-                result = this.group.OxE60(writer, prefix);
+                result = this.group.Serialize(writer, prefix);
                 
                 if(!result)return(false);
                 
@@ -904,7 +904,7 @@ namespace Norsarex.WebMenu.Mvc
             // than "".
             set
             {
-                string text = Ox2C5.OxBD8(value);
+                string text = Util.NormalizeBlank(value);
 
                 if(text == null || text.Length == 0)
                 {
@@ -924,7 +924,7 @@ namespace Norsarex.WebMenu.Mvc
         {
             set
             {
-                this.caption = Ox2C5.OxBD8(value);
+                this.caption = Util.NormalizeBlank(value);
             }
             get
             {
@@ -971,7 +971,7 @@ namespace Norsarex.WebMenu.Mvc
         {
             set
             {
-                this.dividerColor = Ox2C5.OxBD8(value);
+                this.dividerColor = Util.NormalizeBlank(value);
             }
             get
             {
@@ -986,7 +986,7 @@ namespace Norsarex.WebMenu.Mvc
         {
             set
             {
-                this.url = Ox2C5.OxBD8(value);
+                this.url = Util.NormalizeBlank(value);
             }
             get
             {
@@ -1001,7 +1001,7 @@ namespace Norsarex.WebMenu.Mvc
         {
             set
             {
-                this.onClick = Ox2C5.OxBD8(value);
+                this.onClick = Util.NormalizeBlank(value);
             }
             get
             {
@@ -1104,7 +1104,7 @@ namespace Norsarex.WebMenu.Mvc
         {
             set
             {
-                this.iconImage = Ox2C5.OxBD8(value);
+                this.iconImage = Util.NormalizeBlank(value);
             }
             get
             {
@@ -1119,7 +1119,7 @@ namespace Norsarex.WebMenu.Mvc
         {
             set
             {
-                this.selectedIconImage = Ox2C5.OxBD8(value);
+                this.selectedIconImage = Util.NormalizeBlank(value);
             }
             get
             {
@@ -1134,7 +1134,7 @@ namespace Norsarex.WebMenu.Mvc
         {
             set
             {
-                this.backgroundColor = Ox2C5.OxBD8(value);
+                this.backgroundColor = Util.NormalizeBlank(value);
             }
             get
             {
@@ -1149,7 +1149,7 @@ namespace Norsarex.WebMenu.Mvc
         {
             set
             {
-                this.selectedColor = Ox2C5.OxBD8(value);
+                this.selectedColor = Util.NormalizeBlank(value);
             }
             get
             {
@@ -1164,7 +1164,7 @@ namespace Norsarex.WebMenu.Mvc
         {
             set
             {
-                this.backgroundImage = Ox2C5.OxBD8(value);
+                this.backgroundImage = Util.NormalizeBlank(value);
             }
             get
             {
@@ -1179,7 +1179,7 @@ namespace Norsarex.WebMenu.Mvc
         {
             set
             {
-                this.cssClass = Ox2C5.OxBD8(value);
+                this.cssClass = Util.NormalizeBlank(value);
             }
             get
             {
@@ -1194,7 +1194,7 @@ namespace Norsarex.WebMenu.Mvc
         {
             set
             {
-                this.dividerImage = Ox2C5.OxBD8(value);
+                this.dividerImage = Util.NormalizeBlank(value);
             }
             get
             {
@@ -1209,7 +1209,7 @@ namespace Norsarex.WebMenu.Mvc
         {
             set
             {
-                this.dividerImageAlignment = Ox2C5.OxBD8(value);
+                this.dividerImageAlignment = Util.NormalizeBlank(value);
             }
             get
             {
@@ -1224,7 +1224,7 @@ namespace Norsarex.WebMenu.Mvc
         {
             set
             {
-                this.dividerBackgroundImage = Ox2C5.OxBD8(value);
+                this.dividerBackgroundImage = Util.NormalizeBlank(value);
             }
             get
             {
@@ -1238,7 +1238,7 @@ namespace Norsarex.WebMenu.Mvc
         {
             set
             {
-                this.statusBar = Ox2C5.OxBD8(value);
+                this.statusBar = Util.NormalizeBlank(value);
             }
             get
             {
@@ -1253,7 +1253,7 @@ namespace Norsarex.WebMenu.Mvc
         {
             set
             {
-                this.onMouseOver = Ox2C5.OxBD8(value);
+                this.onMouseOver = Util.NormalizeBlank(value);
             }
             get
             {
@@ -1268,7 +1268,7 @@ namespace Norsarex.WebMenu.Mvc
         {
             set
             {
-                this.onMouseOut = Ox2C5.OxBD8(value);
+                this.onMouseOut = Util.NormalizeBlank(value);
             }
             get
             {
@@ -1283,7 +1283,7 @@ namespace Norsarex.WebMenu.Mvc
         {
             set
             {
-                this.disabledIconImage = Ox2C5.OxBD8(value);
+                this.disabledIconImage = Util.NormalizeBlank(value);
             }
             get
             {
@@ -1298,7 +1298,7 @@ namespace Norsarex.WebMenu.Mvc
         {
             set
             {
-                this.identifier = Ox2C5.OxBD8(value);
+                this.identifier = Util.NormalizeBlank(value);
             }
             get
             {
@@ -1313,7 +1313,7 @@ namespace Norsarex.WebMenu.Mvc
         {
             set
             {
-                this.selectedHighlightColor = Ox2C5.OxBD8(value);
+                this.selectedHighlightColor = Util.NormalizeBlank(value);
             }
             get
             {
@@ -1328,7 +1328,7 @@ namespace Norsarex.WebMenu.Mvc
         {
             set
             {
-                this.selectedShadowColor = Ox2C5.OxBD8(value);
+                this.selectedShadowColor = Util.NormalizeBlank(value);
             }
             get
             {
@@ -1343,7 +1343,7 @@ namespace Norsarex.WebMenu.Mvc
         {
             set
             {
-                this.selectedBackgroundImage = Ox2C5.OxBD8(value);
+                this.selectedBackgroundImage = Util.NormalizeBlank(value);
             }
             get
             {
@@ -1357,7 +1357,7 @@ namespace Norsarex.WebMenu.Mvc
         {
             set
             {
-                this.name = Ox2C5.OxBD8(value);
+                this.name = Util.NormalizeBlank(value);
             }
             get
             {

@@ -178,7 +178,7 @@ namespace Norsarex.WebMenu.Mvc
         /// <returns>True if the menubar object was loaded from the specified stream.</returns>
         internal bool LoadMenuBarStream(Stream memoryStream)
         {
-            // The stream tag and its three version parts are filled in by Utilities.GetStreamTag.
+            // The stream tag and its three version parts are filled in by Util.ReadHeader.
             // Only streamRevision is used afterwards, to decide which trailing fields are present.
             uint streamTag = 0;
             // The major part is read along with the tag but is never checked. Acceptance depends
@@ -193,7 +193,7 @@ namespace Norsarex.WebMenu.Mvc
             ushort streamRevision = 0;
 
             // Get the first tag in the stream.
-            bool success = Utilities.GetStreamTag(memoryStream, ref streamTag, ref streamMajor, ref streamMinor, ref streamRevision);
+            bool success = Util.ReadHeader(memoryStream, ref streamTag, ref streamMajor, ref streamMinor, ref streamRevision);
 
             // If not successful.
             if (!success)
@@ -230,7 +230,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Read the absolute drag enabled property.
-            success = Utilities.ReadBoolProperty(memoryStream, ref absoluteDragEnabled);
+            success = Util.ReadBool16(memoryStream, ref absoluteDragEnabled);
 
             // If not successful.
             if (!success)
@@ -240,7 +240,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Read the absolute dock enabled property.
-            success = Utilities.ReadBoolProperty(memoryStream, ref absoluteDockEnabled);
+            success = Util.ReadBool16(memoryStream, ref absoluteDockEnabled);
 
             // If not successful.
             if (!success)
@@ -250,7 +250,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Read the absolute dock padding adjust property.
-            success = Utilities.ReadBoolProperty(memoryStream, ref absoluteDockPaddingAdjust);
+            success = Util.ReadBool16(memoryStream, ref absoluteDockPaddingAdjust);
 
             // If not successful.
             if (!success)
@@ -268,7 +268,7 @@ namespace Norsarex.WebMenu.Mvc
             int intState = 0;
 
             // Read the display mode property.
-            success = Utilities.ReadIntegerProperty(memoryStream, ref intMode);
+            success = Util.ReadInt32(memoryStream, ref intMode);
 
             // If not successful.
             if (!success)
@@ -281,7 +281,7 @@ namespace Norsarex.WebMenu.Mvc
             displayMode = (DisplayModeConstants)intMode;
 
             // Read the absolute dock state property.
-            success = Utilities.ReadIntegerProperty(memoryStream, ref intState);
+            success = Util.ReadInt32(memoryStream, ref intState);
 
             // If not successful.
             if (!success)
@@ -294,7 +294,7 @@ namespace Norsarex.WebMenu.Mvc
             absoluteDockState = (AbsoluteDockStateConstants)intState;
 
             // Read the border size property.
-            success = Utilities.ReadIntegerProperty(memoryStream, ref borderSize);
+            success = Util.ReadInt32(memoryStream, ref borderSize);
 
             // If not successful.
             if (!success)
@@ -304,7 +304,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Read the absolute left property.
-            success = Utilities.ReadIntegerProperty(memoryStream, ref absoluteLeft);
+            success = Util.ReadInt32(memoryStream, ref absoluteLeft);
 
             // If not successful.
             if (!success)
@@ -314,7 +314,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Read the absolute top property.
-            success = Utilities.ReadIntegerProperty(memoryStream, ref absoluteTop);
+            success = Util.ReadInt32(memoryStream, ref absoluteTop);
 
             // If not successful.
             if (!success)
@@ -324,7 +324,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Read the outer highlight color property.
-            success = Utilities.ReadStringProperty(memoryStream, ref outerHighlightColor);
+            success = Util.ReadString(memoryStream, ref outerHighlightColor);
 
             // If not successful.
             if (!success)
@@ -334,7 +334,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Read the outer shadow color property.
-            success = Utilities.ReadStringProperty(memoryStream, ref outerShadowColor);
+            success = Util.ReadString(memoryStream, ref outerShadowColor);
 
             // If not successful.
             if (!success)
@@ -344,7 +344,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Read the inner highlight color property.
-            success = Utilities.ReadStringProperty(memoryStream, ref innerHighlightColor);
+            success = Util.ReadString(memoryStream, ref innerHighlightColor);
 
             // If not successful.
             if (!success)
@@ -354,7 +354,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Read the inner shadow color property.
-            success = Utilities.ReadStringProperty(memoryStream, ref innerShadowColor);
+            success = Util.ReadString(memoryStream, ref innerShadowColor);
 
             // If not successful.
             if (!success)
@@ -364,7 +364,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Read the background color property.
-            success = Utilities.ReadStringProperty(memoryStream, ref backgroundColor);
+            success = Util.ReadString(memoryStream, ref backgroundColor);
 
             // If not successful.
             if (!success)
@@ -374,7 +374,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Read the selected color property.
-            success = Utilities.ReadStringProperty(memoryStream, ref selectedColor);
+            success = Util.ReadString(memoryStream, ref selectedColor);
 
             // If not successful.
             if (!success)
@@ -384,7 +384,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Read the selected text color property.
-            success = Utilities.ReadStringProperty(memoryStream, ref selectedTextColor);
+            success = Util.ReadString(memoryStream, ref selectedTextColor);
 
             // If not successful.
             if (!success)
@@ -394,7 +394,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Read the selected highlight color property.
-            success = Utilities.ReadStringProperty(memoryStream, ref selectedHighlightColor);
+            success = Util.ReadString(memoryStream, ref selectedHighlightColor);
 
             // If not successful.
             if (!success)
@@ -404,7 +404,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Read the selected shadow color property.
-            success = Utilities.ReadStringProperty(memoryStream, ref selectedShadowColor);
+            success = Util.ReadString(memoryStream, ref selectedShadowColor);
 
             // If not successful.
             if (!success)
@@ -414,7 +414,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Read the hover color property.
-            success = Utilities.ReadStringProperty(memoryStream, ref hoverColor);
+            success = Util.ReadString(memoryStream, ref hoverColor);
 
             // If not successful.
             if (!success)
@@ -424,7 +424,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Read the hover text color property.
-            success = Utilities.ReadStringProperty(memoryStream, ref hoverTextColor);
+            success = Util.ReadString(memoryStream, ref hoverTextColor);
 
             // If not successful.
             if (!success)
@@ -434,7 +434,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Read the hover highlight color property.
-            success = Utilities.ReadStringProperty(memoryStream, ref hoverHighlightColor);
+            success = Util.ReadString(memoryStream, ref hoverHighlightColor);
 
             // If not successful.
             if (!success)
@@ -444,7 +444,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Read the hover shadow color property.
-            success = Utilities.ReadStringProperty(memoryStream, ref hoverShadowColor);
+            success = Util.ReadString(memoryStream, ref hoverShadowColor);
 
             // If not successful.
             if (!success)
@@ -454,7 +454,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Read the on-drag end action property.
-            success = Utilities.ReadStringProperty(memoryStream, ref onDragEnd);
+            success = Util.ReadString(memoryStream, ref onDragEnd);
 
             // If not successful.
             if (!success)
@@ -464,7 +464,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Read the on-dock action property.
-            success = Utilities.ReadStringProperty(memoryStream, ref onDock);
+            success = Util.ReadString(memoryStream, ref onDock);
 
             // If not successful.
             if (!success)
@@ -474,7 +474,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Read the on-undock action property.
-            success = Utilities.ReadStringProperty(memoryStream, ref onUnDock);
+            success = Util.ReadString(memoryStream, ref onUnDock);
 
             // If not successful.
             if (!success)
@@ -492,7 +492,7 @@ namespace Norsarex.WebMenu.Mvc
             else
             {
                 // Read the show on mouse over property.
-                success = Utilities.ReadBoolProperty(memoryStream, ref showOnMouseOver);
+                success = Util.ReadBool16(memoryStream, ref showOnMouseOver);
 
                 // If not successful.
                 if (!success)
@@ -514,7 +514,7 @@ namespace Norsarex.WebMenu.Mvc
                 int intStyle = 0;
 
                 // Read the display style property.
-                success = Utilities.ReadIntegerProperty(memoryStream, ref intStyle);
+                success = Util.ReadInt32(memoryStream, ref intStyle);
 
                 // If not successful.
                 if (!success)
@@ -536,7 +536,7 @@ namespace Norsarex.WebMenu.Mvc
             else
             {
                 // Read the shift when selected property.
-                success = Utilities.ReadBoolProperty(memoryStream, ref shiftWhenSelected);
+                success = Util.ReadBool16(memoryStream, ref shiftWhenSelected);
 
                 // If not successful.
                 if (!success)
@@ -563,7 +563,7 @@ namespace Norsarex.WebMenu.Mvc
         internal bool SaveMenuBarStream(Stream memoryStream)
         {
             // Write the menubar tag to the stream.
-            bool success = Utilities.SetStreamTag(memoryStream, 315853901u, 7, 0);
+            bool success = Util.WriteHeader(memoryStream, 315853901u, 7, 0);
 
             // If not successful.
             if (!success)
@@ -573,7 +573,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the absolute drag enabled property as a boolean.
-            success = Utilities.WriteBoolProperty(memoryStream, absoluteDragEnabled);
+            success = Util.WriteBool16(memoryStream, absoluteDragEnabled);
 
             // If not successful.
             if (!success)
@@ -583,7 +583,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the absolute dock enabled property as a boolean.
-            success = Utilities.WriteBoolProperty(memoryStream, absoluteDockEnabled);
+            success = Util.WriteBool16(memoryStream, absoluteDockEnabled);
 
             // If not successful.
             if (!success)
@@ -593,7 +593,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the absolute dock padding adjust property as a boolean.
-            success = Utilities.WriteBoolProperty(memoryStream, absoluteDockPaddingAdjust);
+            success = Util.WriteBool16(memoryStream, absoluteDockPaddingAdjust);
 
             // If not successful.
             if (!success)
@@ -603,7 +603,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the display mode property as an Int32.
-            success = Utilities.WriteIntegerProperty(memoryStream, (int)displayMode);
+            success = Util.WriteInt32(memoryStream, (int)displayMode);
 
             // If not successful.
             if (!success)
@@ -613,7 +613,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the absolute dock state property as an Int32.
-            success = Utilities.WriteIntegerProperty(memoryStream, (int)absoluteDockState);
+            success = Util.WriteInt32(memoryStream, (int)absoluteDockState);
 
             // If not successful.
             if (!success)
@@ -623,7 +623,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the border size property as an Int32.
-            success = Utilities.WriteIntegerProperty(memoryStream, borderSize);
+            success = Util.WriteInt32(memoryStream, borderSize);
 
             // If not successful.
             if (!success)
@@ -633,7 +633,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the absolute left property as an Int32.
-            success = Utilities.WriteIntegerProperty(memoryStream, absoluteLeft);
+            success = Util.WriteInt32(memoryStream, absoluteLeft);
 
             // If not successful.
             if (!success)
@@ -643,7 +643,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the absolute top property as an Int32.
-            success = Utilities.WriteIntegerProperty(memoryStream, absoluteTop);
+            success = Util.WriteInt32(memoryStream, absoluteTop);
 
             // If not successful.
             if (!success)
@@ -653,7 +653,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the outer highlight color property as a String.
-            success = Utilities.WriteStringProperty(memoryStream, outerHighlightColor);
+            success = Util.WriteString(memoryStream, outerHighlightColor);
 
             // If not successful.
             if (!success)
@@ -663,7 +663,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the outer shadow color property as a String.
-            success = Utilities.WriteStringProperty(memoryStream, outerShadowColor);
+            success = Util.WriteString(memoryStream, outerShadowColor);
 
             // If not successful.
             if (!success)
@@ -673,7 +673,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the inner highlight color property as a String.
-            success = Utilities.WriteStringProperty(memoryStream, innerHighlightColor);
+            success = Util.WriteString(memoryStream, innerHighlightColor);
 
             // If not successful.
             if (!success)
@@ -683,7 +683,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the inner shadow color property as a String.
-            success = Utilities.WriteStringProperty(memoryStream, innerShadowColor);
+            success = Util.WriteString(memoryStream, innerShadowColor);
 
             // If not successful.
             if (!success)
@@ -693,7 +693,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the background color property as a String.
-            success = Utilities.WriteStringProperty(memoryStream, backgroundColor);
+            success = Util.WriteString(memoryStream, backgroundColor);
 
             // If not successful.
             if (!success)
@@ -703,7 +703,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the selected color property as a String.
-            success = Utilities.WriteStringProperty(memoryStream, selectedColor);
+            success = Util.WriteString(memoryStream, selectedColor);
 
             // If not successful.
             if (!success)
@@ -713,7 +713,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the selected text color property as a String.
-            success = Utilities.WriteStringProperty(memoryStream, selectedTextColor);
+            success = Util.WriteString(memoryStream, selectedTextColor);
 
             // If not successful.
             if (!success)
@@ -723,7 +723,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the selected highlight color property as a String.
-            success = Utilities.WriteStringProperty(memoryStream, selectedHighlightColor);
+            success = Util.WriteString(memoryStream, selectedHighlightColor);
 
             // If not successful.
             if (!success)
@@ -733,7 +733,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the selected shadow color property as a String.
-            success = Utilities.WriteStringProperty(memoryStream, selectedShadowColor);
+            success = Util.WriteString(memoryStream, selectedShadowColor);
 
             // If not successful.
             if (!success)
@@ -743,7 +743,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the hover color property as a String.
-            success = Utilities.WriteStringProperty(memoryStream, hoverColor);
+            success = Util.WriteString(memoryStream, hoverColor);
 
             // If not successful.
             if (!success)
@@ -753,7 +753,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the hover text color property as a String.
-            success = Utilities.WriteStringProperty(memoryStream, hoverTextColor);
+            success = Util.WriteString(memoryStream, hoverTextColor);
 
             // If not successful.
             if (!success)
@@ -763,7 +763,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the hover highlight color property as a String.
-            success = Utilities.WriteStringProperty(memoryStream, hoverHighlightColor);
+            success = Util.WriteString(memoryStream, hoverHighlightColor);
 
             // If not successful.
             if (!success)
@@ -773,7 +773,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the hover shadow color property as a String.
-            success = Utilities.WriteStringProperty(memoryStream, hoverShadowColor);
+            success = Util.WriteString(memoryStream, hoverShadowColor);
 
             // If not successful.
             if (!success)
@@ -783,7 +783,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the on-drag end action property as a String.
-            success = Utilities.WriteStringProperty(memoryStream, onDragEnd);
+            success = Util.WriteString(memoryStream, onDragEnd);
 
             // If not successful.
             if (!success)
@@ -793,7 +793,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the on-dock action property as a String.
-            success = Utilities.WriteStringProperty(memoryStream, onDock);
+            success = Util.WriteString(memoryStream, onDock);
 
             // If not successful.
             if (!success)
@@ -803,7 +803,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the on-undock action property as a String.
-            success = Utilities.WriteStringProperty(memoryStream, onUnDock);
+            success = Util.WriteString(memoryStream, onUnDock);
 
             // If not successful.
             if (!success)
@@ -813,7 +813,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the show on mouse over property as a boolean.
-            success = Utilities.WriteBoolProperty(memoryStream, showOnMouseOver);
+            success = Util.WriteBool16(memoryStream, showOnMouseOver);
 
             // If not successful.
             if (!success)
@@ -823,7 +823,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the display style property as an Int32.
-            success = Utilities.WriteIntegerProperty(memoryStream, (int)displayStyle);
+            success = Util.WriteInt32(memoryStream, (int)displayStyle);
 
             // If not successful.
             if (!success)
@@ -833,7 +833,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the shift when selected property as a boolean.
-            success = Utilities.WriteBoolProperty(memoryStream, shiftWhenSelected);
+            success = Util.WriteBool16(memoryStream, shiftWhenSelected);
 
             // If not successful.
             if (!success)
@@ -951,7 +951,7 @@ namespace Norsarex.WebMenu.Mvc
                     switch (propertyName)
                     {
                         // The text goes through the setter, so it is passed through
-                        // Utilities.FixColorFormat before it is stored. The stored value may
+                        // Util.NormalizeBlank before it is stored. The stored value may
                         // therefore differ from propertyValue.
                         case "BackgroundColor":
 
@@ -1006,14 +1006,14 @@ namespace Norsarex.WebMenu.Mvc
                     // Exit the switch.
                     break;
 
-                // All four hover settings are colours, and each passes through FixColorFormat in
+                // All four hover settings are colours, and each passes through NormalizeBlank in
                 // its setter.
                 case 'H':
 
                     // Check the property name.
                     switch (propertyName)
                     {
-                        // The value is stored through the setter, so the same FixColorFormat step
+                        // The value is stored through the setter, so the same NormalizeBlank step
                         // applies as for the other colours.
                         case "HoverColor":
 
@@ -1023,7 +1023,7 @@ namespace Norsarex.WebMenu.Mvc
                             // Exit the switch.
                             break;
 
-                        // This is stored through the setter with the FixColorFormat step.
+                        // This is stored through the setter with the NormalizeBlank step.
                         case "HoverHighlightColor":
 
                             // Set the property.
@@ -1032,7 +1032,7 @@ namespace Norsarex.WebMenu.Mvc
                             // Exit the switch.
                             break;
 
-                        // This is stored through the setter with the FixColorFormat step.
+                        // This is stored through the setter with the NormalizeBlank step.
                         case "HoverShadowColor":
 
                             // Set the property.
@@ -1041,7 +1041,7 @@ namespace Norsarex.WebMenu.Mvc
                             // Exit the switch.
                             break;
 
-                        // This is stored through the setter with the FixColorFormat step.
+                        // This is stored through the setter with the NormalizeBlank step.
                         case "HoverTextColor":
 
                             // Set the property.
@@ -1060,7 +1060,7 @@ namespace Norsarex.WebMenu.Mvc
                     // Check the property name.
                     switch (propertyName)
                     {
-                        // This is stored through the setter with the FixColorFormat step.
+                        // This is stored through the setter with the NormalizeBlank step.
                         case "InnerHighlightColor":
 
                             // Set the property.
@@ -1069,7 +1069,7 @@ namespace Norsarex.WebMenu.Mvc
                             // Exit the switch.
                             break;
 
-                        // This is stored through the setter with the FixColorFormat step.
+                        // This is stored through the setter with the NormalizeBlank step.
                         case "InnerShadowColor":
 
                             // Set the property.
@@ -1083,13 +1083,13 @@ namespace Norsarex.WebMenu.Mvc
                     break;
 
                 // The 'O' group mixes the client-side actions with the outer colours. All five
-                // setters run the value through Utilities.FixColorFormat.
+                // setters run the value through Util.NormalizeBlank.
                 case 'O':
 
                     // Check the property name.
                     switch (propertyName)
                     {
-                        // The action text passes through the same FixColorFormat call as the
+                        // The action text passes through the same NormalizeBlank call as the
                         // colours, so the stored text is whatever that call returns.
                         case "OnDock":
 
@@ -1100,7 +1100,7 @@ namespace Norsarex.WebMenu.Mvc
                             break;
 
                         // This is stored through the OnDragEnd setter, which applies
-                        // FixColorFormat.
+                        // NormalizeBlank.
                         case "OnDragEnd":
 
                             // Set the property.
@@ -1110,7 +1110,7 @@ namespace Norsarex.WebMenu.Mvc
                             break;
 
                         // This is stored through the OnUnDock setter, which applies
-                        // FixColorFormat.
+                        // NormalizeBlank.
                         case "OnUnDock":
 
                             // Set the property.
@@ -1119,7 +1119,7 @@ namespace Norsarex.WebMenu.Mvc
                             // Exit the switch.
                             break;
 
-                        // This is stored through the setter with the FixColorFormat step.
+                        // This is stored through the setter with the NormalizeBlank step.
                         case "OuterHighlightColor":
 
                             // Set the property.
@@ -1128,7 +1128,7 @@ namespace Norsarex.WebMenu.Mvc
                             // Exit the switch.
                             break;
 
-                        // This is stored through the setter with the FixColorFormat step.
+                        // This is stored through the setter with the NormalizeBlank step.
                         case "OuterShadowColor":
 
                             // Set the property.
@@ -1148,7 +1148,7 @@ namespace Norsarex.WebMenu.Mvc
                     // Check the property name.
                     switch (propertyName)
                     {
-                        // This is stored through the setter with the FixColorFormat step.
+                        // This is stored through the setter with the NormalizeBlank step.
                         case "SelectedColor":
 
                             // Set the property.
@@ -1157,7 +1157,7 @@ namespace Norsarex.WebMenu.Mvc
                             // Exit the switch.
                             break;
 
-                        // This is stored through the setter with the FixColorFormat step.
+                        // This is stored through the setter with the NormalizeBlank step.
                         case "SelectedHighlightColor":
 
                             // Set the property.
@@ -1166,7 +1166,7 @@ namespace Norsarex.WebMenu.Mvc
                             // Exit the switch.
                             break;
 
-                        // This is stored through the setter with the FixColorFormat step.
+                        // This is stored through the setter with the NormalizeBlank step.
                         case "SelectedShadowColor":
 
                             // Set the property.
@@ -1175,7 +1175,7 @@ namespace Norsarex.WebMenu.Mvc
                             // Exit the switch.
                             break;
 
-                        // This is stored through the setter with the FixColorFormat step.
+                        // This is stored through the setter with the NormalizeBlank step.
                         case "SelectedTextColor":
 
                             // Set the property.
@@ -1222,7 +1222,7 @@ namespace Norsarex.WebMenu.Mvc
         internal bool SaveSpecificMenuBarProperties(XmlTextWriter xmlWriterUserData)
         {
             // Save the absolute dock enabled property in the xml string.
-            bool success = Utilities.WriteXmlBoolAttribute(xmlWriterUserData, absoluteDockEnabled, "MenuBar-AbsoluteDockEnabled", true);
+            bool success = Util.WriteBoolAttribute(xmlWriterUserData, absoluteDockEnabled, "MenuBar-AbsoluteDockEnabled", true);
 
             // If not successful.
             if (!success)
@@ -1232,7 +1232,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the absolute dock padding adjust property in the xml string.
-            success = Utilities.WriteXmlBoolAttribute(xmlWriterUserData, absoluteDockPaddingAdjust, "MenuBar-AbsoluteDockPaddingAdjust", true);
+            success = Util.WriteBoolAttribute(xmlWriterUserData, absoluteDockPaddingAdjust, "MenuBar-AbsoluteDockPaddingAdjust", true);
 
             // If not successful.
             if (!success)
@@ -1242,7 +1242,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the absolute dock state property in the xml string.
-            success = Utilities.WriteXmlStringAttribute(xmlWriterUserData, absoluteDockState.ToString(), "MenuBar-AbsoluteDockState", "UnDocked");
+            success = Util.WriteStringAttribute(xmlWriterUserData, absoluteDockState.ToString(), "MenuBar-AbsoluteDockState", "UnDocked");
 
             // If not successful.
             if (!success)
@@ -1252,7 +1252,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the absolute drag enabled property in the xml string.
-            success = Utilities.WriteXmlBoolAttribute(xmlWriterUserData, absoluteDragEnabled, "MenuBar-AbsoluteDragEnabled", true);
+            success = Util.WriteBoolAttribute(xmlWriterUserData, absoluteDragEnabled, "MenuBar-AbsoluteDragEnabled", true);
 
             // If not successful.
             if (!success)
@@ -1262,7 +1262,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the absolute left property in the xml string.
-            success = Utilities.WriteXmlIntAttribute(xmlWriterUserData, absoluteLeft, "MenuBar-AbsoluteLeft", 10);
+            success = Util.WriteInt32Attribute(xmlWriterUserData, absoluteLeft, "MenuBar-AbsoluteLeft", 10);
 
             // If not successful.
             if (!success)
@@ -1272,7 +1272,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the absolute top property in the xml string.
-            success = Utilities.WriteXmlIntAttribute(xmlWriterUserData, absoluteTop, "MenuBar-AbsoluteTop", 10);
+            success = Util.WriteInt32Attribute(xmlWriterUserData, absoluteTop, "MenuBar-AbsoluteTop", 10);
 
             // If not successful.
             if (!success)
@@ -1282,7 +1282,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the background color property in the xml string.
-            success = Utilities.WriteXmlStringAttribute(xmlWriterUserData, backgroundColor, "MenuBar-BackgroundColor", "#d4d0c8");
+            success = Util.WriteStringAttribute(xmlWriterUserData, backgroundColor, "MenuBar-BackgroundColor", "#d4d0c8");
 
             // If not successful.
             if (!success)
@@ -1292,7 +1292,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the border size property in the xml string.
-            success = Utilities.WriteXmlIntAttribute(xmlWriterUserData, borderSize, "MenuBar-BorderSize", 2);
+            success = Util.WriteInt32Attribute(xmlWriterUserData, borderSize, "MenuBar-BorderSize", 2);
 
             // If not successful.
             if (!success)
@@ -1302,7 +1302,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the display mode property in the xml string.
-            success = Utilities.WriteXmlStringAttribute(xmlWriterUserData, displayMode.ToString(), "MenuBar-DisplayMode", "Horizontal");
+            success = Util.WriteStringAttribute(xmlWriterUserData, displayMode.ToString(), "MenuBar-DisplayMode", "Horizontal");
 
             // If not successful.
             if (!success)
@@ -1312,7 +1312,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the display style property in the xml string.
-            success = Utilities.WriteXmlStringAttribute(xmlWriterUserData, displayStyle.ToString(), "MenuBar-DisplayStyle", "Normal");
+            success = Util.WriteStringAttribute(xmlWriterUserData, displayStyle.ToString(), "MenuBar-DisplayStyle", "Normal");
 
             // If not successful.
             if (!success)
@@ -1322,7 +1322,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the hover color property in the xml string.
-            success = Utilities.WriteXmlStringAttribute(xmlWriterUserData, hoverColor, "MenuBar-HoverColor", "#d4d0c8");
+            success = Util.WriteStringAttribute(xmlWriterUserData, hoverColor, "MenuBar-HoverColor", "#d4d0c8");
 
             // If not successful.
             if (!success)
@@ -1332,7 +1332,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the hover highlight color property in the xml string.
-            success = Utilities.WriteXmlStringAttribute(xmlWriterUserData, hoverHighlightColor, "MenuBar-HoverHighlightColor", "#ffffff");
+            success = Util.WriteStringAttribute(xmlWriterUserData, hoverHighlightColor, "MenuBar-HoverHighlightColor", "#ffffff");
 
             // If not successful.
             if (!success)
@@ -1342,7 +1342,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the hover shadow color property in the xml string.
-            success = Utilities.WriteXmlStringAttribute(xmlWriterUserData, hoverShadowColor, "MenuBar-HoverShadowColor", "#808080");
+            success = Util.WriteStringAttribute(xmlWriterUserData, hoverShadowColor, "MenuBar-HoverShadowColor", "#808080");
 
             // If not successful.
             if (!success)
@@ -1352,7 +1352,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the hover text color property in the xml string.
-            success = Utilities.WriteXmlStringAttribute(xmlWriterUserData, hoverTextColor, "MenuBar-HoverTextColor", "#000000");
+            success = Util.WriteStringAttribute(xmlWriterUserData, hoverTextColor, "MenuBar-HoverTextColor", "#000000");
 
             // If not successful.
             if (!success)
@@ -1362,7 +1362,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the inner highlight color property in the xml string.
-            success = Utilities.WriteXmlStringAttribute(xmlWriterUserData, innerHighlightColor, "MenuBar-InnerHighlightColor", "#ffffff");
+            success = Util.WriteStringAttribute(xmlWriterUserData, innerHighlightColor, "MenuBar-InnerHighlightColor", "#ffffff");
 
             // If not successful.
             if (!success)
@@ -1372,7 +1372,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the inner shadow color property in the xml string.
-            success = Utilities.WriteXmlStringAttribute(xmlWriterUserData, innerShadowColor, "MenuBar-InnerShadowColor", "#808080");
+            success = Util.WriteStringAttribute(xmlWriterUserData, innerShadowColor, "MenuBar-InnerShadowColor", "#808080");
 
             // If not successful.
             if (!success)
@@ -1382,7 +1382,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the on-dock action property in the xml string.
-            success = Utilities.WriteXmlStringAttribute(xmlWriterUserData, onDock, "MenuBar-OnDock", "");
+            success = Util.WriteStringAttribute(xmlWriterUserData, onDock, "MenuBar-OnDock", "");
 
             // If not successful.
             if (!success)
@@ -1392,7 +1392,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the on-drag end action property in the xml string.
-            success = Utilities.WriteXmlStringAttribute(xmlWriterUserData, onDragEnd, "MenuBar-OnDragEnd", "");
+            success = Util.WriteStringAttribute(xmlWriterUserData, onDragEnd, "MenuBar-OnDragEnd", "");
 
             // If not successful.
             if (!success)
@@ -1402,7 +1402,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the on-undock action property in the xml string.
-            success = Utilities.WriteXmlStringAttribute(xmlWriterUserData, onUnDock, "MenuBar-OnUnDock", "");
+            success = Util.WriteStringAttribute(xmlWriterUserData, onUnDock, "MenuBar-OnUnDock", "");
 
             // If not successful.
             if (!success)
@@ -1412,7 +1412,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the outer highlight color property in the xml string.
-            success = Utilities.WriteXmlStringAttribute(xmlWriterUserData, outerHighlightColor, "MenuBar-OuterHighlightColor", "#d4d0c8");
+            success = Util.WriteStringAttribute(xmlWriterUserData, outerHighlightColor, "MenuBar-OuterHighlightColor", "#d4d0c8");
 
             // If not successful.
             if (!success)
@@ -1422,7 +1422,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the outer shadow color property in the xml string.
-            success = Utilities.WriteXmlStringAttribute(xmlWriterUserData, outerShadowColor, "MenuBar-OuterShadowColor", "#404040");
+            success = Util.WriteStringAttribute(xmlWriterUserData, outerShadowColor, "MenuBar-OuterShadowColor", "#404040");
 
             // If not successful.
             if (!success)
@@ -1432,7 +1432,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the selected color property in the xml string.
-            success = Utilities.WriteXmlStringAttribute(xmlWriterUserData, selectedColor, "MenuBar-SelectedColor", "#d4d0c8");
+            success = Util.WriteStringAttribute(xmlWriterUserData, selectedColor, "MenuBar-SelectedColor", "#d4d0c8");
 
             // If not successful.
             if (!success)
@@ -1442,7 +1442,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the selected highlight color property in the xml string.
-            success = Utilities.WriteXmlStringAttribute(xmlWriterUserData, selectedHighlightColor, "MenuBar-SelectedHighlightColor", "#808080");
+            success = Util.WriteStringAttribute(xmlWriterUserData, selectedHighlightColor, "MenuBar-SelectedHighlightColor", "#808080");
 
             // If not successful.
             if (!success)
@@ -1452,7 +1452,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the selected shadow color property in the xml string.
-            success = Utilities.WriteXmlStringAttribute(xmlWriterUserData, selectedShadowColor, "MenuBar-SelectedShadowColor", "#ffffff");
+            success = Util.WriteStringAttribute(xmlWriterUserData, selectedShadowColor, "MenuBar-SelectedShadowColor", "#ffffff");
 
             // If not successful.
             if (!success)
@@ -1462,7 +1462,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the selected text color property in the xml string.
-            success = Utilities.WriteXmlStringAttribute(xmlWriterUserData, selectedTextColor, "MenuBar-SelectedTextColor", "#000000");
+            success = Util.WriteStringAttribute(xmlWriterUserData, selectedTextColor, "MenuBar-SelectedTextColor", "#000000");
 
             // If not successful.
             if (!success)
@@ -1472,7 +1472,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the shift when selected property in the xml string.
-            success = Utilities.WriteXmlBoolAttribute(xmlWriterUserData, shiftWhenSelected, "MenuBar-ShiftWhenSelected", true);
+            success = Util.WriteBoolAttribute(xmlWriterUserData, shiftWhenSelected, "MenuBar-ShiftWhenSelected", true);
 
             // If not successful.
             if (!success)
@@ -1482,7 +1482,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the show on mouse over property in the xml string.
-            success = Utilities.WriteXmlBoolAttribute(xmlWriterUserData, showOnMouseOver, "MenuBar-ShowOnMouseOver", false);
+            success = Util.WriteBoolAttribute(xmlWriterUserData, showOnMouseOver, "MenuBar-ShowOnMouseOver", false);
 
             // If not successful.
             if (!success)
@@ -1771,13 +1771,13 @@ namespace Norsarex.WebMenu.Mvc
                 return outerHighlightColor;
             }
 
-            // The stored value is the result of FixColorFormat, not the raw input. The getter may
+            // The stored value is the result of NormalizeBlank, not the raw input. The getter may
             // therefore return text different from what was set, and the XML default comparison
             // works on this converted form.
             set
             {
                 // Save the property.
-                outerHighlightColor = Utilities.FixColorFormat(value);
+                outerHighlightColor = Util.NormalizeBlank(value);
             }
         }
 
@@ -1799,12 +1799,12 @@ namespace Norsarex.WebMenu.Mvc
                 return outerShadowColor;
             }
 
-            // This is stored after FixColorFormat. The default "#404040" is the only colour
+            // This is stored after NormalizeBlank. The default "#404040" is the only colour
             // default that appears nowhere else among the fields.
             set
             {
                 // Save the property.
-                outerShadowColor = Utilities.FixColorFormat(value);
+                outerShadowColor = Util.NormalizeBlank(value);
             }
         }
 
@@ -1826,11 +1826,11 @@ namespace Norsarex.WebMenu.Mvc
                 return innerHighlightColor;
             }
 
-            // This is stored after FixColorFormat.
+            // This is stored after NormalizeBlank.
             set
             {
                 // Save the property.
-                innerHighlightColor = Utilities.FixColorFormat(value);
+                innerHighlightColor = Util.NormalizeBlank(value);
             }
         }
 
@@ -1852,11 +1852,11 @@ namespace Norsarex.WebMenu.Mvc
                 return innerShadowColor;
             }
 
-            // This is stored after FixColorFormat.
+            // This is stored after NormalizeBlank.
             set
             {
                 // Save the property.
-                innerShadowColor = Utilities.FixColorFormat(value);
+                innerShadowColor = Util.NormalizeBlank(value);
             }
         }
 
@@ -1878,11 +1878,11 @@ namespace Norsarex.WebMenu.Mvc
                 return backgroundColor;
             }
 
-            // This is stored after FixColorFormat.
+            // This is stored after NormalizeBlank.
             set
             {
                 // Save the property.
-                backgroundColor = Utilities.FixColorFormat(value);
+                backgroundColor = Util.NormalizeBlank(value);
             }
         }
 
@@ -1904,11 +1904,11 @@ namespace Norsarex.WebMenu.Mvc
                 return selectedColor;
             }
 
-            // This is stored after FixColorFormat.
+            // This is stored after NormalizeBlank.
             set
             {
                 // Save the property.
-                selectedColor = Utilities.FixColorFormat(value);
+                selectedColor = Util.NormalizeBlank(value);
             }
         }
 
@@ -1930,11 +1930,11 @@ namespace Norsarex.WebMenu.Mvc
                 return selectedTextColor;
             }
 
-            // This is stored after FixColorFormat.
+            // This is stored after NormalizeBlank.
             set
             {
                 // Save the property.
-                selectedTextColor = Utilities.FixColorFormat(value);
+                selectedTextColor = Util.NormalizeBlank(value);
             }
         }
 
@@ -1956,11 +1956,11 @@ namespace Norsarex.WebMenu.Mvc
                 return selectedHighlightColor;
             }
 
-            // This is stored after FixColorFormat.
+            // This is stored after NormalizeBlank.
             set
             {
                 // Save the property.
-                selectedHighlightColor = Utilities.FixColorFormat(value);
+                selectedHighlightColor = Util.NormalizeBlank(value);
             }
         }
 
@@ -1982,11 +1982,11 @@ namespace Norsarex.WebMenu.Mvc
                 return selectedShadowColor;
             }
 
-            // This is stored after FixColorFormat.
+            // This is stored after NormalizeBlank.
             set
             {
                 // Save the property.
-                selectedShadowColor = Utilities.FixColorFormat(value);
+                selectedShadowColor = Util.NormalizeBlank(value);
             }
         }
 
@@ -2008,11 +2008,11 @@ namespace Norsarex.WebMenu.Mvc
                 return hoverColor;
             }
 
-            // This is stored after FixColorFormat.
+            // This is stored after NormalizeBlank.
             set
             {
                 // Save the property.
-                hoverColor = Utilities.FixColorFormat(value);
+                hoverColor = Util.NormalizeBlank(value);
             }
         }
 
@@ -2034,11 +2034,11 @@ namespace Norsarex.WebMenu.Mvc
                 return hoverTextColor;
             }
 
-            // This is stored after FixColorFormat.
+            // This is stored after NormalizeBlank.
             set
             {
                 // Save the property.
-                hoverTextColor = Utilities.FixColorFormat(value);
+                hoverTextColor = Util.NormalizeBlank(value);
             }
         }
 
@@ -2060,11 +2060,11 @@ namespace Norsarex.WebMenu.Mvc
                 return hoverHighlightColor;
             }
 
-            // This is stored after FixColorFormat.
+            // This is stored after NormalizeBlank.
             set
             {
                 // Save the property.
-                hoverHighlightColor = Utilities.FixColorFormat(value);
+                hoverHighlightColor = Util.NormalizeBlank(value);
             }
         }
 
@@ -2086,11 +2086,11 @@ namespace Norsarex.WebMenu.Mvc
                 return hoverShadowColor;
             }
 
-            // This is stored after FixColorFormat.
+            // This is stored after NormalizeBlank.
             set
             {
                 // Save the property.
-                hoverShadowColor = Utilities.FixColorFormat(value);
+                hoverShadowColor = Util.NormalizeBlank(value);
             }
         }
 
@@ -2112,12 +2112,12 @@ namespace Norsarex.WebMenu.Mvc
                 return onDragEnd;
             }
 
-            // The action text goes through FixColorFormat like a colour does. The field starts out
+            // The action text goes through NormalizeBlank like a colour does. The field starts out
             // null, while the XML writer compares it against a default of "".
             set
             {
                 // Save the property.
-                onDragEnd = Utilities.FixColorFormat(value);
+                onDragEnd = Util.NormalizeBlank(value);
             }
         }
 
@@ -2139,11 +2139,11 @@ namespace Norsarex.WebMenu.Mvc
                 return onDock;
             }
 
-            // This is stored after FixColorFormat. Its initial value is null.
+            // This is stored after NormalizeBlank. Its initial value is null.
             set
             {
                 // Save the property.
-                onDock = Utilities.FixColorFormat(value);
+                onDock = Util.NormalizeBlank(value);
             }
         }
 
@@ -2165,11 +2165,11 @@ namespace Norsarex.WebMenu.Mvc
                 return onUnDock;
             }
 
-            // This is stored after FixColorFormat. Its initial value is null.
+            // This is stored after NormalizeBlank. Its initial value is null.
             set
             {
                 // Save the property.
-                onUnDock = Utilities.FixColorFormat(value);
+                onUnDock = Util.NormalizeBlank(value);
             }
         }
 

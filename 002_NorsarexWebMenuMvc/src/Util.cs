@@ -29,7 +29,7 @@ namespace Norsarex.WebMenu.Mvc
   /// Reads user, company and key from the registry and accepts them only if the validator succeeds
   /// and the stored key equals the validator's checksum printed in decimal.
   /// </summary>
-  static private bool ValidateRegistryLicense(string registryPath, ushort version, LicenseValidator validator)
+  static private bool ValidateRegistryLicense(string registryPath, ushort version, StringPairValidator validator)
   {
    if(registryPath == null || validator == null)
    {
@@ -55,7 +55,7 @@ namespace Norsarex.WebMenu.Mvc
   /// Expects "user:company:key", split at the first two colons, so the key part may itself contain
   /// colons but the user and company parts cannot. Non-string licenses are always rejected.
   /// </summary>
-  static private bool ValidateLicenseString(object license, LicenseValidator validator)
+  static private bool ValidateLicenseString(object license, StringPairValidator validator)
   {
    if(license == null || validator == null)
    {
@@ -505,7 +505,7 @@ namespace Norsarex.WebMenu.Mvc
   /// When LicenseMode is 0 this always returns false, before either source is checked. Otherwise
   /// the license string is tried first and the registry is used only if that fails.
   /// </summary>
-  internal static bool IsLicensed(string registryPath, ushort version, object license, LicenseValidator validator)
+  internal static bool IsLicensed(string registryPath, ushort version, object license, StringPairValidator validator)
   {
    if(registryPath == null || validator == null)
    {

@@ -98,7 +98,7 @@ namespace Norsarex.WebMenu.Mvc
 			ushort majorVersion = 0;
 			ushort minorVersion = 0;
 			ushort build = 0;
-			bool result = Utility.ReadSignature(stream, ref signature, ref majorVersion, ref minorVersion, ref build);
+			bool result = Util.ReadHeader(stream, ref signature, ref majorVersion, ref minorVersion, ref build);
 			if(result == false)
 			{
 				// Error
@@ -120,7 +120,7 @@ namespace Norsarex.WebMenu.Mvc
 			}
 
 			// Load members
-			result = itemFont.ReadState(stream);
+			result = itemFont.Load(stream);
 			if(result == false)
 			{
 				return false;
@@ -130,7 +130,7 @@ namespace Norsarex.WebMenu.Mvc
 			if(build < 65)
 			{
 				bool skipped = false;
-				result = Utility.ReadBool(stream, ref skipped);
+				result = Util.ReadBool16(stream, ref skipped);
 				if(result == false)
 				{
 					return false;
@@ -140,97 +140,97 @@ namespace Norsarex.WebMenu.Mvc
 			if(build < 64)
 			{
 				bool skipped = false;
-				result = Utility.ReadBool(stream, ref skipped);
+				result = Util.ReadBool16(stream, ref skipped);
 				if(result == false)
 				{
 					return false;
 				}
 				bool skipped2 = false;
-				result = Utility.ReadBool(stream, ref skipped2);
+				result = Util.ReadBool16(stream, ref skipped2);
 				if(result == false)
 				{
 					return false;
 				}
 			}
 			int value = 0;
-			result = Utility.ReadInt(stream, ref value);
+			result = Util.ReadInt32(stream, ref value);
 			if(result == false)
 			{
 				return false;
 			}
 			effect = (EffectConstants)value;
-			result = Utility.ReadInt(stream, ref zIndex);
+			result = Util.ReadInt32(stream, ref zIndex);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.ReadInt(stream, ref maxTextLength);
+			result = Util.ReadInt32(stream, ref maxTextLength);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.ReadInt(stream, ref borderSize);
+			result = Util.ReadInt32(stream, ref borderSize);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.ReadInt(stream, ref hideTimer);
+			result = Util.ReadInt32(stream, ref hideTimer);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.ReadString(stream, ref outerHighlightColor);
+			result = Util.ReadString(stream, ref outerHighlightColor);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.ReadString(stream, ref outerShadowColor);
+			result = Util.ReadString(stream, ref outerShadowColor);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.ReadString(stream, ref innerHighlightColor);
+			result = Util.ReadString(stream, ref innerHighlightColor);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.ReadString(stream, ref innerShadowColor);
+			result = Util.ReadString(stream, ref innerShadowColor);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.ReadString(stream, ref backgroundColor);
+			result = Util.ReadString(stream, ref backgroundColor);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.ReadString(stream, ref clearPixelImage);
+			result = Util.ReadString(stream, ref clearPixelImage);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.ReadString(stream, ref selectedColor);
+			result = Util.ReadString(stream, ref selectedColor);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.ReadString(stream, ref selectedTextColor);
+			result = Util.ReadString(stream, ref selectedTextColor);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.ReadString(stream, ref popupIcon);
+			result = Util.ReadString(stream, ref popupIcon);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.ReadString(stream, ref selectedPopupIcon);
+			result = Util.ReadString(stream, ref selectedPopupIcon);
 			if(result == false)
 			{
 				return false;
 			}
 			int groupCount = 0;
-			result = Utility.ReadInt(stream, ref groupCount);
+			result = Util.ReadInt32(stream, ref groupCount);
 			if(result == false)
 			{
 				return false;
@@ -247,13 +247,13 @@ namespace Norsarex.WebMenu.Mvc
 					return false;
 				}
 				Items items = group.Items;
-				result = group.ReadState(stream);
+				result = group.Deserialize(stream);
 				if(result == false)
 				{
 					return false;
 				}
 				int itemCount = 0;
-				result = Utility.ReadInt(stream, ref itemCount);
+				result = Util.ReadInt32(stream, ref itemCount);
 				if(result == false)
 				{
 					return false;
@@ -266,7 +266,7 @@ namespace Norsarex.WebMenu.Mvc
 					{
 						return false;
 					}
-					result = item.ReadState(stream);
+					result = item.ReadBinary(stream);
 					if(result == false)
 					{
 						return false;
@@ -281,12 +281,12 @@ namespace Norsarex.WebMenu.Mvc
 			}
 			else
 			{
-				result = Utility.ReadString(stream, ref backgroundImage);
+				result = Util.ReadString(stream, ref backgroundImage);
 				if(result == false)
 				{
 					return false;
 				}
-				result = Utility.ReadString(stream, ref disabledTextColor);
+				result = Util.ReadString(stream, ref disabledTextColor);
 				if(result == false)
 				{
 					return false;
@@ -306,42 +306,42 @@ namespace Norsarex.WebMenu.Mvc
 			}
 			else
 			{
-				result = Utility.ReadBool(stream, ref hideSelectBoxes);
+				result = Util.ReadBool16(stream, ref hideSelectBoxes);
 				if(result == false)
 				{
 					return false;
 				}
-				result = Utility.ReadBool(stream, ref shadowEnabled);
+				result = Util.ReadBool16(stream, ref shadowEnabled);
 				if(result == false)
 				{
 					return false;
 				}
-				result = Utility.ReadInt(stream, ref shadowStrength);
+				result = Util.ReadInt32(stream, ref shadowStrength);
 				if(result == false)
 				{
 					return false;
 				}
-				result = Utility.ReadInt(stream, ref shadowXOffset);
+				result = Util.ReadInt32(stream, ref shadowXOffset);
 				if(result == false)
 				{
 					return false;
 				}
-				result = Utility.ReadInt(stream, ref shadowYOffset);
+				result = Util.ReadInt32(stream, ref shadowYOffset);
 				if(result == false)
 				{
 					return false;
 				}
-				result = Utility.ReadString(stream, ref shadowColor);
+				result = Util.ReadString(stream, ref shadowColor);
 				if(result == false)
 				{
 					return false;
 				}
-				result = Utility.ReadString(stream, ref onShow);
+				result = Util.ReadString(stream, ref onShow);
 				if(result == false)
 				{
 					return false;
 				}
-				result = Utility.ReadString(stream, ref onHide);
+				result = Util.ReadString(stream, ref onHide);
 				if(result == false)
 				{
 					return false;
@@ -359,32 +359,32 @@ namespace Norsarex.WebMenu.Mvc
 			}
 			else
 			{
-				result = Utility.ReadString(stream, ref localImagePath);
+				result = Util.ReadString(stream, ref localImagePath);
 				if(result == false)
 				{
 					return false;
 				}
-				result = Utility.ReadString(stream, ref serverImagePath);
+				result = Util.ReadString(stream, ref serverImagePath);
 				if(result == false)
 				{
 					return false;
 				}
-				result = Utility.ReadString(stream, ref localCompilePath);
+				result = Util.ReadString(stream, ref localCompilePath);
 				if(result == false)
 				{
 					return false;
 				}
-				result = Utility.ReadString(stream, ref serverIncludePath);
+				result = Util.ReadString(stream, ref serverIncludePath);
 				if(result == false)
 				{
 					return false;
 				}
-				result = Utility.ReadString(stream, ref loaderFile);
+				result = Util.ReadString(stream, ref loaderFile);
 				if(result == false)
 				{
 					return false;
 				}
-				result = Utility.ReadString(stream, ref snippetsFile);
+				result = Util.ReadString(stream, ref snippetsFile);
 				if(result == false)
 				{
 					return false;
@@ -395,7 +395,7 @@ namespace Norsarex.WebMenu.Mvc
 				if(build < 83)
 				{
 					string obsolete = "";
-					result = Utility.ReadString(stream, ref obsolete);
+					result = Util.ReadString(stream, ref obsolete);
 					if(result == false)
 					{
 						return false;
@@ -404,7 +404,7 @@ namespace Norsarex.WebMenu.Mvc
 				if(build < 97)
 				{
 					string obsolete = "";
-					result = Utility.ReadString(stream, ref obsolete);
+					result = Util.ReadString(stream, ref obsolete);
 					if(result == false)
 					{
 						return false;
@@ -413,7 +413,7 @@ namespace Norsarex.WebMenu.Mvc
 				if(build < 101)
 				{
 					string obsolete = "";
-					result = Utility.ReadString(stream, ref obsolete);
+					result = Util.ReadString(stream, ref obsolete);
 					if(result == false)
 					{
 						return false;
@@ -422,13 +422,13 @@ namespace Norsarex.WebMenu.Mvc
 				if(build < 98)
 				{
 					string obsolete = "";
-					result = Utility.ReadString(stream, ref obsolete);
+					result = Util.ReadString(stream, ref obsolete);
 					if(result == false)
 					{
 						return false;
 					}
 					string obsolete2 = "";
-					result = Utility.ReadString(stream, ref obsolete2);
+					result = Util.ReadString(stream, ref obsolete2);
 					if(result == false)
 					{
 						return false;
@@ -437,7 +437,7 @@ namespace Norsarex.WebMenu.Mvc
 				if(build < 106)
 				{
 					string obsolete = "";
-					result = Utility.ReadString(stream, ref obsolete);
+					result = Util.ReadString(stream, ref obsolete);
 					if(result == false)
 					{
 						return false;
@@ -453,13 +453,13 @@ namespace Norsarex.WebMenu.Mvc
 			else
 			{
 				int flags = 0;
-				result = Utility.ReadInt(stream, ref flags);
+				result = Util.ReadInt32(stream, ref flags);
 				if(result == false)
 				{
 					return false;
 				}
 				behaviorFlags = (BehaviorConstants)flags;
-				result = Utility.ReadInt(stream, ref showTimer);
+				result = Util.ReadInt32(stream, ref showTimer);
 				if(result == false)
 				{
 					return false;
@@ -471,7 +471,7 @@ namespace Norsarex.WebMenu.Mvc
 			if(build >= 58 && build < 106)
 			{
 				string obsolete = "";
-				result = Utility.ReadString(stream, ref obsolete);
+				result = Util.ReadString(stream, ref obsolete);
 				if(result == false)
 				{
 					return false;
@@ -489,7 +489,7 @@ namespace Norsarex.WebMenu.Mvc
 			}
 			else
 			{
-				result = Utility.ReadBool(stream, ref includeScript);
+				result = Util.ReadBool16(stream, ref includeScript);
 				if(result == false)
 				{
 					return false;
@@ -498,30 +498,30 @@ namespace Norsarex.WebMenu.Mvc
 				if(build < 85)
 				{
 					bool skipped = false;
-					result = Utility.ReadBool(stream, ref skipped);
+					result = Util.ReadBool16(stream, ref skipped);
 					if(result == false)
 					{
 						return false;
 					}
 				}
 				value = 0;
-				result = Utility.ReadInt(stream, ref value);
+				result = Util.ReadInt32(stream, ref value);
 				if(result == false)
 				{
 					return false;
 				}
 				serverEvents = (ServerEventsConstants)value;
-				result = Utility.ReadBool(stream, ref overlayIEObjects);
+				result = Util.ReadBool16(stream, ref overlayIEObjects);
 				if(result == false)
 				{
 					return false;
 				}
-				result = buttonFont.ReadState(stream);
+				result = buttonFont.Load(stream);
 				if(result == false)
 				{
 					return false;
 				}
-				result = menuBar.ReadState(stream);
+				result = menuBar.LoadMenuBarStream(stream);
 				if(result == false)
 				{
 					return false;
@@ -537,18 +537,18 @@ namespace Norsarex.WebMenu.Mvc
 			}
 			else
 			{
-				result = Utility.ReadString(stream, ref generatedPrefix);
+				result = Util.ReadString(stream, ref generatedPrefix);
 				if(result == false)
 				{
 					return false;
 				}
-				result = Utility.ReadBool(stream, ref hideOnMouseOut);
+				result = Util.ReadBool16(stream, ref hideOnMouseOut);
 				if(result == false)
 				{
 					return false;
 				}
 				int counter = 0;
-				result = Utility.ReadInt(stream, ref counter);
+				result = Util.ReadInt32(stream, ref counter);
 				if(result == false)
 				{
 					return false;
@@ -569,32 +569,32 @@ namespace Norsarex.WebMenu.Mvc
 			}
 			else
 			{
-				result = Utility.ReadBool(stream, ref scrollEnabled);
+				result = Util.ReadBool16(stream, ref scrollEnabled);
 				if(result == false)
 				{
 					return false;
 				}
-				result = Utility.ReadString(stream, ref scrollUpEnabledImage);
+				result = Util.ReadString(stream, ref scrollUpEnabledImage);
 				if(result == false)
 				{
 					return false;
 				}
-				result = Utility.ReadString(stream, ref scrollUpActiveImage);
+				result = Util.ReadString(stream, ref scrollUpActiveImage);
 				if(result == false)
 				{
 					return false;
 				}
-				result = Utility.ReadString(stream, ref scrollDownEnabledImage);
+				result = Util.ReadString(stream, ref scrollDownEnabledImage);
 				if(result == false)
 				{
 					return false;
 				}
-				result = Utility.ReadString(stream, ref scrollDownActiveImage);
+				result = Util.ReadString(stream, ref scrollDownActiveImage);
 				if(result == false)
 				{
 					return false;
 				}
-				result = Utility.ReadString(stream, ref localURLPath);
+				result = Util.ReadString(stream, ref localURLPath);
 				if(result == false)
 				{
 					return false;
@@ -602,7 +602,7 @@ namespace Norsarex.WebMenu.Mvc
 				if(build < 106)
 				{
 					string obsolete = "";
-					result = Utility.ReadString(stream, ref obsolete);
+					result = Util.ReadString(stream, ref obsolete);
 					if(result == false)
 					{
 						return false;
@@ -617,7 +617,7 @@ namespace Norsarex.WebMenu.Mvc
 			else
 			{
 				value = 0;
-				result = Utility.ReadInt(stream, ref value);
+				result = Util.ReadInt32(stream, ref value);
 				if(result == false)
 				{
 					return false;
@@ -633,17 +633,17 @@ namespace Norsarex.WebMenu.Mvc
 			}
 			else
 			{
-				result = Utility.ReadString(stream, ref selectedHighlightColor);
+				result = Util.ReadString(stream, ref selectedHighlightColor);
 				if(result == false)
 				{
 					return false;
 				}
-				result = Utility.ReadString(stream, ref selectedShadowColor);
+				result = Util.ReadString(stream, ref selectedShadowColor);
 				if(result == false)
 				{
 					return false;
 				}
-				result = Utility.ReadString(stream, ref selectedBackgroundImage);
+				result = Util.ReadString(stream, ref selectedBackgroundImage);
 				if(result == false)
 				{
 					return false;
@@ -654,7 +654,7 @@ namespace Norsarex.WebMenu.Mvc
 			if(build >= 83 && build < 106)
 			{
 				string obsolete = "";
-				result = Utility.ReadString(stream, ref obsolete);
+				result = Util.ReadString(stream, ref obsolete);
 				if(result == false)
 				{
 					return false;
@@ -668,13 +668,13 @@ namespace Norsarex.WebMenu.Mvc
 			}
 			else
 			{
-				result = Utility.ReadInt(stream, ref accessorKeyCode);
+				result = Util.ReadInt32(stream, ref accessorKeyCode);
 				if(result == false)
 				{
 					return false;
 				}
 				value = 0;
-				result = Utility.ReadInt(stream, ref value);
+				result = Util.ReadInt32(stream, ref value);
 				if(result == false)
 				{
 					return false;
@@ -688,7 +688,7 @@ namespace Norsarex.WebMenu.Mvc
 			}
 			else
 			{
-				result = Utility.ReadString(stream, ref dataSourceID);
+				result = Util.ReadString(stream, ref dataSourceID);
 				if(result == false)
 				{
 					return false;
@@ -699,13 +699,13 @@ namespace Norsarex.WebMenu.Mvc
 			if(build >= 91 && build < 106)
 			{
 				string obsolete = "";
-				result = Utility.ReadString(stream, ref obsolete);
+				result = Util.ReadString(stream, ref obsolete);
 				if(result == false)
 				{
 					return false;
 				}
 				string obsolete2 = "";
-				result = Utility.ReadString(stream, ref obsolete2);
+				result = Util.ReadString(stream, ref obsolete2);
 				if(result == false)
 				{
 					return false;
@@ -718,7 +718,7 @@ namespace Norsarex.WebMenu.Mvc
 			}
 			else
 			{
-				result = Utility.ReadString(stream, ref mouseCursor);
+				result = Util.ReadString(stream, ref mouseCursor);
 				if(result == false)
 				{
 					return false;
@@ -726,7 +726,7 @@ namespace Norsarex.WebMenu.Mvc
 				if(build < 106)
 				{
 					string obsolete = "";
-					result = Utility.ReadString(stream, ref obsolete);
+					result = Util.ReadString(stream, ref obsolete);
 					if(result == false)
 					{
 						return false;
@@ -742,13 +742,13 @@ namespace Norsarex.WebMenu.Mvc
 			else
 			{
 				value = 0;
-				result = Utility.ReadInt(stream, ref value);
+				result = Util.ReadInt32(stream, ref value);
 				if(result == false)
 				{
 					return false;
 				}
 				popupMode = (PopupModeConstants)value;
-				result = Utility.ReadString(stream, ref groupSelected);
+				result = Util.ReadString(stream, ref groupSelected);
 				if(result == false)
 				{
 					return false;
@@ -756,7 +756,7 @@ namespace Norsarex.WebMenu.Mvc
 				if(build < 106)
 				{
 					string obsolete = "";
-					result = Utility.ReadString(stream, ref obsolete);
+					result = Util.ReadString(stream, ref obsolete);
 					if(result == false)
 					{
 						return false;
@@ -770,7 +770,7 @@ namespace Norsarex.WebMenu.Mvc
 			}
 			else
 			{
-				result = Utility.ReadString(stream, ref name);
+				result = Util.ReadString(stream, ref name);
 				if(result == false)
 				{
 					return false;
@@ -778,7 +778,7 @@ namespace Norsarex.WebMenu.Mvc
 				if(build < 106)
 				{
 					string obsolete = "";
-					result = Utility.ReadString(stream, ref obsolete);
+					result = Util.ReadString(stream, ref obsolete);
 					if(result == false)
 					{
 						return false;
@@ -790,7 +790,7 @@ namespace Norsarex.WebMenu.Mvc
 			if(build >= 101 && build < 106)
 			{
 				string obsolete = "";
-				result = Utility.ReadString(stream, ref obsolete);
+				result = Util.ReadString(stream, ref obsolete);
 				if(result == false)
 				{
 					return false;
@@ -808,22 +808,22 @@ namespace Norsarex.WebMenu.Mvc
 			}
 			else
 			{
-				result = Utility.ReadString(stream, ref basicHTMLFile);
+				result = Util.ReadString(stream, ref basicHTMLFile);
 				if(result == false)
 				{
 					return false;
 				}
-				result = Utility.ReadString(stream, ref modernDHTMLFile);
+				result = Util.ReadString(stream, ref modernDHTMLFile);
 				if(result == false)
 				{
 					return false;
 				}
-				result = Utility.ReadString(stream, ref coreLibraryFile);
+				result = Util.ReadString(stream, ref coreLibraryFile);
 				if(result == false)
 				{
 					return false;
 				}
-				result = Utility.ReadBool(stream, ref instanceScript);
+				result = Util.ReadBool16(stream, ref instanceScript);
 				if(result == false)
 				{
 					return false;
@@ -842,95 +842,95 @@ namespace Norsarex.WebMenu.Mvc
 		private bool WriteState(Stream stream)
 		{
 			// Save control signature
-			bool result = Utility.WriteSignature(stream, 315853902, 7, 0);
+			bool result = Util.WriteHeader(stream, 315853902, 7, 0);
 			if(result == false)
 			{
 				return false;
 			}
 
 			// Save members
-			result = itemFont.WriteState(stream);
+			result = itemFont.Save(stream);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteInt(stream, (int)effect);
+			result = Util.WriteInt32(stream, (int)effect);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteInt(stream, zIndex);
+			result = Util.WriteInt32(stream, zIndex);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteInt(stream, maxTextLength);
+			result = Util.WriteInt32(stream, maxTextLength);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteInt(stream, borderSize);
+			result = Util.WriteInt32(stream, borderSize);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteInt(stream, hideTimer);
+			result = Util.WriteInt32(stream, hideTimer);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteString(stream, outerHighlightColor);
+			result = Util.WriteString(stream, outerHighlightColor);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteString(stream, outerShadowColor);
+			result = Util.WriteString(stream, outerShadowColor);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteString(stream, innerHighlightColor);
+			result = Util.WriteString(stream, innerHighlightColor);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteString(stream, innerShadowColor);
+			result = Util.WriteString(stream, innerShadowColor);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteString(stream, backgroundColor);
+			result = Util.WriteString(stream, backgroundColor);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteString(stream, clearPixelImage);
+			result = Util.WriteString(stream, clearPixelImage);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteString(stream, selectedColor);
+			result = Util.WriteString(stream, selectedColor);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteString(stream, selectedTextColor);
+			result = Util.WriteString(stream, selectedTextColor);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteString(stream, popupIcon);
+			result = Util.WriteString(stream, popupIcon);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteString(stream, selectedPopupIcon);
+			result = Util.WriteString(stream, selectedPopupIcon);
 			if(result == false)
 			{
 				return false;
 			}
 			int groupCount = groups.Count;
-			result = Utility.WriteInt(stream, groupCount);
+			result = Util.WriteInt32(stream, groupCount);
 			if(result == false)
 			{
 				return false;
@@ -938,7 +938,7 @@ namespace Norsarex.WebMenu.Mvc
 			for(int groupIndex = 0; groupIndex < groupCount; groupIndex++)
 			{
 				Group group = groups[groupIndex];
-				result = group.WriteState(stream);
+				result = group.Serialize(stream);
 				if(result == false)
 				{
 					return false;
@@ -947,10 +947,10 @@ namespace Norsarex.WebMenu.Mvc
 				int itemCount = items.Count;
 				// Trailing items marked as notices are left out of the count. Notices added by
 				// ApplyLicense are therefore never saved and do not come back on the next load.
-				for( ; itemCount > 0 && items[itemCount - 1].IsNotice(); itemCount--)
+				for( ; itemCount > 0 && items[itemCount - 1].IsProcessed(); itemCount--)
 				{
 				}
-				result = Utility.WriteInt(stream, itemCount);
+				result = Util.WriteInt32(stream, itemCount);
 				if(result == false)
 				{
 					return false;
@@ -958,246 +958,246 @@ namespace Norsarex.WebMenu.Mvc
 				for(int itemIndex = 0; itemIndex < itemCount; itemIndex++)
 				{
 					Item item = items[itemIndex];
-					result = item.WriteState(stream);
+					result = item.WriteBinary(stream);
 					if(result == false)
 					{
 						return false;
 					}
 				}
 			}
-			result = Utility.WriteString(stream, backgroundImage);
+			result = Util.WriteString(stream, backgroundImage);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteString(stream, disabledTextColor);
+			result = Util.WriteString(stream, disabledTextColor);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteBool(stream, hideSelectBoxes);
+			result = Util.WriteBool16(stream, hideSelectBoxes);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteBool(stream, shadowEnabled);
+			result = Util.WriteBool16(stream, shadowEnabled);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteInt(stream, shadowStrength);
+			result = Util.WriteInt32(stream, shadowStrength);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteInt(stream, shadowXOffset);
+			result = Util.WriteInt32(stream, shadowXOffset);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteInt(stream, shadowYOffset);
+			result = Util.WriteInt32(stream, shadowYOffset);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteString(stream, shadowColor);
+			result = Util.WriteString(stream, shadowColor);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteString(stream, onShow);
+			result = Util.WriteString(stream, onShow);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteString(stream, onHide);
+			result = Util.WriteString(stream, onHide);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteString(stream, localImagePath);
+			result = Util.WriteString(stream, localImagePath);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteString(stream, serverImagePath);
+			result = Util.WriteString(stream, serverImagePath);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteString(stream, localCompilePath);
+			result = Util.WriteString(stream, localCompilePath);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteString(stream, serverIncludePath);
+			result = Util.WriteString(stream, serverIncludePath);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteString(stream, loaderFile);
+			result = Util.WriteString(stream, loaderFile);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteString(stream, snippetsFile);
+			result = Util.WriteString(stream, snippetsFile);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteInt(stream, (int)behaviorFlags);
+			result = Util.WriteInt32(stream, (int)behaviorFlags);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteInt(stream, showTimer);
+			result = Util.WriteInt32(stream, showTimer);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteBool(stream, includeScript);
+			result = Util.WriteBool16(stream, includeScript);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteInt(stream, (int)serverEvents);
+			result = Util.WriteInt32(stream, (int)serverEvents);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteBool(stream, overlayIEObjects);
+			result = Util.WriteBool16(stream, overlayIEObjects);
 			if(result == false)
 			{
 				return false;
 			}
-			result = buttonFont.WriteState(stream);
+			result = buttonFont.Save(stream);
 			if(result == false)
 			{
 				return false;
 			}
-			result = menuBar.WriteState(stream);
+			result = menuBar.SaveMenuBarStream(stream);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteString(stream, generatedPrefix);
+			result = Util.WriteString(stream, generatedPrefix);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteBool(stream, hideOnMouseOut);
+			result = Util.WriteBool16(stream, hideOnMouseOut);
 			if(result == false)
 			{
 				return false;
 			}
 			// Saved after the groups, matching the read order.
 			int counter = groups.Counter;
-			result = Utility.WriteInt(stream, counter);
+			result = Util.WriteInt32(stream, counter);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteBool(stream, scrollEnabled);
+			result = Util.WriteBool16(stream, scrollEnabled);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteString(stream, scrollUpEnabledImage);
+			result = Util.WriteString(stream, scrollUpEnabledImage);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteString(stream, scrollUpActiveImage);
+			result = Util.WriteString(stream, scrollUpActiveImage);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteString(stream, scrollDownEnabledImage);
+			result = Util.WriteString(stream, scrollDownEnabledImage);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteString(stream, scrollDownActiveImage);
+			result = Util.WriteString(stream, scrollDownActiveImage);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteString(stream, localURLPath);
+			result = Util.WriteString(stream, localURLPath);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteInt(stream, (int)docType);
+			result = Util.WriteInt32(stream, (int)docType);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteString(stream, selectedHighlightColor);
+			result = Util.WriteString(stream, selectedHighlightColor);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteString(stream, selectedShadowColor);
+			result = Util.WriteString(stream, selectedShadowColor);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteString(stream, selectedBackgroundImage);
+			result = Util.WriteString(stream, selectedBackgroundImage);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteInt(stream, accessorKeyCode);
+			result = Util.WriteInt32(stream, accessorKeyCode);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteInt(stream, (int)accessorModifier);
+			result = Util.WriteInt32(stream, (int)accessorModifier);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteString(stream, dataSourceID);
+			result = Util.WriteString(stream, dataSourceID);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteString(stream, mouseCursor);
+			result = Util.WriteString(stream, mouseCursor);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteInt(stream, (int)popupMode);
+			result = Util.WriteInt32(stream, (int)popupMode);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteString(stream, groupSelected);
+			result = Util.WriteString(stream, groupSelected);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteString(stream, name);
+			result = Util.WriteString(stream, name);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteString(stream, basicHTMLFile);
+			result = Util.WriteString(stream, basicHTMLFile);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteString(stream, modernDHTMLFile);
+			result = Util.WriteString(stream, modernDHTMLFile);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteString(stream, coreLibraryFile);
+			result = Util.WriteString(stream, coreLibraryFile);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteBool(stream, instanceScript);
+			result = Util.WriteBool16(stream, instanceScript);
 			if(result == false)
 			{
 				return false;
@@ -1512,7 +1512,7 @@ namespace Norsarex.WebMenu.Mvc
 					{
 						try
 						{
-							item.SetProperty(reader.Name, reader.Value);
+							item.SetAttribute(reader.Name, reader.Value);
 						}
 						catch
 						{
@@ -1520,14 +1520,14 @@ namespace Norsarex.WebMenu.Mvc
 					}
 					if(isEmpty == false)
 					{
-						bool itemResult = item.ReadXml(reader);
+						bool itemResult = item.ReadGroup(reader);
 						if(itemResult == false)
 						{
 							return false;
 						}
 					}
 				}
-				if(Utility.IsEndElement(reader, "Group"))
+				if(Util.IsEndElement(reader, "Group"))
 				{
 					break;
 				}
@@ -1555,7 +1555,7 @@ namespace Norsarex.WebMenu.Mvc
 					{
 						try
 						{
-							group.SetProperty(reader.Name, reader.Value);
+							group.Deactivate(reader.Name, reader.Value);
 						}
 						catch
 						{
@@ -1570,7 +1570,7 @@ namespace Norsarex.WebMenu.Mvc
 						}
 					}
 				}
-				if(Utility.IsEndElement(reader, "WebMenu"))
+				if(Util.IsEndElement(reader, "WebMenu"))
 				{
 					break;
 				}
@@ -1600,7 +1600,7 @@ namespace Norsarex.WebMenu.Mvc
 							// must change if a prefix does.
 							if(propertyName.StartsWith("MenuBar-"))
 							{
-								menuBar.SetProperty(propertyName.Substring(8), reader.Value);
+								menuBar.ProcessSpecificMenuBarProperty(propertyName.Substring(8), reader.Value);
 							}
 							else if(propertyName.StartsWith("ButtonFont-"))
 							{
@@ -1634,7 +1634,7 @@ namespace Norsarex.WebMenu.Mvc
 						return false;
 					}
 				}
-				if(Utility.IsEndElement(reader, "WebMenu"))
+				if(Util.IsEndElement(reader, "WebMenu"))
 				{
 					break;
 				}
@@ -1655,312 +1655,312 @@ namespace Norsarex.WebMenu.Mvc
 			writer.Formatting = Formatting.Indented;
 			writer.WriteStartDocument();
 			writer.WriteStartElement("WebMenu");
-			bool result = Utility.WriteIntAttribute(writer, accessorKeyCode, "AccessorKeyCode", 0);
+			bool result = Util.WriteInt32Attribute(writer, accessorKeyCode, "AccessorKeyCode", 0);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteStringAttribute(writer, accessorModifier.ToString(), "AccessorModifier", "None");
+			result = Util.WriteStringAttribute(writer, accessorModifier.ToString(), "AccessorModifier", "None");
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteStringAttribute(writer, backgroundColor, "BackgroundColor", "#d4d0c8");
+			result = Util.WriteStringAttribute(writer, backgroundColor, "BackgroundColor", "#d4d0c8");
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteStringAttribute(writer, backgroundImage, "BackgroundImage", "");
+			result = Util.WriteStringAttribute(writer, backgroundImage, "BackgroundImage", "");
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteStringAttribute(writer, basicHTMLFile, "BasicHTMLFile", "basic.js");
+			result = Util.WriteStringAttribute(writer, basicHTMLFile, "BasicHTMLFile", "basic.js");
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteStringAttribute(writer, behaviorFlags.ToString(), "BehaviorFlags", "None");
+			result = Util.WriteStringAttribute(writer, behaviorFlags.ToString(), "BehaviorFlags", "None");
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteIntAttribute(writer, borderSize, "BorderSize", 2);
+			result = Util.WriteInt32Attribute(writer, borderSize, "BorderSize", 2);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteStringAttribute(writer, coreLibraryFile, "CoreLibraryFile", "webmenu.js");
+			result = Util.WriteStringAttribute(writer, coreLibraryFile, "CoreLibraryFile", "webmenu.js");
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteStringAttribute(writer, dataSourceID, "DataSourceID", "");
+			result = Util.WriteStringAttribute(writer, dataSourceID, "DataSourceID", "");
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteStringAttribute(writer, disabledTextColor, "DisabledTextColor", "#808080");
+			result = Util.WriteStringAttribute(writer, disabledTextColor, "DisabledTextColor", "#808080");
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteStringAttribute(writer, docType.ToString(), "DocType", "None");
+			result = Util.WriteStringAttribute(writer, docType.ToString(), "DocType", "None");
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteStringAttribute(writer, effect.ToString(), "Effect", "None");
+			result = Util.WriteStringAttribute(writer, effect.ToString(), "Effect", "None");
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteStringAttribute(writer, generatedPrefix, "GeneratedPrefix", "cswm");
+			result = Util.WriteStringAttribute(writer, generatedPrefix, "GeneratedPrefix", "cswm");
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteStringAttribute(writer, groupSelected, "GroupSelected", "");
+			result = Util.WriteStringAttribute(writer, groupSelected, "GroupSelected", "");
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteBoolAttribute(writer, hideOnMouseOut, "HideOnMouseOut", true);
+			result = Util.WriteBoolAttribute(writer, hideOnMouseOut, "HideOnMouseOut", true);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteBoolAttribute(writer, hideSelectBoxes, "HideSelectBoxes", false);
+			result = Util.WriteBoolAttribute(writer, hideSelectBoxes, "HideSelectBoxes", false);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteIntAttribute(writer, hideTimer, "HideTimer", 350);
+			result = Util.WriteInt32Attribute(writer, hideTimer, "HideTimer", 350);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteBoolAttribute(writer, includeScript, "IncludeScript", false);
+			result = Util.WriteBoolAttribute(writer, includeScript, "IncludeScript", false);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteStringAttribute(writer, innerHighlightColor, "InnerHighlightColor", "#ffffff");
+			result = Util.WriteStringAttribute(writer, innerHighlightColor, "InnerHighlightColor", "#ffffff");
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteStringAttribute(writer, innerShadowColor, "InnerShadowColor", "#808080");
+			result = Util.WriteStringAttribute(writer, innerShadowColor, "InnerShadowColor", "#808080");
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteBoolAttribute(writer, insertHandlers, "InsertHandlers", true);
+			result = Util.WriteBoolAttribute(writer, insertHandlers, "InsertHandlers", true);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteBoolAttribute(writer, instanceScript, "InstanceScript", false);
+			result = Util.WriteBoolAttribute(writer, instanceScript, "InstanceScript", false);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteStringAttribute(writer, loaderFile, "LoaderFile", "loader.js");
+			result = Util.WriteStringAttribute(writer, loaderFile, "LoaderFile", "loader.js");
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteStringAttribute(writer, localCompilePath, "LocalCompilePath", "");
+			result = Util.WriteStringAttribute(writer, localCompilePath, "LocalCompilePath", "");
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteStringAttribute(writer, localImagePath, "LocalImagePath", "");
+			result = Util.WriteStringAttribute(writer, localImagePath, "LocalImagePath", "");
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteStringAttribute(writer, localURLPath, "LocalURLPath", "");
+			result = Util.WriteStringAttribute(writer, localURLPath, "LocalURLPath", "");
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteIntAttribute(writer, maxTextLength, "MaxTextLength", 0);
+			result = Util.WriteInt32Attribute(writer, maxTextLength, "MaxTextLength", 0);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteStringAttribute(writer, modernDHTMLFile, "ModernDHTMLFile", "modern.js");
+			result = Util.WriteStringAttribute(writer, modernDHTMLFile, "ModernDHTMLFile", "modern.js");
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteStringAttribute(writer, mouseCursor, "MouseCursor", "default");
+			result = Util.WriteStringAttribute(writer, mouseCursor, "MouseCursor", "default");
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteStringAttribute(writer, name, "Name", "WebMenu1");
+			result = Util.WriteStringAttribute(writer, name, "Name", "WebMenu1");
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteStringAttribute(writer, onHide, "OnHide", "");
+			result = Util.WriteStringAttribute(writer, onHide, "OnHide", "");
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteStringAttribute(writer, onShow, "OnShow", "");
+			result = Util.WriteStringAttribute(writer, onShow, "OnShow", "");
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteStringAttribute(writer, outerHighlightColor, "OuterHighlightColor", "#d4d0c8");
+			result = Util.WriteStringAttribute(writer, outerHighlightColor, "OuterHighlightColor", "#d4d0c8");
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteStringAttribute(writer, outerShadowColor, "OuterShadowColor", "#404040");
+			result = Util.WriteStringAttribute(writer, outerShadowColor, "OuterShadowColor", "#404040");
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteBoolAttribute(writer, overlayIEObjects, "OverlayIEObjects", true);
+			result = Util.WriteBoolAttribute(writer, overlayIEObjects, "OverlayIEObjects", true);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteStringAttribute(writer, popupIcon, "PopupIcon", "");
+			result = Util.WriteStringAttribute(writer, popupIcon, "PopupIcon", "");
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteStringAttribute(writer, popupMode.ToString(), "PopupMode", "Vertical");
+			result = Util.WriteStringAttribute(writer, popupMode.ToString(), "PopupMode", "Vertical");
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteStringAttribute(writer, scrollDownActiveImage, "ScrollDownActiveImage", "");
+			result = Util.WriteStringAttribute(writer, scrollDownActiveImage, "ScrollDownActiveImage", "");
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteStringAttribute(writer, scrollDownEnabledImage, "ScrollDownEnabledImage", "");
+			result = Util.WriteStringAttribute(writer, scrollDownEnabledImage, "ScrollDownEnabledImage", "");
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteBoolAttribute(writer, scrollEnabled, "ScrollEnabled", false);
+			result = Util.WriteBoolAttribute(writer, scrollEnabled, "ScrollEnabled", false);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteStringAttribute(writer, scrollUpActiveImage, "ScrollUpActiveImage", "");
+			result = Util.WriteStringAttribute(writer, scrollUpActiveImage, "ScrollUpActiveImage", "");
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteStringAttribute(writer, scrollUpEnabledImage, "ScrollUpEnabledImage", "");
+			result = Util.WriteStringAttribute(writer, scrollUpEnabledImage, "ScrollUpEnabledImage", "");
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteStringAttribute(writer, selectedBackgroundImage, "SelectedBackgroundImage", "");
+			result = Util.WriteStringAttribute(writer, selectedBackgroundImage, "SelectedBackgroundImage", "");
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteStringAttribute(writer, selectedColor, "SelectedColor", "#0a246a");
+			result = Util.WriteStringAttribute(writer, selectedColor, "SelectedColor", "#0a246a");
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteStringAttribute(writer, selectedHighlightColor, "SelectedHighlightColor", "");
+			result = Util.WriteStringAttribute(writer, selectedHighlightColor, "SelectedHighlightColor", "");
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteStringAttribute(writer, selectedPopupIcon, "SelectedPopupIcon", "");
+			result = Util.WriteStringAttribute(writer, selectedPopupIcon, "SelectedPopupIcon", "");
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteStringAttribute(writer, selectedShadowColor, "SelectedShadowColor", "");
+			result = Util.WriteStringAttribute(writer, selectedShadowColor, "SelectedShadowColor", "");
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteStringAttribute(writer, selectedTextColor, "SelectedTextColor", "#ffffff");
+			result = Util.WriteStringAttribute(writer, selectedTextColor, "SelectedTextColor", "#ffffff");
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteStringAttribute(writer, serverEvents.ToString(), "ServerEvents", "Automatic");
+			result = Util.WriteStringAttribute(writer, serverEvents.ToString(), "ServerEvents", "Automatic");
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteStringAttribute(writer, serverImagePath, "ServerImagePath", "");
+			result = Util.WriteStringAttribute(writer, serverImagePath, "ServerImagePath", "");
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteStringAttribute(writer, serverIncludePath, "ServerIncludePath", "");
+			result = Util.WriteStringAttribute(writer, serverIncludePath, "ServerIncludePath", "");
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteStringAttribute(writer, shadowColor, "ShadowColor", "#000000");
+			result = Util.WriteStringAttribute(writer, shadowColor, "ShadowColor", "#000000");
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteBoolAttribute(writer, shadowEnabled, "ShadowEnabled", false);
+			result = Util.WriteBoolAttribute(writer, shadowEnabled, "ShadowEnabled", false);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteIntAttribute(writer, shadowStrength, "ShadowStrength", 6);
+			result = Util.WriteInt32Attribute(writer, shadowStrength, "ShadowStrength", 6);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteIntAttribute(writer, shadowXOffset, "ShadowXOffset", 4);
+			result = Util.WriteInt32Attribute(writer, shadowXOffset, "ShadowXOffset", 4);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteIntAttribute(writer, shadowYOffset, "ShadowYOffset", 4);
+			result = Util.WriteInt32Attribute(writer, shadowYOffset, "ShadowYOffset", 4);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteIntAttribute(writer, showTimer, "ShowTimer", 350);
+			result = Util.WriteInt32Attribute(writer, showTimer, "ShowTimer", 350);
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteStringAttribute(writer, snippetsFile, "SnippetsFile", "snippets.txt");
+			result = Util.WriteStringAttribute(writer, snippetsFile, "SnippetsFile", "snippets.txt");
 			if(result == false)
 			{
 				return false;
 			}
-			result = Utility.WriteIntAttribute(writer, zIndex, "ZIndex", 999);
+			result = Util.WriteInt32Attribute(writer, zIndex, "ZIndex", 999);
 			if(result == false)
 			{
 				return false;
 			}
-			result = menuBar.WriteXml(writer);
+			result = menuBar.SaveSpecificMenuBarProperties(writer);
 			if(result == false)
 			{
 				return false;
 			}
-			result = buttonFont.WriteXml(writer);
+			result = buttonFont.WriteAttributes(writer);
 			if(result == false)
 			{
 				return false;
 			}
-			result = itemFont.WriteXml(writer);
+			result = itemFont.WriteAttributes(writer);
 			if(result == false)
 			{
 				return false;
@@ -1968,7 +1968,7 @@ namespace Norsarex.WebMenu.Mvc
 			// Written after the groups have been fully built, yet it lands as a root attribute
 			// because no child element has started yet.
 			int counter = groups.Counter;
-			result = Utility.WriteIntAttribute(writer, counter, "Groups-Counter", 0);
+			result = Util.WriteInt32Attribute(writer, counter, "Groups-Counter", 0);
 			if(result == false)
 			{
 				return false;
@@ -1979,7 +1979,7 @@ namespace Norsarex.WebMenu.Mvc
 			{
 				writer.WriteStartElement("Group");
 				Group group = groups[groupIndex];
-				result = group.WriteXml(writer, null);
+				result = group.Serialize(writer, null);
 				if(result == false)
 				{
 					return false;
@@ -1988,7 +1988,7 @@ namespace Norsarex.WebMenu.Mvc
 				int itemCount = items.Count;
 				// Trailing notice items are dropped here for the same reason as in the binary
 				// writer.
-				for( ; itemCount > 0 && items[itemCount - 1].IsNotice(); itemCount--)
+				for( ; itemCount > 0 && items[itemCount - 1].IsProcessed(); itemCount--)
 				{
 				}
 				int itemIndex;
@@ -2017,7 +2017,7 @@ namespace Norsarex.WebMenu.Mvc
 			// 60 so the expired branch below runs in this same call.
 			if(isLicensed == true)
 			{
-				if(Utility.RegistrationStatus == 0)
+				if(Util.LicenseMode == 0)
 				{
 					isLicensed = false;
 					evaluationCounter = 60;
@@ -2029,7 +2029,7 @@ namespace Norsarex.WebMenu.Mvc
 				// is not shown. Which pair of notices is used depends on registration status.
 				if(evaluationCounter >= 60)
 				{
-					if(Utility.RegistrationStatus == 0)
+					if(Util.LicenseMode == 0)
 					{
 						int index;
 						for(index = 0; index < groups.Count; index++)
@@ -2037,15 +2037,15 @@ namespace Norsarex.WebMenu.Mvc
 							Group group = groups[index];
 							group.Items.Clear();
 							Item item = group.Items.Add();
-							item.MarkAsNotice();
-							item.Caption = Utility.Decode("Uif!fwbmvbujpo!qfsjpe=cs?ibt!foefe-!qmfbtf!wjtju;");
+							item.SetProcessed();
+							item.Caption = Util.ShiftDecode("Uif!fwbmvbujpo!qfsjpe=cs?ibt!foefe-!qmfbtf!wjtju;");
 							item = group.Items.Add();
-							item.MarkAsNotice();
-							item.Caption = Utility.Decode("xxx/dpbmftzt/dpn");
-							item.URL = Utility.Decode("iuuq;00xxx/dpbmftzt/dpn");
+							item.SetProcessed();
+							item.Caption = Util.ShiftDecode("xxx/dpbmftzt/dpn");
+							item.URL = Util.ShiftDecode("iuuq;00xxx/dpbmftzt/dpn");
 							item = group.Items.Add();
-							item.MarkAsNotice();
-							item.Caption = Utility.Decode("XfcNfov!ibt!tupqqfe=cs?gvodujpojoh/");
+							item.SetProcessed();
+							item.Caption = Util.ShiftDecode("XfcNfov!ibt!tupqqfe=cs?gvodujpojoh/");
 						}
 					}
 					else
@@ -2056,11 +2056,11 @@ namespace Norsarex.WebMenu.Mvc
 							Group group = groups[index];
 							group.Items.Clear();
 							Item item = group.Items.Add();
-							item.MarkAsNotice();
-							item.Caption = Utility.Decode("Op!Mjdfotf");
+							item.SetProcessed();
+							item.Caption = Util.ShiftDecode("Op!Mjdfotf");
 							item = group.Items.Add();
-							item.MarkAsNotice();
-							item.Caption = Utility.Decode("Qmfbtf!tff!zpvs=cs!0?sfhjtusbujpo!f.nbjm/");
+							item.SetProcessed();
+							item.Caption = Util.ShiftDecode("Qmfbtf!tff!zpvs=cs!0?sfhjtusbujpo!f.nbjm/");
 						}
 					}
 				}
@@ -2069,16 +2069,16 @@ namespace Norsarex.WebMenu.Mvc
 					int index;
 					for(index = 0; index < groups.Count; index++)
 					{
-						if(groups[index].Items.Count == 0 || groups[index].Items[groups[index].Items.Count - 1].IsNotice() == false)
+						if(groups[index].Items.Count == 0 || groups[index].Items[groups[index].Items.Count - 1].IsProcessed() == false)
 						{
 							Group group = groups[index];
 							Item item = group.Items.Add();
-							item.MarkAsNotice();
-							item.Caption = Utility.Decode("Uif!fwbmvbujpo!qfsjpe=cs?ibt!foefe-!qmfbtf!wjtju;");
+							item.SetProcessed();
+							item.Caption = Util.ShiftDecode("Uif!fwbmvbujpo!qfsjpe=cs?ibt!foefe-!qmfbtf!wjtju;");
 							item = group.Items.Add();
-							item.MarkAsNotice();
-							item.Caption = Utility.Decode("xxx/dpbmftzt/dpn");
-							item.URL = Utility.Decode("iuuq;00xxx/dpbmftzt/dpn");
+							item.SetProcessed();
+							item.Caption = Util.ShiftDecode("xxx/dpbmftzt/dpn");
+							item.URL = Util.ShiftDecode("iuuq;00xxx/dpbmftzt/dpn");
 						}
 					}
 				}
@@ -2087,16 +2087,16 @@ namespace Norsarex.WebMenu.Mvc
 					int index;
 					for(index = 0; index < groups.Count; index++)
 					{
-						if(groups[index].Items.Count == 0 || groups[index].Items[groups[index].Items.Count - 1].IsNotice() == false)
+						if(groups[index].Items.Count == 0 || groups[index].Items[groups[index].Items.Count - 1].IsProcessed() == false)
 						{
 							Group group = groups[index];
 							Item item = group.Items.Add();
-							item.MarkAsNotice();
-							item.Caption = Utility.Decode("Fwbmvbujpo!Wfstjpo");
+							item.SetProcessed();
+							item.Caption = Util.ShiftDecode("Fwbmvbujpo!Wfstjpo");
 							item = group.Items.Add();
-							item.MarkAsNotice();
-							item.Caption = Utility.Decode("xxx/dpbmftzt/dpn");
-							item.URL = Utility.Decode("iuuq;00xxx/dpbmftzt/dpn");
+							item.SetProcessed();
+							item.Caption = Util.ShiftDecode("xxx/dpbmftzt/dpn");
+							item.URL = Util.ShiftDecode("iuuq;00xxx/dpbmftzt/dpn");
 						}
 					}
 				}
@@ -2111,7 +2111,7 @@ namespace Norsarex.WebMenu.Mvc
 		{
 			if(userData is string)
 			{
-				string key = Utility.Decode("IjefCsboejoh");
+				string key = Util.ShiftDecode("IjefCsboejoh");
 				if(userData.ToString() == key)
 				{
 					userDataKeyMatched = true;
@@ -2126,7 +2126,7 @@ namespace Norsarex.WebMenu.Mvc
 		/// </summary>
 		private void DetectBrowser(ref GenerateConstants type)
 		{
-			if(Utility.IsNullOrEmpty(userAgent))
+			if(Util.IsNullOrEmpty(userAgent))
 			{
 				return;
 			}
@@ -2178,14 +2178,14 @@ namespace Norsarex.WebMenu.Mvc
 		/// only around generated content, so quotes inside it do not end the JavaScript string
 		/// literal. The loader is left out for instance scripts.
 		/// </summary>
-		private void GenerateScript(GenerateConstants type, bool instance, CodeBuffer writer)
+		private void GenerateScript(GenerateConstants type, bool instance, ScriptBuilder writer)
 		{
 			// Generate style sheet
-			writer.Append("document.write(\"<style type=\\\"text/css\\\">");
+			writer.Write("document.write(\"<style type=\\\"text/css\\\">");
 			writer.SetEscape(true);
 			Generator.GenerateStyleSheet(this, writer);
 			writer.SetEscape(false);
-			writer.Append("</style>\");\r\n");
+			writer.Write("</style>\");\r\n");
 			
 			// Generate loader
 			if(!instance)
@@ -2194,11 +2194,11 @@ namespace Norsarex.WebMenu.Mvc
 			}
 
 			// Generate WebMenu
-			writer.Append("\r\ndocument.write(\"");
+			writer.Write("\r\ndocument.write(\"");
 			writer.SetEscape(true);
 			Generator.GenerateMenu(this, type, writer);
 			writer.SetEscape(false);
-			writer.Append("\");\r\n");
+			writer.Write("\");\r\n");
 		}
 
 		/// <summary>
@@ -2206,7 +2206,7 @@ namespace Norsarex.WebMenu.Mvc
 		/// generated. instanceScript takes precedence over includeScript; with neither set, plain
 		/// style and markup are written.
 		/// </summary>
-		private void Render(CodeBuffer writer)
+		private void Render(ScriptBuilder writer)
 		{
 			// Detect browser
 			GenerateConstants type = GenerateConstants.BasicHTML;
@@ -2226,9 +2226,9 @@ namespace Norsarex.WebMenu.Mvc
 				GenerateScript(type, false, writer);
 				return;
 			}
-			writer.Append("\r\n<style type=\"text/css\">");
+			writer.Write("\r\n<style type=\"text/css\">");
 			Generator.GenerateStyleSheet(this, writer);
-			writer.Append("</style>");
+			writer.Write("</style>");
 			Generator.GenerateMenu(this, type, writer);
 		}
 
@@ -2773,27 +2773,27 @@ namespace Norsarex.WebMenu.Mvc
 				return;
 			}
 			string registryKey;
-			KeyHashHandler handler;
-			registryKey = Utility.Decode("Tpguxbsf]Dpbmftzt]DTXfcNfov/NWD");
-			handler = new KeyHashHandler(ComputeKey5Offset);
-			bool result = Utility.VerifyLicense(registryKey, 7, userData, handler);
+			StringPairValidator handler;
+			registryKey = Util.ShiftDecode("Tpguxbsf]Dpbmftzt]DTXfcNfov/NWD");
+			handler = new StringPairValidator(ComputeKey5Offset);
+			bool result = Util.IsLicensed(registryKey, 7, userData, handler);
 			if(result == false)
 			{
-				registryKey = Utility.Decode("Tpguxbsf]Dpbmftzt]VJFohjoft/NWD");
-				handler = new KeyHashHandler(ComputeKey2Offset);
-				result = Utility.VerifyLicense(registryKey, 7, userData, handler);
+				registryKey = Util.ShiftDecode("Tpguxbsf]Dpbmftzt]VJFohjoft/NWD");
+				handler = new StringPairValidator(ComputeKey2Offset);
+				result = Util.IsLicensed(registryKey, 7, userData, handler);
 			}
 			if(result == false)
 			{
-				registryKey = Utility.Decode("Tpguxbsf]Dpbmftzt]VJFohjoft/Dpnqmfuf");
-				handler = new KeyHashHandler(ComputeKey1);
-				result = Utility.VerifyLicense(registryKey, 7, userData, handler);
+				registryKey = Util.ShiftDecode("Tpguxbsf]Dpbmftzt]VJFohjoft/Dpnqmfuf");
+				handler = new StringPairValidator(ComputeKey1);
+				result = Util.IsLicensed(registryKey, 7, userData, handler);
 			}
 			if(result == false)
 			{
-				registryKey = Utility.Decode("Tpguxbsf]Dpbmftzt]XNDpnqmfuf");
-				handler = new KeyHashHandler(ComputeKey1Offset);
-				result = Utility.VerifyLicense(registryKey, 7, userData, handler);
+				registryKey = Util.ShiftDecode("Tpguxbsf]Dpbmftzt]XNDpnqmfuf");
+				handler = new StringPairValidator(ComputeKey1Offset);
+				result = Util.IsLicensed(registryKey, 7, userData, handler);
 			}
 			if(result == false)
 			{
@@ -2801,8 +2801,8 @@ namespace Norsarex.WebMenu.Mvc
 				{
 					return;
 				}
-				string evaluationKey = Utility.Decode("Mjdfotft]7497CC31.1768.9CC:.D11E.7:9:6BE7::16");
-				evaluationCounter = Utility.ReadEvaluationCounter(evaluationKey, 117);
+				string evaluationKey = Util.ShiftDecode("Mjdfotft]7497CC31.1768.9CC:.D11E.7:9:6BE7::16");
+				evaluationCounter = Util.GetTrialDays(evaluationKey, 117);
 				return;
 			}
 			isLicensed = true;
@@ -2820,12 +2820,12 @@ namespace Norsarex.WebMenu.Mvc
 
 			// Prepare element name
 			string groupElement = "Group";
-			if(Utility.IsNullOrEmpty(prefix) == false)
+			if(Util.IsNullOrEmpty(prefix) == false)
 			{
 				groupElement = prefix + groupElement;
 			}
 			string itemElement = "Item";
-			if(Utility.IsNullOrEmpty(prefix) == false)
+			if(Util.IsNullOrEmpty(prefix) == false)
 			{
 				itemElement = prefix + itemElement;
 			}
@@ -2836,7 +2836,7 @@ namespace Norsarex.WebMenu.Mvc
 			{
 				writer.WriteStartElement(groupElement);
 				Group group = groups[groupIndex];
-				bool result = group.WriteXml(writer, prefix);
+				bool result = group.Serialize(writer, prefix);
 				if(result == false)
 				{
 					return false;
@@ -2845,7 +2845,7 @@ namespace Norsarex.WebMenu.Mvc
 				int itemCount = items.Count;
 				// Trailing notice items are skipped so the license notices are not exported with
 				// the groups.
-				for( ; itemCount > 0 && items[itemCount - 1].IsNotice(); itemCount--)
+				for( ; itemCount > 0 && items[itemCount - 1].IsProcessed(); itemCount--)
 				{
 				}
 				int itemIndex;
@@ -2879,11 +2879,11 @@ namespace Norsarex.WebMenu.Mvc
 		public System.Web.Mvc.MvcHtmlString RenderControl()
 		{
 			// Generate string buffer
-			CodeBuffer buffer = new CodeBuffer(null, generatedPrefix);
+			ScriptBuilder buffer = new ScriptBuilder(null, generatedPrefix);
 
 			// Generate WebMenu
 			Render(buffer);
-			string AltText = buffer.GetString();
+			string AltText = buffer.GetOutput();
 
 			return System.Web.Mvc.MvcHtmlString.Create(AltText);
 		}
@@ -2911,24 +2911,24 @@ namespace Norsarex.WebMenu.Mvc
 				{
 					if(evaluationCounter == 0)
 					{
-						status = Utility.Decode("Fwbmvbujpo");
+						status = Util.ShiftDecode("Fwbmvbujpo");
 					}
 					else if(evaluationCounter == -1)
 					{
-						status = Utility.Decode("Usjbm");
+						status = Util.ShiftDecode("Usjbm");
 					}
-					else if(Utility.RegistrationStatus == 0)
+					else if(Util.LicenseMode == 0)
 					{
-						status = Utility.Decode("Fyqjsfe");
+						status = Util.ShiftDecode("Fyqjsfe");
 					}
 					else
 					{
-						status = Utility.Decode("Op!Mjdfotf");
+						status = Util.ShiftDecode("Op!Mjdfotf");
 					}
 				}
 				else
 				{
-					status = Utility.Decode("Mjdfotfe");
+					status = Util.ShiftDecode("Mjdfotfe");
 				}
 				string framework = "MVC 3";
 				string bits = "32";
@@ -3102,7 +3102,7 @@ namespace Norsarex.WebMenu.Mvc
 			}
 			set
 			{
-				outerHighlightColor = Utility.NormalizeString(value);
+				outerHighlightColor = Util.NormalizeBlank(value);
 			}
 		}
 
@@ -3117,7 +3117,7 @@ namespace Norsarex.WebMenu.Mvc
 			}
 			set
 			{
-				outerShadowColor = Utility.NormalizeString(value);
+				outerShadowColor = Util.NormalizeBlank(value);
 			}
 		}
 
@@ -3132,7 +3132,7 @@ namespace Norsarex.WebMenu.Mvc
 			}
 			set
 			{
-				innerHighlightColor = Utility.NormalizeString(value);
+				innerHighlightColor = Util.NormalizeBlank(value);
 			}
 		}
 
@@ -3147,7 +3147,7 @@ namespace Norsarex.WebMenu.Mvc
 			}
 			set
 			{
-				innerShadowColor = Utility.NormalizeString(value);
+				innerShadowColor = Util.NormalizeBlank(value);
 			}
 		}
 
@@ -3162,7 +3162,7 @@ namespace Norsarex.WebMenu.Mvc
 			}
 			set
 			{
-				backgroundColor = Utility.NormalizeString(value);
+				backgroundColor = Util.NormalizeBlank(value);
 			}
 		}
 
@@ -3176,7 +3176,7 @@ namespace Norsarex.WebMenu.Mvc
 			}
 			set
 			{
-				clearPixelImage = Utility.NormalizeString(value);
+				clearPixelImage = Util.NormalizeBlank(value);
 			}
 		}
 
@@ -3191,7 +3191,7 @@ namespace Norsarex.WebMenu.Mvc
 			}
 			set
 			{
-				selectedColor = Utility.NormalizeString(value);
+				selectedColor = Util.NormalizeBlank(value);
 			}
 		}
 
@@ -3206,7 +3206,7 @@ namespace Norsarex.WebMenu.Mvc
 			}
 			set
 			{
-				selectedTextColor = Utility.NormalizeString(value);
+				selectedTextColor = Util.NormalizeBlank(value);
 			}
 		}
 
@@ -3221,7 +3221,7 @@ namespace Norsarex.WebMenu.Mvc
 			}
 			set
 			{
-				popupIcon = Utility.NormalizeString(value);
+				popupIcon = Util.NormalizeBlank(value);
 			}
 		}
 
@@ -3236,7 +3236,7 @@ namespace Norsarex.WebMenu.Mvc
 			}
 			set
 			{
-				selectedPopupIcon = Utility.NormalizeString(value);
+				selectedPopupIcon = Util.NormalizeBlank(value);
 			}
 		}
 
@@ -3251,18 +3251,18 @@ namespace Norsarex.WebMenu.Mvc
 				throw new Exception("Invalid parameter value");
 			}
 			DetectBrowser(ref type);
-			CodeBuffer buffer = new CodeBuffer(null, generatedPrefix);
+			ScriptBuilder buffer = new ScriptBuilder(null, generatedPrefix);
 			Generator.GenerateMenu(this, type, buffer);
-			return buffer.GetString();
+			return buffer.GetOutput();
 		}
 
 		[Description("Generates style sheet source code.")]
 		public virtual string GenerateStyleSheet()
 		{
 			ApplyLicense();
-			CodeBuffer buffer = new CodeBuffer(null, generatedPrefix);
+			ScriptBuilder buffer = new ScriptBuilder(null, generatedPrefix);
 			Generator.GenerateStyleSheet(this, buffer);
-			return buffer.GetString();
+			return buffer.GetOutput();
 		}
 
 		[Description("Generates java script source code.")]
@@ -3274,9 +3274,9 @@ namespace Norsarex.WebMenu.Mvc
 				throw new Exception("Invalid parameter value");
 			}
 			DetectBrowser(ref type);
-			CodeBuffer buffer = new CodeBuffer(null, generatedPrefix);
+			ScriptBuilder buffer = new ScriptBuilder(null, generatedPrefix);
 			Generator.GenerateLoader(this, type, buffer);
-			return buffer.GetString();
+			return buffer.GetOutput();
 		}
 
 		[Description("Generates on-resize event source code.")]
@@ -3292,7 +3292,7 @@ namespace Norsarex.WebMenu.Mvc
 			using(FileStream stream = new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
 			{
 				int header = 0;
-				bool result = Utility.ReadInt(stream, ref header);
+				bool result = Util.ReadInt32(stream, ref header);
 				// The header must match before the body is read. A mismatch throws without
 				// touching any member.
 				if(result == true && header == StateHeader)
@@ -3314,7 +3314,7 @@ namespace Norsarex.WebMenu.Mvc
 		public virtual void LoadState(Stream stream)
 		{
 			int header = 0;
-			bool result = Utility.ReadInt(stream, ref header);
+			bool result = Util.ReadInt32(stream, ref header);
 			// Reads from the stream's current position, and the stream is left open for the
 			// caller.
 			if(result == true && header == StateHeader)
@@ -3336,7 +3336,7 @@ namespace Norsarex.WebMenu.Mvc
 		{
 			using(FileStream stream = new FileStream(file, FileMode.Create, FileAccess.Write, FileShare.ReadWrite))
 			{
-				bool result = Utility.WriteInt(stream, StateHeader);
+				bool result = Util.WriteInt32(stream, StateHeader);
 				if(result == true)
 				{
 					result = WriteState(stream);
@@ -3352,7 +3352,7 @@ namespace Norsarex.WebMenu.Mvc
 		public virtual void SaveState(Stream stream)
 		{
 			// The header comes first so LoadState can reject foreign data.
-			bool result = Utility.WriteInt(stream, StateHeader);
+			bool result = Util.WriteInt32(stream, StateHeader);
 			if(result == true)
 			{
 				result = WriteState(stream);
@@ -3494,7 +3494,7 @@ namespace Norsarex.WebMenu.Mvc
 			}
 			set
 			{
-				userAgent = Utility.NormalizeString(value);
+				userAgent = Util.NormalizeBlank(value);
 			}
 		}
 
@@ -3509,7 +3509,7 @@ namespace Norsarex.WebMenu.Mvc
 			}
 			set
 			{
-				backgroundImage = Utility.NormalizeString(value);
+				backgroundImage = Util.NormalizeBlank(value);
 			}
 		}
 
@@ -3524,7 +3524,7 @@ namespace Norsarex.WebMenu.Mvc
 			}
 			set
 			{
-				disabledTextColor = Utility.NormalizeString(value);
+				disabledTextColor = Util.NormalizeBlank(value);
 			}
 		}
 
@@ -3618,7 +3618,7 @@ namespace Norsarex.WebMenu.Mvc
 			}
 			set
 			{
-				shadowColor = Utility.NormalizeString(value);
+				shadowColor = Util.NormalizeBlank(value);
 			}
 		}
 
@@ -3633,7 +3633,7 @@ namespace Norsarex.WebMenu.Mvc
 			}
 			set
 			{
-				onShow = Utility.NormalizeString(value);
+				onShow = Util.NormalizeBlank(value);
 			}
 		}
 
@@ -3648,7 +3648,7 @@ namespace Norsarex.WebMenu.Mvc
 			}
 			set
 			{
-				onHide = Utility.NormalizeString(value);
+				onHide = Util.NormalizeBlank(value);
 			}
 		}
 
@@ -3661,9 +3661,9 @@ namespace Norsarex.WebMenu.Mvc
 				throw new Exception("Invalid parameter value");
 			}
 			DetectBrowser(ref type);
-			CodeBuffer buffer = new CodeBuffer(null, generatedPrefix);
+			ScriptBuilder buffer = new ScriptBuilder(null, generatedPrefix);
 			GenerateScript(type, false, buffer);
-			return buffer.GetString();
+			return buffer.GetOutput();
 		}
 
 		[Description("Returns the detected web browser.")]
@@ -3783,7 +3783,7 @@ namespace Norsarex.WebMenu.Mvc
 						throw new Exception("Invalid property value");
 					}
 				}
-				generatedPrefix = Utility.NormalizeString(value);
+				generatedPrefix = Util.NormalizeBlank(value);
 			}
 		}
 
@@ -3834,7 +3834,7 @@ namespace Norsarex.WebMenu.Mvc
 			}
 			set
 			{
-				scrollUpEnabledImage = Utility.NormalizeString(value);
+				scrollUpEnabledImage = Util.NormalizeBlank(value);
 			}
 		}
 
@@ -3849,7 +3849,7 @@ namespace Norsarex.WebMenu.Mvc
 			}
 			set
 			{
-				scrollUpActiveImage = Utility.NormalizeString(value);
+				scrollUpActiveImage = Util.NormalizeBlank(value);
 			}
 		}
 
@@ -3864,7 +3864,7 @@ namespace Norsarex.WebMenu.Mvc
 			}
 			set
 			{
-				scrollDownEnabledImage = Utility.NormalizeString(value);
+				scrollDownEnabledImage = Util.NormalizeBlank(value);
 			}
 		}
 
@@ -3879,7 +3879,7 @@ namespace Norsarex.WebMenu.Mvc
 			}
 			set
 			{
-				scrollDownActiveImage = Utility.NormalizeString(value);
+				scrollDownActiveImage = Util.NormalizeBlank(value);
 			}
 		}
 
@@ -3934,7 +3934,7 @@ namespace Norsarex.WebMenu.Mvc
 			}
 			set
 			{
-				selectedHighlightColor = Utility.NormalizeString(value);
+				selectedHighlightColor = Util.NormalizeBlank(value);
 			}
 		}
 
@@ -3949,7 +3949,7 @@ namespace Norsarex.WebMenu.Mvc
 			}
 			set
 			{
-				selectedShadowColor = Utility.NormalizeString(value);
+				selectedShadowColor = Util.NormalizeBlank(value);
 			}
 		}
 
@@ -3964,7 +3964,7 @@ namespace Norsarex.WebMenu.Mvc
 			}
 			set
 			{
-				selectedBackgroundImage = Utility.NormalizeString(value);
+				selectedBackgroundImage = Util.NormalizeBlank(value);
 			}
 		}
 
@@ -4034,7 +4034,7 @@ namespace Norsarex.WebMenu.Mvc
 				{
 					throw new Exception("Invalid property value");
 				}
-				mouseCursor = Utility.NormalizeString(value);
+				mouseCursor = Util.NormalizeBlank(value);
 			}
 		}
 
@@ -4069,7 +4069,7 @@ namespace Norsarex.WebMenu.Mvc
 			}
 			set
 			{
-				groupSelected = Utility.NormalizeString(value);
+				groupSelected = Util.NormalizeBlank(value);
 			}
 		}
 
@@ -4097,7 +4097,7 @@ namespace Norsarex.WebMenu.Mvc
 						throw new Exception("Invalid property value");
 					}
 				}
-				name = Utility.NormalizeString(value);
+				name = Util.NormalizeBlank(value);
 			}
 		}
 
@@ -4110,9 +4110,9 @@ namespace Norsarex.WebMenu.Mvc
 				throw new Exception("Invalid parameter value");
 			}
 			DetectBrowser(ref type);
-			CodeBuffer buffer = new CodeBuffer(null, generatedPrefix);
+			ScriptBuilder buffer = new ScriptBuilder(null, generatedPrefix);
 			GenerateScript(type, true, buffer);
-			return buffer.GetString();
+			return buffer.GetOutput();
 		}
 
 		[Category("DotNet")]
@@ -4156,7 +4156,7 @@ namespace Norsarex.WebMenu.Mvc
 			}
 			set
 			{
-				localImagePath = Utility.NormalizeString(value);
+				localImagePath = Util.NormalizeBlank(value);
 			}
 		}
 
@@ -4171,7 +4171,7 @@ namespace Norsarex.WebMenu.Mvc
 			}
 			set
 			{
-				serverImagePath = Utility.NormalizeString(value);
+				serverImagePath = Util.NormalizeBlank(value);
 			}
 		}
 
@@ -4186,7 +4186,7 @@ namespace Norsarex.WebMenu.Mvc
 			}
 			set
 			{
-				localURLPath = Utility.NormalizeString(value);
+				localURLPath = Util.NormalizeBlank(value);
 			}
 		}
 
@@ -4201,7 +4201,7 @@ namespace Norsarex.WebMenu.Mvc
 			}
 			set
 			{
-				localCompilePath = Utility.NormalizeString(value);
+				localCompilePath = Util.NormalizeBlank(value);
 			}
 		}
 
@@ -4216,7 +4216,7 @@ namespace Norsarex.WebMenu.Mvc
 			}
 			set
 			{
-				serverIncludePath = Utility.NormalizeString(value);
+				serverIncludePath = Util.NormalizeBlank(value);
 			}
 		}
 
@@ -4231,7 +4231,7 @@ namespace Norsarex.WebMenu.Mvc
 			}
 			set
 			{
-				loaderFile = Utility.NormalizeString(value);
+				loaderFile = Util.NormalizeBlank(value);
 			}
 		}
 
@@ -4246,7 +4246,7 @@ namespace Norsarex.WebMenu.Mvc
 			}
 			set
 			{
-				snippetsFile = Utility.NormalizeString(value);
+				snippetsFile = Util.NormalizeBlank(value);
 			}
 		}
 
@@ -4261,7 +4261,7 @@ namespace Norsarex.WebMenu.Mvc
 			}
 			set
 			{
-				basicHTMLFile = Utility.NormalizeString(value);
+				basicHTMLFile = Util.NormalizeBlank(value);
 			}
 		}
 
@@ -4276,7 +4276,7 @@ namespace Norsarex.WebMenu.Mvc
 			}
 			set
 			{
-				modernDHTMLFile = Utility.NormalizeString(value);
+				modernDHTMLFile = Util.NormalizeBlank(value);
 			}
 		}
 
@@ -4291,7 +4291,7 @@ namespace Norsarex.WebMenu.Mvc
 			}
 			set
 			{
-				coreLibraryFile = Utility.NormalizeString(value);
+				coreLibraryFile = Util.NormalizeBlank(value);
 			}
 		}
 
