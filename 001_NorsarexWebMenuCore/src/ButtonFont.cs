@@ -6,7 +6,7 @@ namespace Norsarex.WebMenu.Core
   /// attributes matching the type-2 constructor defaults (6 left/right, 4 top/bottom). Keep these
   /// in step with the Font constructor and WriteAttributes.
   /// </summary>
-  internal class ButtonFont : Font
+  public class ButtonFont : Font
   {
     public ButtonFont() : base(2)
     {

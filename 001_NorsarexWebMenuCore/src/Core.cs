@@ -19,7 +19,7 @@ namespace Norsarex.WebMenu.Core
     /// that is matched against caption, then ID, then position text. Out-of-range positions and
     /// failed lookups throw instead of returning null.
     /// </summary>
-    internal class Items : IEnumerable
+    public class Items : IEnumerable
     {
         public Items()
         {
@@ -161,7 +161,7 @@ namespace Norsarex.WebMenu.Core
     /// writer. If one changes, the other two must change with it, or properties left at the default
     /// are not written and come back as the wrong value.
     /// </summary>
-    internal class MenuBar
+    public class MenuBar
     {
         public MenuBar()
         {
@@ -354,9 +354,9 @@ namespace Norsarex.WebMenu.Core
             }
             set
             {
-                // Every colour and script setter passes the value through XmlQuoteDecoder, so text
-                // that comes in XML-quoted form is stored decoded.
-                outerHighlightColor = Serializer.XmlQuoteDecoder(value);
+                // Every colour and script setter passes the value through NormalizeBlank, so a lone
+                // space is stored as "".
+                outerHighlightColor = Util.NormalizeBlank(value);
             }
         }
         private String outerShadowColor;
@@ -372,7 +372,7 @@ namespace Norsarex.WebMenu.Core
             }
             set
             {
-                outerShadowColor = Serializer.XmlQuoteDecoder(value);
+                outerShadowColor = Util.NormalizeBlank(value);
             }
         }
         private String innerHighlightColor;
@@ -388,7 +388,7 @@ namespace Norsarex.WebMenu.Core
             }
             set
             {
-                innerHighlightColor = Serializer.XmlQuoteDecoder(value);
+                innerHighlightColor = Util.NormalizeBlank(value);
             }
         }
         private String innerShadowColor;
@@ -404,7 +404,7 @@ namespace Norsarex.WebMenu.Core
             }
             set
             {
-                innerShadowColor = Serializer.XmlQuoteDecoder(value);
+                innerShadowColor = Util.NormalizeBlank(value);
             }
         }
         private String backgroundColor;
@@ -420,7 +420,7 @@ namespace Norsarex.WebMenu.Core
             }
             set
             {
-                backgroundColor = Serializer.XmlQuoteDecoder(value);
+                backgroundColor = Util.NormalizeBlank(value);
             }
         }
         private String selectedColor;
@@ -436,7 +436,7 @@ namespace Norsarex.WebMenu.Core
             }
             set
             {
-                selectedColor = Serializer.XmlQuoteDecoder(value);
+                selectedColor = Util.NormalizeBlank(value);
             }
         }
         private String selectedTextColor;
@@ -452,7 +452,7 @@ namespace Norsarex.WebMenu.Core
             }
             set
             {
-                selectedTextColor = Serializer.XmlQuoteDecoder(value);
+                selectedTextColor = Util.NormalizeBlank(value);
             }
         }
         private String selectedHighlightColor;
@@ -468,7 +468,7 @@ namespace Norsarex.WebMenu.Core
             }
             set
             {
-                selectedHighlightColor = Serializer.XmlQuoteDecoder(value);
+                selectedHighlightColor = Util.NormalizeBlank(value);
             }
         }
         private String selectedShadowColor;
@@ -484,7 +484,7 @@ namespace Norsarex.WebMenu.Core
             }
             set
             {
-                selectedShadowColor = Serializer.XmlQuoteDecoder(value);
+                selectedShadowColor = Util.NormalizeBlank(value);
             }
         }
         private String hoverColor;
@@ -500,7 +500,7 @@ namespace Norsarex.WebMenu.Core
             }
             set
             {
-                hoverColor = Serializer.XmlQuoteDecoder(value);
+                hoverColor = Util.NormalizeBlank(value);
             }
         }
         private String hoverTextColor;
@@ -516,7 +516,7 @@ namespace Norsarex.WebMenu.Core
             }
             set
             {
-                hoverTextColor = Serializer.XmlQuoteDecoder(value);
+                hoverTextColor = Util.NormalizeBlank(value);
             }
         }
         private String hoverHighlightColor;
@@ -532,7 +532,7 @@ namespace Norsarex.WebMenu.Core
             }
             set
             {
-                hoverHighlightColor = Serializer.XmlQuoteDecoder(value);
+                hoverHighlightColor = Util.NormalizeBlank(value);
             }
         }
         private String hoverShadowColor;
@@ -548,7 +548,7 @@ namespace Norsarex.WebMenu.Core
             }
             set
             {
-                hoverShadowColor = Serializer.XmlQuoteDecoder(value);
+                hoverShadowColor = Util.NormalizeBlank(value);
             }
         }
         private String onDragEnd;
@@ -564,7 +564,7 @@ namespace Norsarex.WebMenu.Core
             }
             set
             {
-                onDragEnd = Serializer.XmlQuoteDecoder(value);
+                onDragEnd = Util.NormalizeBlank(value);
             }
         }
         private String onDock;
@@ -580,7 +580,7 @@ namespace Norsarex.WebMenu.Core
             }
             set
             {
-                onDock = Serializer.XmlQuoteDecoder(value);
+                onDock = Util.NormalizeBlank(value);
             }
         }
         private String onUnDock;
@@ -596,7 +596,7 @@ namespace Norsarex.WebMenu.Core
             }
             set
             {
-                onUnDock = Serializer.XmlQuoteDecoder(value);
+                onUnDock = Util.NormalizeBlank(value);
             }
         }
         private bool showOnMouseOver;
@@ -663,72 +663,72 @@ namespace Norsarex.WebMenu.Core
             UInt16 majorVersion = 0;
             UInt16 minorVersion = 0;
             UInt16 releaseVersion = 0;
-            if (!Serializer._ReadVersionInfo(stream, ref token, ref majorVersion, ref minorVersion, ref releaseVersion))
+            if (!Util.ReadHeader(stream, ref token, ref majorVersion, ref minorVersion, ref releaseVersion))
                 return false;
             // Four tokens are accepted, so streams tagged with any of them load through this one
             // reader. _Persist always writes the first token, so a reload of saved data passes
             // this check.
             if ((token != 0x12d38c4d) && (token != 0x12de8c4d) && (token != 0x12e48c4d) && (token != 0x12ea8c4d))
                 return false;
-            if (!Serializer._Boolean(stream, ref absoluteDragEnabled))
+            if (!Util.ReadBool16(stream, ref absoluteDragEnabled))
                 return false;
-            if (!Serializer._Boolean(stream, ref absoluteDockEnabled))
+            if (!Util.ReadBool16(stream, ref absoluteDockEnabled))
                 return false;
-            if (!Serializer._Boolean(stream, ref absoluteDockPaddingAdjust))
+            if (!Util.ReadBool16(stream, ref absoluteDockPaddingAdjust))
                 return false;
             Int32 displayMode = 0;
-            if (!Serializer._Int32(stream, ref displayMode))
+            if (!Util.ReadInt32(stream, ref displayMode))
                 return false;
             // The raw integer is cast without the 0..2 check in the DisplayMode setter, so a
             // loaded value is kept even if that setter would throw on it.
             this.displayMode = (DisplayModeConstants)displayMode;
             Int32 absoluteDockState = 0;
-            if (!Serializer._Int32(stream, ref absoluteDockState))
+            if (!Util.ReadInt32(stream, ref absoluteDockState))
                 return false;
             // The cast goes straight to the field, so the AbsoluteDockState setter's 0..2 check is
             // not applied to loaded data.
             this.absoluteDockState = (AbsoluteDockStateConstants)absoluteDockState;
             // The read goes straight to the field, so the BorderSize setter's 0..2 check is not
             // applied here.
-            if (!Serializer._Int32(stream, ref borderSize))
+            if (!Util.ReadInt32(stream, ref borderSize))
                 return false;
-            if (!Serializer._Int32(stream, ref absoluteLeft))
+            if (!Util.ReadInt32(stream, ref absoluteLeft))
                 return false;
-            if (!Serializer._Int32(stream, ref absoluteTop))
+            if (!Util.ReadInt32(stream, ref absoluteTop))
                 return false;
-            // Colour and script strings go straight to the fields. They skip the XmlQuoteDecoder
+            // Colour and script strings go straight to the fields. They skip the NormalizeBlank
             // call that the property setters make.
-            if (!Serializer._String(stream, ref outerHighlightColor))
+            if (!Util.ReadString(stream, ref outerHighlightColor))
                 return false;
-            if (!Serializer._String(stream, ref outerShadowColor))
+            if (!Util.ReadString(stream, ref outerShadowColor))
                 return false;
-            if (!Serializer._String(stream, ref innerHighlightColor))
+            if (!Util.ReadString(stream, ref innerHighlightColor))
                 return false;
-            if (!Serializer._String(stream, ref innerShadowColor))
+            if (!Util.ReadString(stream, ref innerShadowColor))
                 return false;
-            if (!Serializer._String(stream, ref backgroundColor))
+            if (!Util.ReadString(stream, ref backgroundColor))
                 return false;
-            if (!Serializer._String(stream, ref selectedColor))
+            if (!Util.ReadString(stream, ref selectedColor))
                 return false;
-            if (!Serializer._String(stream, ref selectedTextColor))
+            if (!Util.ReadString(stream, ref selectedTextColor))
                 return false;
-            if (!Serializer._String(stream, ref selectedHighlightColor))
+            if (!Util.ReadString(stream, ref selectedHighlightColor))
                 return false;
-            if (!Serializer._String(stream, ref selectedShadowColor))
+            if (!Util.ReadString(stream, ref selectedShadowColor))
                 return false;
-            if (!Serializer._String(stream, ref hoverColor))
+            if (!Util.ReadString(stream, ref hoverColor))
                 return false;
-            if (!Serializer._String(stream, ref hoverTextColor))
+            if (!Util.ReadString(stream, ref hoverTextColor))
                 return false;
-            if (!Serializer._String(stream, ref hoverHighlightColor))
+            if (!Util.ReadString(stream, ref hoverHighlightColor))
                 return false;
-            if (!Serializer._String(stream, ref hoverShadowColor))
+            if (!Util.ReadString(stream, ref hoverShadowColor))
                 return false;
-            if (!Serializer._String(stream, ref onDragEnd))
+            if (!Util.ReadString(stream, ref onDragEnd))
                 return false;
-            if (!Serializer._String(stream, ref onDock))
+            if (!Util.ReadString(stream, ref onDock))
                 return false;
-            if (!Serializer._String(stream, ref onUnDock))
+            if (!Util.ReadString(stream, ref onUnDock))
                 return false;
             // Streams written before release 66 end before this field, so the flag falls back to
             // false instead of reading past the older layout; from release 66 on, it is read from
@@ -737,7 +737,7 @@ namespace Norsarex.WebMenu.Core
                 showOnMouseOver = false;
             else
             {
-                if (!Serializer._Boolean(stream, ref showOnMouseOver))
+                if (!Util.ReadBool16(stream, ref showOnMouseOver))
                     return false;
             }
             // The display style was added at release 97; older streams leave it at Normal, the
@@ -747,7 +747,7 @@ namespace Norsarex.WebMenu.Core
             else
             {
                 Int32 displayStyle = 0;
-                if (!Serializer._Int32(stream, ref displayStyle))
+                if (!Util.ReadInt32(stream, ref displayStyle))
                     return false;
                 // The cast skips the 0..1 check in the DisplayStyle setter.
                 this.displayStyle = (DisplayStyleConstants)displayStyle;
@@ -758,7 +758,7 @@ namespace Norsarex.WebMenu.Core
                 shiftWhenSelected = true;
             else
             {
-                if (!Serializer._Boolean(stream, ref shiftWhenSelected))
+                if (!Util.ReadBool16(stream, ref shiftWhenSelected))
                     return false;
             }
             return true;
@@ -772,63 +772,63 @@ namespace Norsarex.WebMenu.Core
         {
             // This token is one of the four _Load accepts. The numbers passed here become the
             // version info that _Load later compares with its release thresholds.
-            if (!Serializer._WriteVersionInfo(stream, 0x12d38c4d, 7, 0))
+            if (!Util.WriteHeader(stream, 0x12d38c4d, 7, 0))
                 return false;
-            if (!Serializer._Boolean(stream, absoluteDragEnabled))
+            if (!Util.WriteBool16(stream, absoluteDragEnabled))
                 return false;
-            if (!Serializer._Boolean(stream, absoluteDockEnabled))
+            if (!Util.WriteBool16(stream, absoluteDockEnabled))
                 return false;
-            if (!Serializer._Boolean(stream, absoluteDockPaddingAdjust))
+            if (!Util.WriteBool16(stream, absoluteDockPaddingAdjust))
                 return false;
-            if (!Serializer._Int32(stream, (Int32)displayMode))
+            if (!Util.WriteInt32(stream, (Int32)displayMode))
                 return false;
-            if (!Serializer._Int32(stream, (Int32)absoluteDockState))
+            if (!Util.WriteInt32(stream, (Int32)absoluteDockState))
                 return false;
-            if (!Serializer._Int32(stream, borderSize))
+            if (!Util.WriteInt32(stream, borderSize))
                 return false;
-            if (!Serializer._Int32(stream, absoluteLeft))
+            if (!Util.WriteInt32(stream, absoluteLeft))
                 return false;
-            if (!Serializer._Int32(stream, absoluteTop))
+            if (!Util.WriteInt32(stream, absoluteTop))
                 return false;
-            if (!Serializer._String(stream, outerHighlightColor))
+            if (!Util.WriteString(stream, outerHighlightColor))
                 return false;
-            if (!Serializer._String(stream, outerShadowColor))
+            if (!Util.WriteString(stream, outerShadowColor))
                 return false;
-            if (!Serializer._String(stream, innerHighlightColor))
+            if (!Util.WriteString(stream, innerHighlightColor))
                 return false;
-            if (!Serializer._String(stream, innerShadowColor))
+            if (!Util.WriteString(stream, innerShadowColor))
                 return false;
-            if (!Serializer._String(stream, backgroundColor))
+            if (!Util.WriteString(stream, backgroundColor))
                 return false;
-            if (!Serializer._String(stream, selectedColor))
+            if (!Util.WriteString(stream, selectedColor))
                 return false;
-            if (!Serializer._String(stream, selectedTextColor))
+            if (!Util.WriteString(stream, selectedTextColor))
                 return false;
-            if (!Serializer._String(stream, selectedHighlightColor))
+            if (!Util.WriteString(stream, selectedHighlightColor))
                 return false;
-            if (!Serializer._String(stream, selectedShadowColor))
+            if (!Util.WriteString(stream, selectedShadowColor))
                 return false;
-            if (!Serializer._String(stream, hoverColor))
+            if (!Util.WriteString(stream, hoverColor))
                 return false;
-            if (!Serializer._String(stream, hoverTextColor))
+            if (!Util.WriteString(stream, hoverTextColor))
                 return false;
-            if (!Serializer._String(stream, hoverHighlightColor))
+            if (!Util.WriteString(stream, hoverHighlightColor))
                 return false;
-            if (!Serializer._String(stream, hoverShadowColor))
+            if (!Util.WriteString(stream, hoverShadowColor))
                 return false;
-            if (!Serializer._String(stream, onDragEnd))
+            if (!Util.WriteString(stream, onDragEnd))
                 return false;
-            if (!Serializer._String(stream, onDock))
+            if (!Util.WriteString(stream, onDock))
                 return false;
-            if (!Serializer._String(stream, onUnDock))
+            if (!Util.WriteString(stream, onUnDock))
                 return false;
             // The last three fields are written unconditionally. _Load reads them only when the
             // stream's release is at least 66, 97 and 106.
-            if (!Serializer._Boolean(stream, showOnMouseOver))
+            if (!Util.WriteBool16(stream, showOnMouseOver))
                 return false;
-            if (!Serializer._Int32(stream, (Int32)displayStyle))
+            if (!Util.WriteInt32(stream, (Int32)displayStyle))
                 return false;
-            if (!Serializer._Boolean(stream, shiftWhenSelected))
+            if (!Util.WriteBool16(stream, shiftWhenSelected))
                 return false;
             return true;
         }
@@ -836,7 +836,7 @@ namespace Norsarex.WebMenu.Core
         /// Sets a property by its plain name, such as "BorderSize", from a string value. A null
         /// name or value is ignored. Names that are not matched leave the object unchanged and
         /// raise no error. Assignment goes through the public setters, so their range checks and
-        /// quote decoding apply. Convert and Enum.Parse throw on text they cannot parse.
+        /// blank normalising apply. Convert and Enum.Parse throw on text they cannot parse.
         /// </summary>
         internal void _AssignToProperty(String name, String value)
         {
@@ -925,63 +925,63 @@ namespace Norsarex.WebMenu.Core
         /// </summary>
         internal bool _Persist(XmlTextWriter writer)
         {
-            if (!Serializer._Persist(writer, absoluteDockEnabled, "MenuBar-AbsoluteDockEnabled", true))
+            if (!Util.WriteBoolAttribute(writer, absoluteDockEnabled, "MenuBar-AbsoluteDockEnabled", true))
                 return false;
-            if (!Serializer._Persist(writer, absoluteDockPaddingAdjust, "MenuBar-AbsoluteDockPaddingAdjust", true))
+            if (!Util.WriteBoolAttribute(writer, absoluteDockPaddingAdjust, "MenuBar-AbsoluteDockPaddingAdjust", true))
                 return false;
             // Enums are written through ToString, giving the member name. This is the form that
             // Enum.Parse in _AssignToProperty reads back.
-            if (!Serializer._Persist(writer, absoluteDockState.ToString(), "MenuBar-AbsoluteDockState", "UnDocked"))
+            if (!Util.WriteStringAttribute(writer, absoluteDockState.ToString(), "MenuBar-AbsoluteDockState", "UnDocked"))
                 return false;
-            if (!Serializer._Persist(writer, absoluteDragEnabled, "MenuBar-AbsoluteDragEnabled", true))
+            if (!Util.WriteBoolAttribute(writer, absoluteDragEnabled, "MenuBar-AbsoluteDragEnabled", true))
                 return false;
-            if (!Serializer._Persist(writer, absoluteLeft, "MenuBar-AbsoluteLeft", 10))
+            if (!Util.WriteInt32Attribute(writer, absoluteLeft, "MenuBar-AbsoluteLeft", 10))
                 return false;
-            if (!Serializer._Persist(writer, absoluteTop, "MenuBar-AbsoluteTop", 10))
+            if (!Util.WriteInt32Attribute(writer, absoluteTop, "MenuBar-AbsoluteTop", 10))
                 return false;
-            if (!Serializer._Persist(writer, backgroundColor, "MenuBar-BackgroundColor", "#d4d0c8"))
+            if (!Util.WriteStringAttribute(writer, backgroundColor, "MenuBar-BackgroundColor", "#d4d0c8"))
                 return false;
-            if (!Serializer._Persist(writer, borderSize, "MenuBar-BorderSize", 2))
+            if (!Util.WriteInt32Attribute(writer, borderSize, "MenuBar-BorderSize", 2))
                 return false;
-            if (!Serializer._Persist(writer, displayMode.ToString(), "MenuBar-DisplayMode", "Horizontal"))
+            if (!Util.WriteStringAttribute(writer, displayMode.ToString(), "MenuBar-DisplayMode", "Horizontal"))
                 return false;
-            if (!Serializer._Persist(writer, displayStyle.ToString(), "MenuBar-DisplayStyle", "Normal"))
+            if (!Util.WriteStringAttribute(writer, displayStyle.ToString(), "MenuBar-DisplayStyle", "Normal"))
                 return false;
-            if (!Serializer._Persist(writer, hoverColor, "MenuBar-HoverColor", "#d4d0c8"))
+            if (!Util.WriteStringAttribute(writer, hoverColor, "MenuBar-HoverColor", "#d4d0c8"))
                 return false;
-            if (!Serializer._Persist(writer, hoverHighlightColor, "MenuBar-HoverHighlightColor", "#ffffff"))
+            if (!Util.WriteStringAttribute(writer, hoverHighlightColor, "MenuBar-HoverHighlightColor", "#ffffff"))
                 return false;
-            if (!Serializer._Persist(writer, hoverShadowColor, "MenuBar-HoverShadowColor", "#808080"))
+            if (!Util.WriteStringAttribute(writer, hoverShadowColor, "MenuBar-HoverShadowColor", "#808080"))
                 return false;
-            if (!Serializer._Persist(writer, hoverTextColor, "MenuBar-HoverTextColor", "#000000"))
+            if (!Util.WriteStringAttribute(writer, hoverTextColor, "MenuBar-HoverTextColor", "#000000"))
                 return false;
-            if (!Serializer._Persist(writer, innerHighlightColor, "MenuBar-InnerHighlightColor", "#ffffff"))
+            if (!Util.WriteStringAttribute(writer, innerHighlightColor, "MenuBar-InnerHighlightColor", "#ffffff"))
                 return false;
-            if (!Serializer._Persist(writer, innerShadowColor, "MenuBar-InnerShadowColor", "#808080"))
+            if (!Util.WriteStringAttribute(writer, innerShadowColor, "MenuBar-InnerShadowColor", "#808080"))
                 return false;
             // The script hooks default to null in the constructor, while the default given here is
             // the empty string.
-            if (!Serializer._Persist(writer, onDock, "MenuBar-OnDock", ""))
+            if (!Util.WriteStringAttribute(writer, onDock, "MenuBar-OnDock", ""))
                 return false;
-            if (!Serializer._Persist(writer, onDragEnd, "MenuBar-OnDragEnd", ""))
+            if (!Util.WriteStringAttribute(writer, onDragEnd, "MenuBar-OnDragEnd", ""))
                 return false;
-            if (!Serializer._Persist(writer, onUnDock, "MenuBar-OnUnDock", ""))
+            if (!Util.WriteStringAttribute(writer, onUnDock, "MenuBar-OnUnDock", ""))
                 return false;
-            if (!Serializer._Persist(writer, outerHighlightColor, "MenuBar-OuterHighlightColor", "#d4d0c8"))
+            if (!Util.WriteStringAttribute(writer, outerHighlightColor, "MenuBar-OuterHighlightColor", "#d4d0c8"))
                 return false;
-            if (!Serializer._Persist(writer, outerShadowColor, "MenuBar-OuterShadowColor", "#404040"))
+            if (!Util.WriteStringAttribute(writer, outerShadowColor, "MenuBar-OuterShadowColor", "#404040"))
                 return false;
-            if (!Serializer._Persist(writer, selectedColor, "MenuBar-SelectedColor", "#d4d0c8"))
+            if (!Util.WriteStringAttribute(writer, selectedColor, "MenuBar-SelectedColor", "#d4d0c8"))
                 return false;
-            if (!Serializer._Persist(writer, selectedHighlightColor, "MenuBar-SelectedHighlightColor", "#808080"))
+            if (!Util.WriteStringAttribute(writer, selectedHighlightColor, "MenuBar-SelectedHighlightColor", "#808080"))
                 return false;
-            if (!Serializer._Persist(writer, selectedShadowColor, "MenuBar-SelectedShadowColor", "#ffffff"))
+            if (!Util.WriteStringAttribute(writer, selectedShadowColor, "MenuBar-SelectedShadowColor", "#ffffff"))
                 return false;
-            if (!Serializer._Persist(writer, selectedTextColor, "MenuBar-SelectedTextColor", "#000000"))
+            if (!Util.WriteStringAttribute(writer, selectedTextColor, "MenuBar-SelectedTextColor", "#000000"))
                 return false;
-            if (!Serializer._Persist(writer, shiftWhenSelected, "MenuBar-ShiftWhenSelected", true))
+            if (!Util.WriteBoolAttribute(writer, shiftWhenSelected, "MenuBar-ShiftWhenSelected", true))
                 return false;
-            if (!Serializer._Persist(writer, showOnMouseOver, "MenuBar-ShowOnMouseOver", false))
+            if (!Util.WriteBoolAttribute(writer, showOnMouseOver, "MenuBar-ShowOnMouseOver", false))
                 return false;
             return true;
         }

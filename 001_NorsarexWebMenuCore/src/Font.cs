@@ -8,7 +8,7 @@ namespace Norsarex.WebMenu.Core
   /// Font settings for menu items (type 1) or buttons (type 2). Any other type gets item padding
   /// defaults and no attribute prefix.
   /// </summary>
-  internal class Font
+  public class Font
   {
     int fontType;
     object userData;

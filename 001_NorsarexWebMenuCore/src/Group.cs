@@ -5,7 +5,7 @@ using System.ComponentModel;
 namespace Norsarex.WebMenu.Core 
 {
 	// Group class
-	internal class Group 
+	public class Group 
 	{
 		//---------------------------------------------------------
 		// Read a group object from the stream reader
@@ -20,7 +20,7 @@ namespace Norsarex.WebMenu.Core
 			// A failed header read returns false with no fields changed. A failure partway through
 			// the member reads also returns false, but the fields already read stay assigned, so
 			// the group is then partly updated.
-			if (!Common.ReadHeader(sr, ref  dwFileId, ref  verMajor, ref  verMinor, ref  verBuild)) return false;
+			if (!Util.ReadHeader(sr, ref  dwFileId, ref  verMajor, ref  verMinor, ref  verBuild)) return false;
 
 			// Check that we recognise the file
 			switch (dwFileId)	
@@ -39,7 +39,7 @@ namespace Norsarex.WebMenu.Core
 			}
 
 			// Read members
-			if (!Common.Read(sr, ref identifier)) return false;
+			if (!Util.ReadString(sr, ref identifier)) return false;
             // Each block below is gated on the build number from the header alone, so a stream
             // from an older build reads only the fields that existed then and the rest get the
             // defaults set here. A new field must be appended at the end of Write and read here
@@ -53,19 +53,19 @@ namespace Norsarex.WebMenu.Core
             }
             else
             {
-			    if (!Common.Read(sr, ref outerHighlightColor))
+			    if (!Util.ReadString(sr, ref outerHighlightColor))
 				    return false;
-			    if (!Common.Read(sr, ref outerShadowColor))
+			    if (!Util.ReadString(sr, ref outerShadowColor))
 				    return false;
-			    if (!Common.Read(sr, ref innerHighlightColor))
+			    if (!Util.ReadString(sr, ref innerHighlightColor))
 				    return false;
-			    if (!Common.Read(sr, ref innerShadowColor))
+			    if (!Util.ReadString(sr, ref innerShadowColor))
 				    return false;
-			    if (!Common.Read(sr, ref backgroundColor))
+			    if (!Util.ReadString(sr, ref backgroundColor))
 				    return false;
-			    if (!Common.Read(sr, ref selectedColor))
+			    if (!Util.ReadString(sr, ref selectedColor))
 				    return false;
-			    if (!Common.Read(sr, ref backgroundImage))
+			    if (!Util.ReadString(sr, ref backgroundImage))
 				    return false;
             }
             if ( verBuild < 64 )
@@ -77,23 +77,23 @@ namespace Norsarex.WebMenu.Core
             }
             else
             {
-			    if (!Common.Read(sr, ref caption))
+			    if (!Util.ReadString(sr, ref caption))
 				    return false;
-			    if (!Common.Read(sr, ref downLevelURL))
+			    if (!Util.ReadString(sr, ref downLevelURL))
 				    return false;
             }
 			if (verBuild < 66 )
 			{
 				showMenuBarItem = true;
 			}
-			else if (!Common.Read(sr, ref showMenuBarItem))
+			else if (!Util.ReadBool16(sr, ref showMenuBarItem))
 			    return false;
 			if (verBuild < 71)
 				userData = null;
 			else
 			{
 				string userDataStr = null;
-				if (!Common.Read(sr, ref userDataStr))
+				if (!Util.ReadString(sr, ref userDataStr))
 					return false;
 				// An empty stored string is read back as no user data, which matches what Write
 				// stores for missing or non-string data.
@@ -109,13 +109,13 @@ namespace Norsarex.WebMenu.Core
 			}
 			else
 			{
-			    if (!Common.Read(sr, ref selectedHighlightColor))
+			    if (!Util.ReadString(sr, ref selectedHighlightColor))
 				    return false;
-			    if (!Common.Read(sr, ref selectedShadowColor))
+			    if (!Util.ReadString(sr, ref selectedShadowColor))
 				    return false;
-			    if (!Common.Read(sr, ref selectedBackgroundImage))
+			    if (!Util.ReadString(sr, ref selectedBackgroundImage))
 				    return false;
-			    if (!Common.Read(sr, ref onMenuBarClick))
+			    if (!Util.ReadString(sr, ref onMenuBarClick))
 				    return false;
 			}
 			if (verBuild < 94)
@@ -127,17 +127,17 @@ namespace Norsarex.WebMenu.Core
 			}
 			else
 			{
-			    if (!Common.Read(sr, ref iconWidth))
+			    if (!Util.ReadInt32(sr, ref iconWidth))
 				    return false;
-			    if (!Common.Read(sr, ref iconHeight))
+			    if (!Util.ReadInt32(sr, ref iconHeight))
 				    return false;
-			    if (!Common.Read(sr, ref iconPaddingRight))
+			    if (!Util.ReadInt32(sr, ref iconPaddingRight))
 				    return false;
-			    if (!Common.Read(sr, ref iconImage))
+			    if (!Util.ReadString(sr, ref iconImage))
 				    return false;
-			    if (!Common.Read(sr, ref iconToolTip))
+			    if (!Util.ReadString(sr, ref iconToolTip))
 				    return false;
-			    if (!Common.Read(sr, ref clickOnMouseDown))
+			    if (!Util.ReadBool16(sr, ref clickOnMouseDown))
 				    return false;
 			}
 			if (verBuild < 106)
@@ -146,9 +146,9 @@ namespace Norsarex.WebMenu.Core
 			}
 			else
 			{
-				if (!Common.Read(sr, ref htmlAboveItems))
+				if (!Util.ReadString(sr, ref htmlAboveItems))
 					return false;
-				if (!Common.Read(sr, ref htmlBelowItems))
+				if (!Util.ReadString(sr, ref htmlBelowItems))
 					return false;
 			}
 			if (verBuild < 107)
@@ -158,9 +158,9 @@ namespace Norsarex.WebMenu.Core
 			}
 			else
 			{
-				if (!Common.Read(sr, ref enabled))
+				if (!Util.ReadBool16(sr, ref enabled))
 					return false;
-				if (!Common.Read(sr, ref disabledIconImage))
+				if (!Util.ReadString(sr, ref disabledIconImage))
 					return false;
 			}
 			return true;
@@ -172,31 +172,31 @@ namespace Norsarex.WebMenu.Core
 		internal bool Write(System.IO.Stream sr) 
 		{
 			// Write header
-			if (!Common.WriteHeader(sr, 315853899u, 7, 0))
+			if (!Util.WriteHeader(sr, 315853899u, 7, 0))
 				return false;
 
 			// Write members
-			if (!Common.Write(sr, identifier))
+			if (!Util.WriteString(sr, identifier))
 				return false;
-			if (!Common.Write(sr, outerHighlightColor))
+			if (!Util.WriteString(sr, outerHighlightColor))
 				return false;
-			if (!Common.Write(sr, outerShadowColor))
+			if (!Util.WriteString(sr, outerShadowColor))
 				return false;
-			if (!Common.Write(sr, innerHighlightColor))
+			if (!Util.WriteString(sr, innerHighlightColor))
 				return false;
-			if (!Common.Write(sr, innerShadowColor))
+			if (!Util.WriteString(sr, innerShadowColor))
 				return false;
-			if (!Common.Write(sr, backgroundColor))
+			if (!Util.WriteString(sr, backgroundColor))
 				return false;
-			if (!Common.Write(sr, selectedColor))
+			if (!Util.WriteString(sr, selectedColor))
 				return false;
-			if (!Common.Write(sr, backgroundImage))
+			if (!Util.WriteString(sr, backgroundImage))
 				return false;
-			if (!Common.Write(sr, caption))
+			if (!Util.WriteString(sr, caption))
 				return false;
-			if (!Common.Write(sr, downLevelURL))
+			if (!Util.WriteString(sr, downLevelURL))
 				return false;
-			if (!Common.Write(sr, showMenuBarItem))
+			if (!Util.WriteBool16(sr, showMenuBarItem))
 				return false;
 			// Only a non-empty string user data goes to the stream; any other object, or an empty
 			// string, is written as null. Read turns a null or empty string back into null, so
@@ -204,35 +204,35 @@ namespace Norsarex.WebMenu.Core
 			string userDataStr = null;
 			if (userData is string && ((string)userData).Length > 0)
 				userDataStr = (string)userData;
-			if (!Common.Write(sr, userDataStr))
+			if (!Util.WriteString(sr, userDataStr))
 				return false;
-			if (!Common.Write(sr, selectedHighlightColor))
+			if (!Util.WriteString(sr, selectedHighlightColor))
 				return false;
-			if (!Common.Write(sr, selectedShadowColor))
+			if (!Util.WriteString(sr, selectedShadowColor))
 				return false;
-			if (!Common.Write(sr, selectedBackgroundImage))
+			if (!Util.WriteString(sr, selectedBackgroundImage))
 				return false;
-			if (!Common.Write(sr, onMenuBarClick))
+			if (!Util.WriteString(sr, onMenuBarClick))
 				return false;
-			if (!Common.Write(sr, iconWidth))
+			if (!Util.WriteInt32(sr, iconWidth))
 				return false;
-			if (!Common.Write(sr, iconHeight))
+			if (!Util.WriteInt32(sr, iconHeight))
 				return false;
-			if (!Common.Write(sr, iconPaddingRight))
+			if (!Util.WriteInt32(sr, iconPaddingRight))
 				return false;
-			if (!Common.Write(sr, iconImage))
+			if (!Util.WriteString(sr, iconImage))
 				return false;
-			if (!Common.Write(sr, iconToolTip))
+			if (!Util.WriteString(sr, iconToolTip))
 				return false;
-			if (!Common.Write(sr, clickOnMouseDown))
+			if (!Util.WriteBool16(sr, clickOnMouseDown))
 				return false;
-			if (!Common.Write(sr, htmlAboveItems))
+			if (!Util.WriteString(sr, htmlAboveItems))
 				return false;
-			if (!Common.Write(sr, htmlBelowItems))
+			if (!Util.WriteString(sr, htmlBelowItems))
 				return false;
-			if (!Common.Write(sr, enabled))
+			if (!Util.WriteBool16(sr, enabled))
 				return false;
-			if (!Common.Write(sr, disabledIconImage))
+			if (!Util.WriteString(sr, disabledIconImage))
 				return false;
 			return true;
 		}
@@ -329,67 +329,66 @@ namespace Norsarex.WebMenu.Core
 		internal bool WriteAttributes(XmlTextWriter writer, string target) 
 		{
 			// Attributes are written in alphabetical order of their names. Each call gets a
-			// default value, and the shown code gives no evidence that the helper skips values
-			// equal to it.
-			if (!Common.WriteAttribute(writer, backgroundColor, "BackgroundColor", "Inherited"))
+			// default value, and the helper skips values equal to it.
+			if (!Util.WriteStringAttribute(writer, backgroundColor, "BackgroundColor", "Inherited"))
 				return false;
-			if (!Common.WriteAttribute(writer, backgroundImage, "BackgroundImage", "Inherited"))
+			if (!Util.WriteStringAttribute(writer, backgroundImage, "BackgroundImage", "Inherited"))
 				return false;
-			if (!Common.WriteAttribute(writer, caption, "Caption", ""))
+			if (!Util.WriteStringAttribute(writer, caption, "Caption", ""))
 				return false;
-			if (!Common.WriteAttribute(writer, clickOnMouseDown, "ClickOnMouseDown", true))
+			if (!Util.WriteBoolAttribute(writer, clickOnMouseDown, "ClickOnMouseDown", true))
 				return false;
-			if (!Common.WriteAttribute(writer, disabledIconImage, "DisabledIconImage", ""))
+			if (!Util.WriteStringAttribute(writer, disabledIconImage, "DisabledIconImage", ""))
 				return false;
-			if (!Common.WriteAttribute(writer, downLevelURL, "DownLevelURL", ""))
+			if (!Util.WriteStringAttribute(writer, downLevelURL, "DownLevelURL", ""))
 				return false;
-			if (!Common.WriteAttribute(writer, enabled, "Enabled", true))
+			if (!Util.WriteBoolAttribute(writer, enabled, "Enabled", true))
 				return false;
-			if (!Common.WriteAttribute(writer, htmlAboveItems, "HtmlAboveItems", ""))
+			if (!Util.WriteStringAttribute(writer, htmlAboveItems, "HtmlAboveItems", ""))
 				return false;
-			if (!Common.WriteAttribute(writer, htmlBelowItems, "HtmlBelowItems", ""))
+			if (!Util.WriteStringAttribute(writer, htmlBelowItems, "HtmlBelowItems", ""))
 				return false;
-			if (!Common.WriteAttribute(writer, iconHeight, "IconHeight", 0))
+			if (!Util.WriteInt32Attribute(writer, iconHeight, "IconHeight", 0))
 				return false;
-			if (!Common.WriteAttribute(writer, iconImage, "IconImage", ""))
+			if (!Util.WriteStringAttribute(writer, iconImage, "IconImage", ""))
 				return false;
-			if (!Common.WriteAttribute(writer, iconPaddingRight, "IconPaddingRight", 0))
+			if (!Util.WriteInt32Attribute(writer, iconPaddingRight, "IconPaddingRight", 0))
 				return false;
-			if (!Common.WriteAttribute(writer, iconToolTip, "IconToolTip", ""))
+			if (!Util.WriteStringAttribute(writer, iconToolTip, "IconToolTip", ""))
 				return false;
-			if (!Common.WriteAttribute(writer, iconWidth, "IconWidth", 0))
+			if (!Util.WriteInt32Attribute(writer, iconWidth, "IconWidth", 0))
 				return false;
-			if (!Common.WriteAttribute(writer, identifier, "ID", ""))
+			if (!Util.WriteStringAttribute(writer, identifier, "ID", ""))
 				return false;
-			if (!Common.WriteAttribute(writer, innerHighlightColor, "InnerHighlightColor", "Inherited"))
+			if (!Util.WriteStringAttribute(writer, innerHighlightColor, "InnerHighlightColor", "Inherited"))
 				return false;
-			if (!Common.WriteAttribute(writer, innerShadowColor, "InnerShadowColor", "Inherited"))
+			if (!Util.WriteStringAttribute(writer, innerShadowColor, "InnerShadowColor", "Inherited"))
 				return false;
-			if (!Common.WriteAttribute(writer, onMenuBarClick, "OnMenuBarClick", ""))
+			if (!Util.WriteStringAttribute(writer, onMenuBarClick, "OnMenuBarClick", ""))
 				return false;
-			if (!Common.WriteAttribute(writer, outerHighlightColor, "OuterHighlightColor", "Inherited"))
+			if (!Util.WriteStringAttribute(writer, outerHighlightColor, "OuterHighlightColor", "Inherited"))
 				return false;
-			if (!Common.WriteAttribute(writer, outerShadowColor, "OuterShadowColor", "Inherited"))
+			if (!Util.WriteStringAttribute(writer, outerShadowColor, "OuterShadowColor", "Inherited"))
 				return false;
-			// The runat attribute is written only when the target is not HTML. A failure writing
-			// it returns false, but an HTML target skips it and goes on.
-			if (!Common.IsHTML(target) && !Common.WriteAttribute(writer, "server", "runat", ""))
+			// The runat attribute is written only when a target is given; an empty target means
+			// HTML. A failure writing it returns false, but an HTML target skips it and goes on.
+			if (!Util.IsNullOrEmpty(target) && !Util.WriteStringAttribute(writer, "server", "runat", ""))
 				return false;
-			if (!Common.WriteAttribute(writer, selectedBackgroundImage, "SelectedBackgroundImage", "Inherited"))
+			if (!Util.WriteStringAttribute(writer, selectedBackgroundImage, "SelectedBackgroundImage", "Inherited"))
 				return false;
-			if (!Common.WriteAttribute(writer, selectedColor, "SelectedColor", "Inherited"))
+			if (!Util.WriteStringAttribute(writer, selectedColor, "SelectedColor", "Inherited"))
 				return false;
-			if (!Common.WriteAttribute(writer, selectedHighlightColor, "SelectedHighlightColor", "Inherited"))
+			if (!Util.WriteStringAttribute(writer, selectedHighlightColor, "SelectedHighlightColor", "Inherited"))
 				return false;
-			if (!Common.WriteAttribute(writer, selectedShadowColor, "SelectedShadowColor", "Inherited"))
+			if (!Util.WriteStringAttribute(writer, selectedShadowColor, "SelectedShadowColor", "Inherited"))
 				return false;
-			if (!Common.WriteAttribute(writer, showMenuBarItem, "ShowMenuBarItem", true))
+			if (!Util.WriteBoolAttribute(writer, showMenuBarItem, "ShowMenuBarItem", true))
 				return false;
 			// User data is written as an attribute only when it is a non-empty string, which
 			// matches the rule Write uses for the binary stream.
 			if (userData is string && ((string)userData).Length > 0)
 			{
-				if (!Common.WriteAttribute(writer, (string)userData, "UserDataString", ""))
+				if (!Util.WriteStringAttribute(writer, (string)userData, "UserDataString", ""))
 					return false;
 			}
 			return true;
@@ -482,7 +481,7 @@ namespace Norsarex.WebMenu.Core
 			{
 				// Any input that normalizes to an empty string, or to null, clears the user data,
 				// so this setter cannot store an empty string.
-				string tempStr = Common.Normalize(value);
+				string tempStr = Util.NormalizeBlank(value);
 				if (tempStr == null || tempStr.Length == 0)
 					userData = null;
 				else
@@ -512,7 +511,7 @@ namespace Norsarex.WebMenu.Core
 				for (int i=0;i<value.Length;i++)
 					if (Char.IsWhiteSpace(value[i]))
 						throw new Exception("Invalid property value");
-				identifier = Common.Normalize(value);
+				identifier = Util.NormalizeBlank(value);
 			}
 			get {return identifier;}
 		}
@@ -525,7 +524,7 @@ namespace Norsarex.WebMenu.Core
 		]
 		public virtual string OuterHighlightColor
 		{
-			set {outerHighlightColor = Common.Normalize(value);}
+			set {outerHighlightColor = Util.NormalizeBlank(value);}
 			get {return outerHighlightColor;}
 		}
 		//---------------------------------------------------------
@@ -537,7 +536,7 @@ namespace Norsarex.WebMenu.Core
 		]
 		public virtual string OuterShadowColor
 		{
-			set {outerShadowColor = Common.Normalize(value);}
+			set {outerShadowColor = Util.NormalizeBlank(value);}
 			get {return outerShadowColor;}
 		}
 		//---------------------------------------------------------
@@ -549,7 +548,7 @@ namespace Norsarex.WebMenu.Core
 		]
 		public virtual string InnerHighlightColor
 		{
-			set {innerHighlightColor = Common.Normalize(value);}
+			set {innerHighlightColor = Util.NormalizeBlank(value);}
 			get {return innerHighlightColor;}
 		}
 		//---------------------------------------------------------
@@ -561,7 +560,7 @@ namespace Norsarex.WebMenu.Core
 		]
 		public virtual string InnerShadowColor
 		{
-			set {innerShadowColor = Common.Normalize(value);}
+			set {innerShadowColor = Util.NormalizeBlank(value);}
 			get {return innerShadowColor;}
 		}
 		//---------------------------------------------------------
@@ -573,7 +572,7 @@ namespace Norsarex.WebMenu.Core
 		]
 		public virtual string BackgroundColor
 		{
-			set {backgroundColor = Common.Normalize(value);}
+			set {backgroundColor = Util.NormalizeBlank(value);}
 			get {return backgroundColor;}
 		}
 		//---------------------------------------------------------
@@ -585,7 +584,7 @@ namespace Norsarex.WebMenu.Core
 		]
 		public virtual string SelectedColor
 		{
-			set {selectedColor = Common.Normalize(value);}
+			set {selectedColor = Util.NormalizeBlank(value);}
 			get {return selectedColor;}
 		}
 		//---------------------------------------------------------
@@ -597,7 +596,7 @@ namespace Norsarex.WebMenu.Core
 		]
 		public virtual string BackgroundImage
 		{
-			set {backgroundImage = Common.Normalize(value);}
+			set {backgroundImage = Util.NormalizeBlank(value);}
 			get {return backgroundImage;}
 		}
 		//---------------------------------------------------------
@@ -609,7 +608,7 @@ namespace Norsarex.WebMenu.Core
 		]
 		public virtual string Caption
 		{
-			set {caption = Common.Normalize(value);}
+			set {caption = Util.NormalizeBlank(value);}
 			get {return caption;}
 		}
 		//---------------------------------------------------------
@@ -621,7 +620,7 @@ namespace Norsarex.WebMenu.Core
 		]
 		public virtual string DownLevelURL
 		{
-			set {downLevelURL = Common.Normalize(value);}
+			set {downLevelURL = Util.NormalizeBlank(value);}
 			get {return downLevelURL;}
 		}
 		//---------------------------------------------------------
@@ -645,7 +644,7 @@ namespace Norsarex.WebMenu.Core
 		]
 		public virtual string SelectedHighlightColor
 		{
-			set {selectedHighlightColor = Common.Normalize(value);}
+			set {selectedHighlightColor = Util.NormalizeBlank(value);}
 			get {return selectedHighlightColor;}
 		}
 		//---------------------------------------------------------
@@ -657,7 +656,7 @@ namespace Norsarex.WebMenu.Core
 		]
 		public virtual string SelectedShadowColor
 		{
-			set {selectedShadowColor = Common.Normalize(value);}
+			set {selectedShadowColor = Util.NormalizeBlank(value);}
 			get {return selectedShadowColor;}
 		}
 		//---------------------------------------------------------
@@ -669,7 +668,7 @@ namespace Norsarex.WebMenu.Core
 		]
 		public virtual string SelectedBackgroundImage
 		{
-			set {selectedBackgroundImage = Common.Normalize(value);}
+			set {selectedBackgroundImage = Util.NormalizeBlank(value);}
 			get {return selectedBackgroundImage;}
 		}
 		//---------------------------------------------------------
@@ -681,7 +680,7 @@ namespace Norsarex.WebMenu.Core
 		]
 		public virtual string OnMenuBarClick
 		{
-			set {onMenuBarClick = Common.Normalize(value);}
+			set {onMenuBarClick = Util.NormalizeBlank(value);}
 			get {return onMenuBarClick;}
 		}
 		//---------------------------------------------------------
@@ -731,7 +730,7 @@ namespace Norsarex.WebMenu.Core
 		]
 		public virtual string IconImage
 		{
-			set {iconImage = Common.Normalize(value);}
+			set {iconImage = Util.NormalizeBlank(value);}
 			get {return iconImage;}
 		}
 		//---------------------------------------------------------
@@ -743,7 +742,7 @@ namespace Norsarex.WebMenu.Core
 		]
 		public virtual string IconToolTip
 		{
-			set {iconToolTip = Common.Normalize(value);}
+			set {iconToolTip = Util.NormalizeBlank(value);}
 			get {return iconToolTip;}
 		}
 		//---------------------------------------------------------
@@ -767,7 +766,7 @@ namespace Norsarex.WebMenu.Core
 		]
 		public virtual string HtmlAboveItems
 		{
-			set {htmlAboveItems = Common.Normalize(value);}
+			set {htmlAboveItems = Util.NormalizeBlank(value);}
 			get {return htmlAboveItems;}
 		}
 		//---------------------------------------------------------
@@ -779,7 +778,7 @@ namespace Norsarex.WebMenu.Core
 		]
 		public virtual string HtmlBelowItems
 		{
-			set {htmlBelowItems = Common.Normalize(value);}
+			set {htmlBelowItems = Util.NormalizeBlank(value);}
 			get {return htmlBelowItems;}
 		}
 		//---------------------------------------------------------
@@ -803,7 +802,7 @@ namespace Norsarex.WebMenu.Core
 		]
 		public virtual string DisabledIconImage
 		{
-			set {disabledIconImage = Common.Normalize(value);}
+			set {disabledIconImage = Util.NormalizeBlank(value);}
 			get {return disabledIconImage;}
 		}
 		//---------------------------------------------------------
@@ -814,7 +813,7 @@ namespace Norsarex.WebMenu.Core
 		]
 		public virtual string Name
 		{
-			set {name = Common.Normalize(value);}
+			set {name = Util.NormalizeBlank(value);}
 			get {return name;}
 		}
         #endregion

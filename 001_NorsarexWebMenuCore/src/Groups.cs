@@ -5,7 +5,7 @@ using System.Collections;
 namespace Norsarex.WebMenu.Core 
 {
 	// Groups class
-	internal class Groups : IEnumerable
+	public class Groups : IEnumerable
 	{
 		//---------------------------------------------------------
 		internal void Add(Group group) 

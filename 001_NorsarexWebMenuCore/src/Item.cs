@@ -5,7 +5,7 @@ using System.Xml;
 
 namespace Norsarex.WebMenu.Core
 {
-    internal class Item {
+    public class Item {
         //
         // Disabling client serialization
         //
@@ -38,7 +38,7 @@ namespace Norsarex.WebMenu.Core
 
             // The header is read first, and buildNumber from it decides which optional blocks
             // follow. A failed header read returns false and leaves every field untouched.
-            if (Utility.ReadHeader(stream, ref signature, ref majorVersion, ref minorVersion, ref buildNumber) == false)
+            if (Util.ReadHeader(stream, ref signature, ref majorVersion, ref minorVersion, ref buildNumber) == false)
                 return false;
 
             // The signature must be one of the listed values, or the stream is rejected before any
@@ -56,27 +56,27 @@ namespace Norsarex.WebMenu.Core
             // From here on the fields must be read in exactly the order WriteToStream writes them.
             // The format has no field tags, so reordering, adding or removing a read on one side
             // without the other misaligns every later value.
-            if (Utility.ReadInt32(stream, ref styleValue) == false)
+            if (Util.ReadInt32(stream, ref styleValue) == false)
                 return false;
 
             // The integer is cast without a range check, so this path can set a value the Style
             // setter would reject.
             style = (StyleConstants) styleValue;
 
-            if (Utility.ReadInt32(stream, ref dividerHeight) == false)
+            if (Util.ReadInt32(stream, ref dividerHeight) == false)
                 return false;
-            if (Utility.ReadString(stream, ref dividerColor) == false)
+            if (Util.ReadString(stream, ref dividerColor) == false)
                 return false;
-            if (Utility.ReadString(stream, ref caption) == false)
+            if (Util.ReadString(stream, ref caption) == false)
                 return false;
-            if (Utility.ReadString(stream, ref url) == false)
+            if (Util.ReadString(stream, ref url) == false)
                 return false;
-            if (Utility.ReadString(stream, ref onClick) == false)
+            if (Util.ReadString(stream, ref onClick) == false)
                 return false;
 
             bool hasGroup = false;
 
-            if (Utility.ReadFlag(stream, ref hasGroup) == false)
+            if (Util.ReadBool32(stream, ref hasGroup) == false)
                 return false;
 
             // The old nested group is dropped even when the stream says there is none. The result
@@ -94,11 +94,11 @@ namespace Norsarex.WebMenu.Core
 
                 // Each nested group and each nested item carries its own header. Nesting therefore
                 // recurses through this same method and its version checks.
-                if (newGroup.ReadFromStream(stream) == false)
+                if (newGroup.Read(stream) == false)
                     return false;
 
                 int itemCount = 0;
-                if (Utility.ReadInt32(stream, ref itemCount) == false)
+                if (Util.ReadInt32(stream, ref itemCount) == false)
                     return false;
 
                 // A zero count leaves the new group with no items. A negative count also adds
@@ -144,37 +144,37 @@ namespace Norsarex.WebMenu.Core
                 this.onMouseOut = null;
             }
             else {
-                if (Utility.ReadBoolean(stream, ref this.enabled) == false)
+                if (Util.ReadBool16(stream, ref this.enabled) == false)
                     return false;
-                if (Utility.ReadInt32(stream, ref this.iconWidth) == false)
+                if (Util.ReadInt32(stream, ref this.iconWidth) == false)
                     return false;
-                if (Utility.ReadInt32(stream, ref this.iconHeight) == false)
+                if (Util.ReadInt32(stream, ref this.iconHeight) == false)
                     return false;
-                if (Utility.ReadInt32(stream, ref this.iconPaddingRight) == false)
+                if (Util.ReadInt32(stream, ref this.iconPaddingRight) == false)
                     return false;
-                if (Utility.ReadString(stream, ref this.iconImage) == false)
+                if (Util.ReadString(stream, ref this.iconImage) == false)
                     return false;
-                if (Utility.ReadString(stream, ref this.selectedIconImage) == false)
+                if (Util.ReadString(stream, ref this.selectedIconImage) == false)
                     return false;
-                if (Utility.ReadString(stream, ref this.backgroundColor) == false)
+                if (Util.ReadString(stream, ref this.backgroundColor) == false)
                     return false;
-                if (Utility.ReadString(stream, ref this.selectedColor) == false)
+                if (Util.ReadString(stream, ref this.selectedColor) == false)
                     return false;
-                if (Utility.ReadString(stream, ref this.backgroundImage) == false)
+                if (Util.ReadString(stream, ref this.backgroundImage) == false)
                     return false;
-                if (Utility.ReadString(stream, ref this.cssClass) == false)
+                if (Util.ReadString(stream, ref this.cssClass) == false)
                     return false;
-                if (Utility.ReadString(stream, ref this.dividerImage) == false)
+                if (Util.ReadString(stream, ref this.dividerImage) == false)
                     return false;
-                if (Utility.ReadString(stream, ref this.dividerImageAlignment) == false)
+                if (Util.ReadString(stream, ref this.dividerImageAlignment) == false)
                     return false;
-                if (Utility.ReadString(stream, ref this.dividerBackgroundImage) == false)
+                if (Util.ReadString(stream, ref this.dividerBackgroundImage) == false)
                     return false;
-                if (Utility.ReadString(stream, ref this.statusBar) == false)
+                if (Util.ReadString(stream, ref this.statusBar) == false)
                     return false;
-                if (Utility.ReadString(stream, ref this.onMouseOver) == false)
+                if (Util.ReadString(stream, ref this.onMouseOver) == false)
                     return false;
-                if (Utility.ReadString(stream, ref this.onMouseOut) == false)
+                if (Util.ReadString(stream, ref this.onMouseOut) == false)
                     return false;
             }
 
@@ -184,7 +184,7 @@ namespace Norsarex.WebMenu.Core
             if (buildNumber < 64)
                 this.disabledIconImage = null;
             else {
-                if (Utility.ReadString(stream, ref this.disabledIconImage) == false)
+                if (Util.ReadString(stream, ref this.disabledIconImage) == false)
                     return false;
             }
 
@@ -196,11 +196,11 @@ namespace Norsarex.WebMenu.Core
                 this.userData = null;
             }
             else {
-                if (Utility.ReadString(stream, ref this.identifier) == false)
+                if (Util.ReadString(stream, ref this.identifier) == false)
                     return false;
 
                 string userDataText = null;
-                if (Utility.ReadString(stream, ref userDataText) == false)
+                if (Util.ReadString(stream, ref userDataText) == false)
                     return false;
 
                 // An empty user data string is stored as null, the same rule the UserDataString
@@ -221,11 +221,11 @@ namespace Norsarex.WebMenu.Core
                 this.selectedBackgroundImage = "Inherited";
             }
             else {
-                if (Utility.ReadString(stream, ref this.selectedHighlightColor) == false)
+                if (Util.ReadString(stream, ref this.selectedHighlightColor) == false)
                     return false;
-                if (Utility.ReadString(stream, ref this.selectedShadowColor) == false)
+                if (Util.ReadString(stream, ref this.selectedShadowColor) == false)
                     return false;
-                if (Utility.ReadString(stream, ref this.selectedBackgroundImage) == false)
+                if (Util.ReadString(stream, ref this.selectedBackgroundImage) == false)
                     return false;
             }
 
@@ -235,21 +235,21 @@ namespace Norsarex.WebMenu.Core
         internal bool WriteToStream(Stream stream) {
             // The writer always emits the newest layout, with every versioned block.
             // ReadFromStream must accept this header and read all of those blocks back.
-            if (Utility.WriteHeader(stream, 315853897u, 7, 0) == false)
+            if (Util.WriteHeader(stream, 315853897u, 7, 0) == false)
                 return false;
 
-            if (Utility.WriteInt32(stream, (int) this.style) == false)
+            if (Util.WriteInt32(stream, (int) this.style) == false)
                 return false;
 
-            if (Utility.WriteInt32(stream, this.dividerHeight) == false)
+            if (Util.WriteInt32(stream, this.dividerHeight) == false)
                 return false;
-            if (Utility.WriteString(stream, this.dividerColor) == false)
+            if (Util.WriteString(stream, this.dividerColor) == false)
                 return false;
-            if (Utility.WriteString(stream, this.caption) == false)
+            if (Util.WriteString(stream, this.caption) == false)
                 return false;
-            if (Utility.WriteString(stream, this.url) == false)
+            if (Util.WriteString(stream, this.url) == false)
                 return false;
-            if (Utility.WriteString(stream, this.onClick) == false)
+            if (Util.WriteString(stream, this.onClick) == false)
                 return false;
 
             // One flag byte says whether a group follows. The reader relies on it, so the group
@@ -258,11 +258,11 @@ namespace Norsarex.WebMenu.Core
             if (this.group != null)
                 hasGroup = true;
 
-            if (Utility.WriteFlag(stream, hasGroup) == false)
+            if (Util.WriteBool32(stream, hasGroup) == false)
                 return false;
 
             if (hasGroup) {
-                if (group.WriteToStream(stream) == false)
+                if (group.Write(stream) == false)
                     return false;
 
                 Items groupItems = group.Items;
@@ -270,7 +270,7 @@ namespace Norsarex.WebMenu.Core
 
                 // The item count comes before the items, so the reader knows how many nested
                 // records to read.
-                if (Utility.WriteInt32(stream, itemCount) == false)
+                if (Util.WriteInt32(stream, itemCount) == false)
                     return false;
 
                 for (int index = 0; index < itemCount; index++) {
@@ -282,49 +282,49 @@ namespace Norsarex.WebMenu.Core
             //
             // ver 5.0.00b (5.5-4) or higher
             //
-            if (Utility.WriteBoolean(stream, this.enabled) == false)
+            if (Util.WriteBool16(stream, this.enabled) == false)
                 return false;
-            if (Utility.WriteInt32(stream, this.iconWidth) == false)
+            if (Util.WriteInt32(stream, this.iconWidth) == false)
                 return false;
-            if (Utility.WriteInt32(stream, this.iconHeight) == false)
+            if (Util.WriteInt32(stream, this.iconHeight) == false)
                 return false;
-            if (Utility.WriteInt32(stream, this.iconPaddingRight) == false)
+            if (Util.WriteInt32(stream, this.iconPaddingRight) == false)
                 return false;
-            if (Utility.WriteString(stream, this.iconImage) == false)
+            if (Util.WriteString(stream, this.iconImage) == false)
                 return false;
-            if (Utility.WriteString(stream, this.selectedIconImage) == false)
+            if (Util.WriteString(stream, this.selectedIconImage) == false)
                 return false;
-            if (Utility.WriteString(stream, this.backgroundColor) == false)
+            if (Util.WriteString(stream, this.backgroundColor) == false)
                 return false;
-            if (Utility.WriteString(stream, this.selectedColor) == false)
+            if (Util.WriteString(stream, this.selectedColor) == false)
                 return false;
-            if (Utility.WriteString(stream, this.backgroundImage) == false)
+            if (Util.WriteString(stream, this.backgroundImage) == false)
                 return false;
-            if (Utility.WriteString(stream, this.cssClass) == false)
+            if (Util.WriteString(stream, this.cssClass) == false)
                 return false;
-            if (Utility.WriteString(stream, this.dividerImage) == false)
+            if (Util.WriteString(stream, this.dividerImage) == false)
                 return false;
-            if (Utility.WriteString(stream, this.dividerImageAlignment) == false)
+            if (Util.WriteString(stream, this.dividerImageAlignment) == false)
                 return false;
-            if (Utility.WriteString(stream, this.dividerBackgroundImage) == false)
+            if (Util.WriteString(stream, this.dividerBackgroundImage) == false)
                 return false;
-            if (Utility.WriteString(stream, this.statusBar) == false)
+            if (Util.WriteString(stream, this.statusBar) == false)
                 return false;
-            if (Utility.WriteString(stream, this.onMouseOver) == false)
+            if (Util.WriteString(stream, this.onMouseOver) == false)
                 return false;
-            if (Utility.WriteString(stream, this.onMouseOut) == false)
+            if (Util.WriteString(stream, this.onMouseOut) == false)
                 return false;
 
             //
             // ver 5.0.003 (5.6-0) or higher
             //
-            if (Utility.WriteString(stream, this.disabledIconImage) == false)
+            if (Util.WriteString(stream, this.disabledIconImage) == false)
                 return false;
 
             //
             // ver 5.0.003 (5.6-5) or higher
             //
-            if (Utility.WriteString(stream, this.identifier) == false)
+            if (Util.WriteString(stream, this.identifier) == false)
                 return false;
 
             // Only string user data is saved, and only when it is non-empty. Other object types
@@ -335,18 +335,18 @@ namespace Norsarex.WebMenu.Core
                     userDataText = this.userData.ToString();
             }
 
-            if (Utility.WriteString(stream, userDataText) == false)
+            if (Util.WriteString(stream, userDataText) == false)
                 return false;
 
             //
             // ver 5.0.005 (5.7-2) or higher
             //
 
-            if (Utility.WriteString(stream, this.selectedHighlightColor) == false)
+            if (Util.WriteString(stream, this.selectedHighlightColor) == false)
                 return false;
-            if (Utility.WriteString(stream, this.selectedShadowColor) == false)
+            if (Util.WriteString(stream, this.selectedShadowColor) == false)
                 return false;
-            if (Utility.WriteString(stream, this.selectedBackgroundImage) == false)
+            if (Util.WriteString(stream, this.selectedBackgroundImage) == false)
                 return false;
 
             return true;
@@ -571,7 +571,7 @@ namespace Norsarex.WebMenu.Core
 
                 // This checks the end tag after any Item handling. A closing Group tag stops the
                 // loop and hands control back to ReadGroup.
-                if (Utility.IsEndElement(reader, "Group") == true)
+                if (Util.IsEndElement(reader, "Group") == true)
                     break;
             }
             return true;
@@ -597,7 +597,7 @@ namespace Norsarex.WebMenu.Core
 
                     while (reader.MoveToNextAttribute() == true) {
                         try {
-                            newGroup.SetAttribute(reader.Name, reader.Value);
+                            newGroup.SetLocalizedProperty(reader.Name, reader.Value);
                         }
                         catch {
                         }
@@ -613,7 +613,7 @@ namespace Norsarex.WebMenu.Core
                     }
                 }
 
-                if (Utility.IsEndElement(reader, "Item") == true)
+                if (Util.IsEndElement(reader, "Item") == true)
                     break;
             }
             return true;
@@ -626,74 +626,74 @@ namespace Norsarex.WebMenu.Core
         internal bool WriteXml(XmlTextWriter writer, string prefix) {
             // The last argument is the default value for each attribute. These defaults match the
             // constructor and the DefaultValue attributes on the properties.
-            if (Utility.WriteAttribute(writer, this.backgroundColor, "BackgroundColor", "Inherited") == false)
+            if (Util.WriteStringAttribute(writer, this.backgroundColor, "BackgroundColor", "Inherited") == false)
                 return false;
-            if (Utility.WriteAttribute(writer, this.backgroundImage, "BackgroundImage", "Inherited") == false)
+            if (Util.WriteStringAttribute(writer, this.backgroundImage, "BackgroundImage", "Inherited") == false)
                 return false;
-            if (Utility.WriteAttribute(writer, this.caption, "Caption", "") == false)
+            if (Util.WriteStringAttribute(writer, this.caption, "Caption", "") == false)
                 return false;
-            if (Utility.WriteAttribute(writer, this.cssClass, "CssClass", "") == false)
+            if (Util.WriteStringAttribute(writer, this.cssClass, "CssClass", "") == false)
                 return false;
-            if (Utility.WriteAttribute(writer, this.disabledIconImage, "DisabledIconImage", "") == false)
+            if (Util.WriteStringAttribute(writer, this.disabledIconImage, "DisabledIconImage", "") == false)
                 return false;
-            if (Utility.WriteAttribute(writer, this.dividerBackgroundImage, "DividerBackgroundImage", "") == false)
+            if (Util.WriteStringAttribute(writer, this.dividerBackgroundImage, "DividerBackgroundImage", "") == false)
                 return false;
-            if (Utility.WriteAttribute(writer, this.dividerColor, "DividerColor", "#000000") == false)
+            if (Util.WriteStringAttribute(writer, this.dividerColor, "DividerColor", "#000000") == false)
                 return false;
-            if (Utility.WriteIntAttribute(writer, this.dividerHeight, "DividerHeight", 1) == false)
+            if (Util.WriteInt32Attribute(writer, this.dividerHeight, "DividerHeight", 1) == false)
                 return false;
-            if (Utility.WriteAttribute(writer, this.dividerImage, "DividerImage", "") == false)
+            if (Util.WriteStringAttribute(writer, this.dividerImage, "DividerImage", "") == false)
                 return false;
-            if (Utility.WriteAttribute(writer, this.dividerImageAlignment, "DividerImageAlignment", "Left") == false)
+            if (Util.WriteStringAttribute(writer, this.dividerImageAlignment, "DividerImageAlignment", "Left") == false)
                 return false;
-            if (Utility.WriteBoolAttribute(writer, this.enabled, "Enabled", true) == false)
+            if (Util.WriteBoolAttribute(writer, this.enabled, "Enabled", true) == false)
                 return false;
-            if (Utility.WriteIntAttribute(writer, this.iconHeight, "IconHeight", 0) == false)
+            if (Util.WriteInt32Attribute(writer, this.iconHeight, "IconHeight", 0) == false)
                 return false;
-            if (Utility.WriteAttribute(writer, this.iconImage, "IconImage", "") == false)
+            if (Util.WriteStringAttribute(writer, this.iconImage, "IconImage", "") == false)
                 return false;
-            if (Utility.WriteIntAttribute(writer, this.iconPaddingRight, "IconPaddingRight", 0) == false)
+            if (Util.WriteInt32Attribute(writer, this.iconPaddingRight, "IconPaddingRight", 0) == false)
                 return false;
-            if (Utility.WriteIntAttribute(writer, this.iconWidth, "IconWidth", 0) == false)
+            if (Util.WriteInt32Attribute(writer, this.iconWidth, "IconWidth", 0) == false)
                 return false;
-            if (Utility.WriteAttribute(writer, this.identifier, "ID", "") == false)
+            if (Util.WriteStringAttribute(writer, this.identifier, "ID", "") == false)
                 return false;
-            if (Utility.WriteAttribute(writer, this.onClick, "OnClick", "") == false)
+            if (Util.WriteStringAttribute(writer, this.onClick, "OnClick", "") == false)
                 return false;
-            if (Utility.WriteAttribute(writer, this.onMouseOut, "OnMouseOut", "") == false)
+            if (Util.WriteStringAttribute(writer, this.onMouseOut, "OnMouseOut", "") == false)
                 return false;
-            if (Utility.WriteAttribute(writer, this.onMouseOver, "OnMouseOver", "") == false)
+            if (Util.WriteStringAttribute(writer, this.onMouseOver, "OnMouseOver", "") == false)
                 return false;
 
             // runat="server" is written only when a tag prefix is given, which marks prefixed
             // markup.
-            if (Utility.IsNullOrEmpty(prefix) == false && Utility.WriteAttribute(writer, "server", "runat", "") == false)
+            if (Util.IsNullOrEmpty(prefix) == false && Util.WriteStringAttribute(writer, "server", "runat", "") == false)
                 return false;
 
-            if (Utility.WriteAttribute(writer, this.selectedBackgroundImage, "SelectedBackgroundImage", "Inherited") == false)
+            if (Util.WriteStringAttribute(writer, this.selectedBackgroundImage, "SelectedBackgroundImage", "Inherited") == false)
                 return false;
-            if (Utility.WriteAttribute(writer, this.selectedColor, "SelectedColor", "Inherited") == false)
+            if (Util.WriteStringAttribute(writer, this.selectedColor, "SelectedColor", "Inherited") == false)
                 return false;
-            if (Utility.WriteAttribute(writer, this.selectedHighlightColor, "SelectedHighlightColor", "Inherited") == false)
+            if (Util.WriteStringAttribute(writer, this.selectedHighlightColor, "SelectedHighlightColor", "Inherited") == false)
                 return false;
-            if (Utility.WriteAttribute(writer, this.selectedIconImage, "SelectedIconImage", "") == false)
+            if (Util.WriteStringAttribute(writer, this.selectedIconImage, "SelectedIconImage", "") == false)
                 return false;
-            if (Utility.WriteAttribute(writer, this.selectedShadowColor, "SelectedShadowColor", "Inherited") == false)
+            if (Util.WriteStringAttribute(writer, this.selectedShadowColor, "SelectedShadowColor", "Inherited") == false)
                 return false;
 
             // Style is written by enum name, which is the form the Enum.Parse in SetAttribute
             // reads back.
-            if (Utility.WriteAttribute(writer, this.style.ToString(), "Style", "Normal") == false)
+            if (Util.WriteStringAttribute(writer, this.style.ToString(), "Style", "Normal") == false)
                 return false;
 
-            if (Utility.WriteAttribute(writer, this.url, "URL", "") == false)
+            if (Util.WriteStringAttribute(writer, this.url, "URL", "") == false)
                 return false;
 
             // User data is written only for a non-empty string, mirroring the rule in the binary
             // writer.
             if (this.userData is string) {
                 if (this.userData.ToString().Length > 0) {
-                    if (Utility.WriteAttribute(writer, this.userData.ToString(), "UserDataString", "") == false)
+                    if (Util.WriteStringAttribute(writer, this.userData.ToString(), "UserDataString", "") == false)
                         return false;
                 }
             }
@@ -709,18 +709,18 @@ namespace Norsarex.WebMenu.Core
                 string groupTag = "Group";
                 // With a prefix, tags become prefix plus name. Example: prefix "m:" gives
                 // "m:Group" and "m:Item".
-                if (Utility.IsNullOrEmpty(prefix) == false)
+                if (Util.IsNullOrEmpty(prefix) == false)
                     groupTag = prefix + groupTag;
 
                 string itemTag = "Item";
-                if (Utility.IsNullOrEmpty(prefix) == false)
+                if (Util.IsNullOrEmpty(prefix) == false)
                     itemTag = prefix + itemTag;
 
                 // The caller has already opened this item's element. This method writes only the
                 // item's attributes and its nested Group element.
                 writer.WriteStartElement(groupTag);
 
-                if (group.WriteXml(writer, prefix) == false)
+                if (group.WriteAttributes(writer, prefix) == false)
                     return false;
 
                 Items groupItems = group.Items;
@@ -853,7 +853,7 @@ namespace Norsarex.WebMenu.Core
             // The setter is write-only. An empty or null value clears the user data to null rather
             // than storing an empty string.
             set {
-                string text = Utility.NormalizeString(value);
+                string text = Util.NormalizeBlank(value);
                 if (text == null || text.Length == 0)
                     this.userData = null;
                 else
@@ -872,7 +872,7 @@ namespace Norsarex.WebMenu.Core
             // NOTE: avoid NULLs
             // 
             set {
-                this.caption = Utility.NormalizeString(value);
+                this.caption = Util.NormalizeBlank(value);
             }
         }
 
@@ -915,7 +915,7 @@ namespace Norsarex.WebMenu.Core
             // NOTE: avoid NULLs
             // 
             set {
-                this.dividerColor = Utility.NormalizeString(value);
+                this.dividerColor = Util.NormalizeBlank(value);
             }
         }
 
@@ -930,7 +930,7 @@ namespace Norsarex.WebMenu.Core
             // NOTE: avoid NULLs
             // 
             set {
-                this.url = Utility.NormalizeString(value);
+                this.url = Util.NormalizeBlank(value);
             }
         }
 
@@ -945,7 +945,7 @@ namespace Norsarex.WebMenu.Core
             // NOTE: avoid NULLs
             // 
             set {
-                this.onClick = Utility.NormalizeString(value);
+                this.onClick = Util.NormalizeBlank(value);
             }
         }
 
@@ -1031,7 +1031,7 @@ namespace Norsarex.WebMenu.Core
             // NOTE: avoid NULLs
             // 
             set {
-                this.iconImage = Utility.NormalizeString(value);
+                this.iconImage = Util.NormalizeBlank(value);
             }
         }
 
@@ -1046,7 +1046,7 @@ namespace Norsarex.WebMenu.Core
             // NOTE: avoid NULLs
             // 
             set {
-                this.selectedIconImage = Utility.NormalizeString(value);
+                this.selectedIconImage = Util.NormalizeBlank(value);
             }
         }
 
@@ -1061,7 +1061,7 @@ namespace Norsarex.WebMenu.Core
             // NOTE: avoid NULLs
             // 
             set {
-                this.backgroundColor = Utility.NormalizeString(value);
+                this.backgroundColor = Util.NormalizeBlank(value);
             }
         }
 
@@ -1076,7 +1076,7 @@ namespace Norsarex.WebMenu.Core
             // NOTE: avoid NULLs
             // 
             set {
-                this.selectedColor = Utility.NormalizeString(value);
+                this.selectedColor = Util.NormalizeBlank(value);
             }
         }
 
@@ -1091,7 +1091,7 @@ namespace Norsarex.WebMenu.Core
             // NOTE: avoid NULLs
             // 
             set {
-                this.backgroundImage = Utility.NormalizeString(value);
+                this.backgroundImage = Util.NormalizeBlank(value);
             }
         }
 
@@ -1106,7 +1106,7 @@ namespace Norsarex.WebMenu.Core
             // NOTE: avoid NULLs
             // 
             set {
-                this.cssClass = Utility.NormalizeString(value);
+                this.cssClass = Util.NormalizeBlank(value);
             }
         }
 
@@ -1121,7 +1121,7 @@ namespace Norsarex.WebMenu.Core
             // NOTE: avoid NULLs
             // 
             set {
-                this.dividerImage = Utility.NormalizeString(value);
+                this.dividerImage = Util.NormalizeBlank(value);
             }
         }
 
@@ -1136,7 +1136,7 @@ namespace Norsarex.WebMenu.Core
             // NOTE: avoid NULLs
             // 
             set {
-                this.dividerImageAlignment = Utility.NormalizeString(value);
+                this.dividerImageAlignment = Util.NormalizeBlank(value);
             }
         }
 
@@ -1151,7 +1151,7 @@ namespace Norsarex.WebMenu.Core
             // NOTE: avoid NULLs
             // 
             set {
-                this.dividerBackgroundImage = Utility.NormalizeString(value);
+                this.dividerBackgroundImage = Util.NormalizeBlank(value);
             }
         }
 
@@ -1165,7 +1165,7 @@ namespace Norsarex.WebMenu.Core
             // NOTE: avoid NULLs
             // 
             set {
-                this.statusBar = Utility.NormalizeString(value);
+                this.statusBar = Util.NormalizeBlank(value);
             }
         }
 
@@ -1180,7 +1180,7 @@ namespace Norsarex.WebMenu.Core
             // NOTE: avoid NULLs
             // 
             set {
-                this.onMouseOver = Utility.NormalizeString(value);
+                this.onMouseOver = Util.NormalizeBlank(value);
             }
         }
 
@@ -1195,7 +1195,7 @@ namespace Norsarex.WebMenu.Core
             // NOTE: avoid NULLs
             // 
             set {
-                this.onMouseOut = Utility.NormalizeString(value);
+                this.onMouseOut = Util.NormalizeBlank(value);
             }
         }
 
@@ -1210,7 +1210,7 @@ namespace Norsarex.WebMenu.Core
             // NOTE: avoid NULLs
             // 
             set {
-                this.disabledIconImage = Utility.NormalizeString(value);
+                this.disabledIconImage = Util.NormalizeBlank(value);
             }
         }
 
@@ -1225,7 +1225,7 @@ namespace Norsarex.WebMenu.Core
             // NOTE: avoid NULLs
             // 
             set {
-                this.identifier = Utility.NormalizeString(value);
+                this.identifier = Util.NormalizeBlank(value);
             }
         }
 
@@ -1240,7 +1240,7 @@ namespace Norsarex.WebMenu.Core
             // NOTE: avoid NULLs
             // 
             set {
-                this.selectedHighlightColor = Utility.NormalizeString(value);
+                this.selectedHighlightColor = Util.NormalizeBlank(value);
             }
         }
 
@@ -1255,7 +1255,7 @@ namespace Norsarex.WebMenu.Core
             // NOTE: avoid NULLs
             // 
             set {
-                this.selectedShadowColor = Utility.NormalizeString(value);
+                this.selectedShadowColor = Util.NormalizeBlank(value);
             }
         }
 
@@ -1270,7 +1270,7 @@ namespace Norsarex.WebMenu.Core
             // NOTE: avoid NULLs
             // 
             set {
-                this.selectedBackgroundImage = Utility.NormalizeString(value);
+                this.selectedBackgroundImage = Util.NormalizeBlank(value);
             }
         }
 
@@ -1284,7 +1284,7 @@ namespace Norsarex.WebMenu.Core
             // NOTE: avoid NULLs
             // 
             set {
-                this.name = Utility.NormalizeString(value);
+                this.name = Util.NormalizeBlank(value);
             }
         }
     }

@@ -6,7 +6,7 @@ namespace Norsarex.WebMenu.Core
   /// matching the type-1 constructor defaults (10 left/right, 3 top/bottom), since the base
   /// properties have none. Keep these in step with the Font constructor.
   /// </summary>
-  internal class ItemFont : Font
+  public class ItemFont : Font
   {
     public ItemFont() : base(1)
     {

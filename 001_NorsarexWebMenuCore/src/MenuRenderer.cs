@@ -15,7 +15,7 @@ namespace Norsarex.WebMenu.Core
         /// every rule is scoped to this menu's prefix, and the generated script and markup must use
         /// the same suffixes.
         /// </summary>
-        internal static void RenderStyles(WebMenu menu, MenuWriter writer)
+        internal static void RenderStyles(WebMenu menu, CodeWriter writer)
         {
             // This read has no visible effect here. The prefix is applied inside WritePrefixed.
             _ = menu.GeneratedPrefix;
@@ -53,14 +53,14 @@ namespace Norsarex.WebMenu.Core
             // RenderMenu repeat this rule, and all three must agree or image URLs will differ
             // between the CSS and the markup.
             string? imagePath = null;
-            if (menu.IsDesignMode() && !menu.IsStudio())
+            if (menu.IsDesignMode() && !menu.IsExpired())
             {
-                if (!StringHelper.IsNullOrEmpty(localImagePath))
+                if (!Util.IsNullOrEmpty(localImagePath))
                 {
                     imagePath = localImagePath;
                 }
             }
-            else if (!StringHelper.IsNullOrEmpty(serverImagePath))
+            else if (!Util.IsNullOrEmpty(serverImagePath))
             {
                 imagePath = serverImagePath;
             }
@@ -118,9 +118,9 @@ namespace Norsarex.WebMenu.Core
             string itemWeight = itemFont.Weight;
             // Begin CSS Definitions
             writer.Write("\r\n");
-            if (!menu.IsMinified())
+            if (!menu.IsBrandingHidden())
             {
-                if (menu.IsStudio())
+                if (menu.IsExpired())
                 {
                     writer.Write("/* "); writer.Write("Norsarex WebMenu Studio - Build "); writer.WriteInt(130); writer.Write(" - CSS Definitions */\r\n");
                 }
@@ -211,7 +211,7 @@ namespace Norsarex.WebMenu.Core
             // hover. The script then swaps this padding for the border, so items do not shift. The
             // condition must match the script's check on the selected highlight and shadow
             // settings.
-            if (!StringHelper.IsNullOrEmpty(selectedHighlightColor) || !StringHelper.IsNullOrEmpty(selectedShadowColor)) { writer.Write("padding:1px;"); }
+            if (!Util.IsNullOrEmpty(selectedHighlightColor) || !Util.IsNullOrEmpty(selectedShadowColor)) { writer.Write("padding:1px;"); }
             writer.Write("}."); writer.WritePrefixed("HtmlAbove{"); if (popupMode == PopupModeConstants.Horizontal) { writer.Write("display:inline-block;"); }
             writer.Write("}."); writer.WritePrefixed("HtmlBelow{"); if (popupMode == PopupModeConstants.Horizontal) { writer.Write("display:inline-block;"); }
             writer.Write("}."); writer.WritePrefixed("Divider{"); if (popupMode == PopupModeConstants.Horizontal) { writer.Write("display:inline-block;"); }
@@ -226,36 +226,36 @@ namespace Norsarex.WebMenu.Core
             writer.Write("px;margin-bottom:"); writer.WriteInt(itemPaddingBottom); writer.Write("px;margin-left:"); writer.WriteInt(itemPaddingLeft); writer.Write("px;text-decoration:"); writer.Write(itemTextDecoration); writer.Write(";}.");
             // With no popup icon configured, a built-in inline image is used. The same applies to
             // each icon rule below.
-            writer.WritePrefixed("ItemIcon{display:inline-block;vertical-align:middle;}."); writer.WritePrefixed("PopupIcon{background-image:"); if (!StringHelper.IsNullOrEmpty(popupIcon)) { writer.WriteImageUrl(imagePath, popupIcon); }
+            writer.WritePrefixed("ItemIcon{display:inline-block;vertical-align:middle;}."); writer.WritePrefixed("PopupIcon{background-image:"); if (!Util.IsNullOrEmpty(popupIcon)) { writer.WriteImageUrl(imagePath, popupIcon); }
             else { writer.WriteImageUrl("data:image/gif;base64,", "R0lGODlhCgAKAJEAAAAAAMDAwAAAAAAAACH5BAkAAAEALAAAAAAKAAoAAAggAAMIHEiwYAAABgcCQJhwIcOCDh8qXNhQIkGLCTMODAgAOw=="); }
-            writer.Write(";display:inline-block;height:10px;margin-right:5px;vertical-align:middle;width:10px;}."); writer.WritePrefixed("SelectedPopupIcon{background-image:"); if (!StringHelper.IsNullOrEmpty(selectedPopupIcon)) { writer.WriteImageUrl(imagePath, selectedPopupIcon); }
+            writer.Write(";display:inline-block;height:10px;margin-right:5px;vertical-align:middle;width:10px;}."); writer.WritePrefixed("SelectedPopupIcon{background-image:"); if (!Util.IsNullOrEmpty(selectedPopupIcon)) { writer.WriteImageUrl(imagePath, selectedPopupIcon); }
             else { writer.WriteImageUrl("data:image/gif;base64,", "R0lGODlhCgAKAJEAAMDAwP///wAAAAAAACH5BAkAAAAALAAAAAAKAAoAAAggAAEIHEiwIIAABgcGQJhwIcOCDh8qXNhQIkGLCTMODAgAOw=="); }
             writer.Write(";display:inline-block;height:10px;margin-right:5px;vertical-align:middle;width:10px;}."); writer.WritePrefixed("Scroller{background-color:"); writer.WriteColor(backgroundColor); writer.Write(";display:none;left:-2500px;padding-top:2px;padding-bottom:2px;position:absolute;text-align:center;top:-2500px;z-index:");
             // When scrolling is off, scroll arrows get no image at all, whatever images are
             // configured.
-            writer.WriteInt(zIndex + 1000); writer.Write(";}."); writer.WritePrefixed("ScrollUpActiveImage{background-image:"); if (!scrollEnabled) { writer.Write("none"); } else if (!StringHelper.IsNullOrEmpty(scrollUpActiveImage)) { writer.WriteImageUrl(imagePath, scrollUpActiveImage); }
+            writer.WriteInt(zIndex + 1000); writer.Write(";}."); writer.WritePrefixed("ScrollUpActiveImage{background-image:"); if (!scrollEnabled) { writer.Write("none"); } else if (!Util.IsNullOrEmpty(scrollUpActiveImage)) { writer.WriteImageUrl(imagePath, scrollUpActiveImage); }
             else { writer.WriteImageUrl("data:image/gif;base64,", "R0lGODlhCgAKAJEAAMDAwP///wAAAAAAACH5BAkAAAAALAAAAAAKAAoAAAgbAAEIHEiwoMGDBwMgDMDQIMOHBB9KREixIsGAADs="); }
-            writer.Write(";display:inline-block;height:10px;width:10px;}."); writer.WritePrefixed("ScrollUpEnabledImage{background-image:"); if (!scrollEnabled) { writer.Write("none"); } else if (!StringHelper.IsNullOrEmpty(scrollUpEnabledImage)) { writer.WriteImageUrl(imagePath, scrollUpEnabledImage); }
+            writer.Write(";display:inline-block;height:10px;width:10px;}."); writer.WritePrefixed("ScrollUpEnabledImage{background-image:"); if (!scrollEnabled) { writer.Write("none"); } else if (!Util.IsNullOrEmpty(scrollUpEnabledImage)) { writer.WriteImageUrl(imagePath, scrollUpEnabledImage); }
             else { writer.WriteImageUrl("data:image/gif;base64,", "R0lGODlhCgAKAJEAAAAAAMDAwAAAAAAAACH5BAkAAAEALAAAAAAKAAoAAAgbAAMIHEiwoMGDBwEgBMDQIMOHBB9KREixIsGAADs="); }
-            writer.Write(";display:inline-block;height:10px;width:10px;}."); writer.WritePrefixed("ScrollDownActiveImage{background-image:"); if (!scrollEnabled) { writer.Write("none"); } else if (!StringHelper.IsNullOrEmpty(scrollDownActiveImage)) { writer.WriteImageUrl(imagePath, scrollDownActiveImage); }
+            writer.Write(";display:inline-block;height:10px;width:10px;}."); writer.WritePrefixed("ScrollDownActiveImage{background-image:"); if (!scrollEnabled) { writer.Write("none"); } else if (!Util.IsNullOrEmpty(scrollDownActiveImage)) { writer.WriteImageUrl(imagePath, scrollDownActiveImage); }
             else { writer.WriteImageUrl("data:image/gif;base64,", "R0lGODlhCgAKAJEAAMDAwP///wAAAAAAACH5BAkAAAAALAAAAAAKAAoAAAgbAAEIHEiwoMGDBAMoXBggIUODCxE2REixosGAADs="); }
-            writer.Write(";display:inline-block;height:10px;width:10px;}."); writer.WritePrefixed("ScrollDownEnabledImage{background-image:"); if (!scrollEnabled) { writer.Write("none"); } else if (!StringHelper.IsNullOrEmpty(scrollDownEnabledImage)) { writer.WriteImageUrl(imagePath, scrollDownEnabledImage); }
+            writer.Write(";display:inline-block;height:10px;width:10px;}."); writer.WritePrefixed("ScrollDownEnabledImage{background-image:"); if (!scrollEnabled) { writer.Write("none"); } else if (!Util.IsNullOrEmpty(scrollDownEnabledImage)) { writer.WriteImageUrl(imagePath, scrollDownEnabledImage); }
             else { writer.WriteImageUrl("data:image/gif;base64,", "R0lGODlhCgAKAJEAAAAAAMDAwAAAAAAAACH5BAkAAAEALAAAAAAKAAoAAAgbAAMIHEiwoMGDBAEoXAggIUODCxE2REixosGAADs="); }
-            writer.Write(";display:inline-block;height:10px;width:10px;}"); writer.Write("\r\n"); if (!menu.IsMinified()) { writer.Write("/* End WebMenu */\r\n"); }
+            writer.Write(";display:inline-block;height:10px;width:10px;}"); writer.Write("\r\n"); if (!menu.IsBrandingHidden()) { writer.Write("/* End WebMenu */\r\n"); }
         }
 
         /// <summary>
         /// Writes the shared client script. It is emitted only for ModernDHTML, and every menu on
         /// the page uses it through the per-menu functions written by RenderMenu.
         /// </summary>
-        internal static void RenderScript(WebMenu menu, GenerateConstants generate, MenuWriter writer)
+        internal static void RenderScript(WebMenu menu, GenerateConstants generate, CodeWriter writer)
         {
             _ = menu.GeneratedPrefix;
             // Begin Scripts
             writer.Write("\r\n");
             if (generate == GenerateConstants.ModernDHTML)
             {
-                if (!menu.IsMinified() && !menu.IsStudio())
+                if (!menu.IsBrandingHidden() && !menu.IsExpired())
                 {
                     writer.Write("// "); writer.Write("Norsarex WebMenu for "); writer.Write("ASP.NET Core MVC"); writer.Write(" - Modern DHTML Script\r\n");
                     writer.Write("// Build "); writer.WriteInt(130); writer.Write(" - Copyright (c) 2000-2024 Norsarex, Inc.\r\n");
@@ -340,7 +340,7 @@ namespace Norsarex.WebMenu.Core
                 // and keydown handlers are always attached.
                 writer.Write("iswmTJ=iswmZU(iswmBT);iswmTJ.iswmPR&&iswmAC(iswmBT,null)}}function iswmOL(){for(var iswmZZ=iswmXK.length,iswmAZ=0;iswmAZ<iswmZZ;iswmAZ++){var iswmBT=iswmXK[iswmAZ],iswmTJ=iswmZU(iswmBT);iswmTJ.iswmPR&&iswmTM(iswmBT)}}function iswmBP(){for(var iswmZZ=iswmXK.length,iswmAZ=0;iswmAZ<iswmZZ;iswmAZ++){var iswmBT=iswmXK[iswmAZ],iswmTJ=iswmZU(iswmBT);(iswmTJ.iswmDI||iswmTJ.iswmIG)&&iswmKG(iswmBT)}}function iswmGV(iswmEH){for(var iswmZZ=iswmXK.length,iswmAZ=0;iswmAZ<iswmZZ;iswmAZ++){var iswmBT=iswmXK[iswmAZ],iswmTJ=iswmZU(iswmBT);iswmTJ.iswmXT>0&&iswmQX(iswmBT,iswmEH)}}if(window.addEventListener){if(iswmUN){window.addEventListener(\"load\",iswmFJ,false);window.addEventListener(\"resize\",");
                 writer.Write("iswmOL,false)}window.addEventListener(\"scroll\",iswmBP,false)}else if(window.attachEvent){if(iswmUN){window.attachEvent(\"onload\",iswmFJ);window.attachEvent(\"onresize\",iswmOL)}window.attachEvent(\"onscroll\",iswmBP)}if(document.addEventListener)document.addEventListener(\"keydown\",iswmGV,false);else document.attachEvent&&document.attachEvent(\"onkeydown\",iswmGV)");
-                writer.Write("\r\n"); if (!menu.IsMinified() && !menu.IsStudio()) { writer.Write("// End WebMenu\r\n"); }
+                writer.Write("\r\n"); if (!menu.IsBrandingHidden() && !menu.IsExpired()) { writer.Write("// End WebMenu\r\n"); }
             }
         }
 
@@ -348,15 +348,15 @@ namespace Norsarex.WebMenu.Core
         /// Writes one popup for a group, then recurses into its subgroups. Popups are flat siblings
         /// in the output, not nested elements.
         /// </summary>
-        private static void RenderGroup(WebMenu menu, Group group, GenerateConstants generate, MenuWriter writer, ref int groupIndex, ref int level)
+        private static void RenderGroup(WebMenu menu, Group group, GenerateConstants generate, CodeWriter writer, ref int groupIndex, ref int level)
         {
             // Basic HTML has no popups, so nothing is written, and subgroups get no client ids
             // either.
-            if (generate == GenerateConstants.None)
+            if (generate == GenerateConstants.BasicHTML)
             {
                 return;
             }
-            string groupId = group.GetClientId();
+            string groupId = group.GetName();
             // A group without a client id is skipped together with its whole subtree.
             if (groupId == null)
             {
@@ -373,14 +373,14 @@ namespace Norsarex.WebMenu.Core
             string serverImagePath = menu.ServerImagePath;
             string? imagePath = null;
 
-            if (menu.IsDesignMode() && !menu.IsStudio())
+            if (menu.IsDesignMode() && !menu.IsExpired())
             {
-                if (!StringHelper.IsNullOrEmpty(localImagePath))
+                if (!Util.IsNullOrEmpty(localImagePath))
                 {
                     imagePath = localImagePath;
                 }
             }
-            else if (!StringHelper.IsNullOrEmpty(serverImagePath))
+            else if (!Util.IsNullOrEmpty(serverImagePath))
             {
                 imagePath = serverImagePath;
             }
@@ -402,52 +402,52 @@ namespace Norsarex.WebMenu.Core
             // empty value counts as set, and an empty color is still written inline, which
             // overrides the inherited one.
             bool hasBackgroundColor = false;
-            if (StringHelper.IsNullOrEmpty(groupBackgroundColor) || groupBackgroundColor.ToLower() != "inherited")
+            if (Util.IsNullOrEmpty(groupBackgroundColor) || groupBackgroundColor.ToLower() != "inherited")
             {
                 hasBackgroundColor = true;
             }
             bool hasBackgroundImage = false;
-            if (StringHelper.IsNullOrEmpty(groupBackgroundImage) || groupBackgroundImage.ToLower() != "inherited")
+            if (Util.IsNullOrEmpty(groupBackgroundImage) || groupBackgroundImage.ToLower() != "inherited")
             {
                 hasBackgroundImage = true;
             }
             bool hasOuterHighlight = false;
-            if (StringHelper.IsNullOrEmpty(groupOuterHighlightColor) || groupOuterHighlightColor.ToLower() != "inherited")
+            if (Util.IsNullOrEmpty(groupOuterHighlightColor) || groupOuterHighlightColor.ToLower() != "inherited")
             {
                 hasOuterHighlight = true;
             }
             bool hasOuterShadow = false;
-            if (StringHelper.IsNullOrEmpty(groupOuterShadowColor) || groupOuterShadowColor.ToLower() != "inherited")
+            if (Util.IsNullOrEmpty(groupOuterShadowColor) || groupOuterShadowColor.ToLower() != "inherited")
             {
                 hasOuterShadow = true;
             }
             bool hasInnerHighlight = false;
-            if (StringHelper.IsNullOrEmpty(groupInnerHighlightColor) || groupInnerHighlightColor.ToLower() != "inherited")
+            if (Util.IsNullOrEmpty(groupInnerHighlightColor) || groupInnerHighlightColor.ToLower() != "inherited")
             {
                 hasInnerHighlight = true;
             }
             bool hasInnerShadow = false;
-            if (StringHelper.IsNullOrEmpty(groupInnerShadowColor) || groupInnerShadowColor.ToLower() != "inherited")
+            if (Util.IsNullOrEmpty(groupInnerShadowColor) || groupInnerShadowColor.ToLower() != "inherited")
             {
                 hasInnerShadow = true;
             }
             bool hasSelectedColor = false;
-            if (StringHelper.IsNullOrEmpty(groupSelectedColor) || groupSelectedColor.ToLower() != "inherited")
+            if (Util.IsNullOrEmpty(groupSelectedColor) || groupSelectedColor.ToLower() != "inherited")
             {
                 hasSelectedColor = true;
             }
             bool hasSelectedBackgroundImage = false;
-            if (StringHelper.IsNullOrEmpty(groupSelectedBackgroundImage) || groupSelectedBackgroundImage.ToLower() != "inherited")
+            if (Util.IsNullOrEmpty(groupSelectedBackgroundImage) || groupSelectedBackgroundImage.ToLower() != "inherited")
             {
                 hasSelectedBackgroundImage = true;
             }
             bool hasSelectedHighlight = false;
-            if (StringHelper.IsNullOrEmpty(groupSelectedHighlightColor) || groupSelectedHighlightColor.ToLower() != "inherited")
+            if (Util.IsNullOrEmpty(groupSelectedHighlightColor) || groupSelectedHighlightColor.ToLower() != "inherited")
             {
                 hasSelectedHighlight = true;
             }
             bool hasSelectedShadow = false;
-            if (StringHelper.IsNullOrEmpty(groupSelectedShadowColor) || groupSelectedShadowColor.ToLower() != "inherited")
+            if (Util.IsNullOrEmpty(groupSelectedShadowColor) || groupSelectedShadowColor.ToLower() != "inherited")
             {
                 hasSelectedShadow = true;
             }
@@ -488,7 +488,7 @@ namespace Norsarex.WebMenu.Core
                 }
                 writer.Write("\">");
                 // HTMLAbove
-                if (!StringHelper.IsNullOrEmpty(htmlAboveItems))
+                if (!Util.IsNullOrEmpty(htmlAboveItems))
                 {
                     writer.Write("<div class=\"");
                     // Hovering HTML above the items cancels the pending hide and closes deeper
@@ -536,7 +536,7 @@ namespace Norsarex.WebMenu.Core
                     string onClick;
                     if (!menu.IsDesignMode())
                     {
-                        onClick = item.GetOnClick();
+                        onClick = item.GetClickScript();
                     }
                     else
                     {
@@ -546,7 +546,7 @@ namespace Norsarex.WebMenu.Core
                     string onMouseOver;
                     // Mouse-over and mouse-out script is dropped only in the design preview
                     // outside Studio.
-                    if (menu.IsDesignMode() && !menu.IsStudio())
+                    if (menu.IsDesignMode() && !menu.IsExpired())
                     {
                         onMouseOut = "";
                         onMouseOver = "";
@@ -557,39 +557,39 @@ namespace Norsarex.WebMenu.Core
                         onMouseOver = item.OnMouseOver;
                     }
                     bool itemHasBackgroundColor = false;
-                    if (StringHelper.IsNullOrEmpty(itemBackgroundColor) || itemBackgroundColor.ToLower() != "inherited")
+                    if (Util.IsNullOrEmpty(itemBackgroundColor) || itemBackgroundColor.ToLower() != "inherited")
                     {
                         itemHasBackgroundColor = true;
                     }
                     bool itemHasBackgroundImage = false;
-                    if (StringHelper.IsNullOrEmpty(itemBackgroundImage) || itemBackgroundImage.ToLower() != "inherited")
+                    if (Util.IsNullOrEmpty(itemBackgroundImage) || itemBackgroundImage.ToLower() != "inherited")
                     {
                         itemHasBackgroundImage = true;
                     }
                     bool itemHasSelectedColor = false;
-                    if (StringHelper.IsNullOrEmpty(itemSelectedColor) || itemSelectedColor.ToLower() != "inherited")
+                    if (Util.IsNullOrEmpty(itemSelectedColor) || itemSelectedColor.ToLower() != "inherited")
                     {
                         itemHasSelectedColor = true;
                     }
                     bool itemHasSelectedBackgroundImage = false;
-                    if (StringHelper.IsNullOrEmpty(itemSelectedBackgroundImage) || itemSelectedBackgroundImage.ToLower() != "inherited")
+                    if (Util.IsNullOrEmpty(itemSelectedBackgroundImage) || itemSelectedBackgroundImage.ToLower() != "inherited")
                     {
                         itemHasSelectedBackgroundImage = true;
                     }
                     bool itemHasSelectedHighlight = false;
-                    if (StringHelper.IsNullOrEmpty(itemSelectedHighlightColor) || itemSelectedHighlightColor.ToLower() != "inherited")
+                    if (Util.IsNullOrEmpty(itemSelectedHighlightColor) || itemSelectedHighlightColor.ToLower() != "inherited")
                     {
                         itemHasSelectedHighlight = true;
                     }
                     bool itemHasSelectedShadow = false;
-                    if (StringHelper.IsNullOrEmpty(itemSelectedShadowColor) || itemSelectedShadowColor.ToLower() != "inherited")
+                    if (Util.IsNullOrEmpty(itemSelectedShadowColor) || itemSelectedShadowColor.ToLower() != "inherited")
                     {
                         itemHasSelectedShadow = true;
                     }
                     string? icon = null;
                     // The disabled icon is used only when the item is disabled and has one.
                     // Otherwise the normal icon is used, which may be empty.
-                    if (!enabled && !StringHelper.IsNullOrEmpty(disabledIconImage))
+                    if (!enabled && !Util.IsNullOrEmpty(disabledIconImage))
                     {
                         icon = disabledIconImage;
                     }
@@ -606,7 +606,7 @@ namespace Norsarex.WebMenu.Core
                             // value is passed to the script as the popup to open. The recursive
                             // loop at the end visits subgroups in this same item order, so ids and
                             // increments line up.
-                            subGroup.SetClientId(groupIndex.ToString());
+                            subGroup.SetName(groupIndex.ToString());
                         }
                         // Item
                         writer.Write("<div class=\"");
@@ -615,7 +615,7 @@ namespace Norsarex.WebMenu.Core
                         // Item id fallback is "groupId_index", for example "3_0" for the first
                         // item of group 3. The onclick branches below must build the same id,
                         // because the script finds the element by it.
-                        if (!StringHelper.IsNullOrEmpty(itemId))
+                        if (!Util.IsNullOrEmpty(itemId))
                         {
                             writer.Write(itemId);
                         }
@@ -673,7 +673,7 @@ namespace Norsarex.WebMenu.Core
                             writer.Write(",0");
                         }
                         // A selected icon is passed only when the item actually shows an icon.
-                        if (!StringHelper.IsNullOrEmpty(icon) && !StringHelper.IsNullOrEmpty(selectedIconImage))
+                        if (!Util.IsNullOrEmpty(icon) && !Util.IsNullOrEmpty(selectedIconImage))
                         {
                             writer.Write(",'");
                             writer.Write(imagePath);
@@ -684,16 +684,16 @@ namespace Norsarex.WebMenu.Core
                         {
                             writer.Write(",0");
                         }
-                        writer.Write(")"); if (!StringHelper.IsNullOrEmpty(onMouseOver)) { writer.Write(";"); writer.Write(onMouseOver); }
+                        writer.Write(")"); if (!Util.IsNullOrEmpty(onMouseOver)) { writer.Write(";"); writer.Write(onMouseOver); }
                         writer.Write(";\" onmouseout=\"iswmWN(");
-                        writer.WritePrefixed("NX)"); if (!StringHelper.IsNullOrEmpty(onMouseOut)) { writer.Write(";"); writer.Write(onMouseOut); }
+                        writer.WritePrefixed("NX)"); if (!Util.IsNullOrEmpty(onMouseOut)) { writer.Write(";"); writer.Write(onMouseOut); }
                         writer.Write(";\"");
                         // Click script takes priority over the URL. An item with both runs only
                         // the script.
-                        if (!StringHelper.IsNullOrEmpty(onClick))
+                        if (!Util.IsNullOrEmpty(onClick))
                         {
                             writer.Write(" onclick=\"iswmTL("); writer.WritePrefixed("NX,'");
-                            if (!StringHelper.IsNullOrEmpty(itemId))
+                            if (!Util.IsNullOrEmpty(itemId))
                             {
                                 writer.Write(itemId);
                             }
@@ -703,15 +703,15 @@ namespace Norsarex.WebMenu.Core
                                 writer.Write("_");
                                 writer.WriteInt(itemIndex);
                             }
-                            // WriteScript is used because the script text sits inside a quoted
+                            // WriteJson is used because the script text sits inside a quoted
                             // JavaScript string within an HTML attribute.
-                            writer.Write("','"); writer.WriteScript(onClick); writer.Write("');\"");
+                            writer.Write("','"); writer.WriteJson(onClick); writer.Write("');\"");
                         }
-                        else if (!StringHelper.IsNullOrEmpty(url))
+                        else if (!Util.IsNullOrEmpty(url))
                         {
                             writer.Write(" onclick=\"iswmGX(");
                             writer.WritePrefixed("NX,'");
-                            if (!StringHelper.IsNullOrEmpty(itemId))
+                            if (!Util.IsNullOrEmpty(itemId))
                             {
                                 writer.Write(itemId);
                             }
@@ -765,11 +765,11 @@ namespace Norsarex.WebMenu.Core
                         writer.Write("><div class=\"");
                         if (enabled) { writer.WritePrefixed("EnabledItem"); } else { writer.WritePrefixed("DisabledItem"); }
                         writer.Write("\">");
-                        if (!StringHelper.IsNullOrEmpty(icon))
+                        if (!Util.IsNullOrEmpty(icon))
                         {
                             writer.Write("<div class=\"");
                             writer.WritePrefixed("ItemIcon\"");
-                            if (!StringHelper.IsNullOrEmpty(iconImage) && !StringHelper.IsNullOrEmpty(disabledIconImage))
+                            if (!Util.IsNullOrEmpty(iconImage) && !Util.IsNullOrEmpty(disabledIconImage))
                             {
                                 writer.Write(" data-iswmme=\"");
                                 writer.Write(imagePath); writer.Write(iconImage);
@@ -796,7 +796,7 @@ namespace Norsarex.WebMenu.Core
                             }
                             writer.Write("\"></div>");
                         }
-                        if (!StringHelper.IsNullOrEmpty(cssClass))
+                        if (!Util.IsNullOrEmpty(cssClass))
                         {
                             writer.Write("<span class=\"");
                             writer.Write(cssClass); writer.Write("\">");
@@ -813,7 +813,7 @@ namespace Norsarex.WebMenu.Core
                         {
                             writer.Write(caption);
                         }
-                        if (!StringHelper.IsNullOrEmpty(cssClass))
+                        if (!Util.IsNullOrEmpty(cssClass))
                         {
                             writer.Write("</span>");
                         }
@@ -848,7 +848,7 @@ namespace Norsarex.WebMenu.Core
                         writer.WritePrefixed("NX);\" style=\"");
                         // A background image replaces the divider color. They are never both
                         // written.
-                        if (!StringHelper.IsNullOrEmpty(dividerBackgroundImage))
+                        if (!Util.IsNullOrEmpty(dividerBackgroundImage))
                         {
                             writer.Write("background-image:");
                             writer.WriteImageUrl(imagePath, dividerBackgroundImage);
@@ -863,7 +863,7 @@ namespace Norsarex.WebMenu.Core
                         // With a divider image, the image sets the size. Without one,
                         // DividerHeight is used as the width in horizontal popups and as the
                         // height otherwise.
-                        if (StringHelper.IsNullOrEmpty(dividerImage))
+                        if (Util.IsNullOrEmpty(dividerImage))
                         {
                             if (popupMode == PopupModeConstants.Horizontal)
                             {
@@ -875,13 +875,13 @@ namespace Norsarex.WebMenu.Core
                             }
                             writer.WriteInt(dividerHeight); writer.Write("px;");
                         }
-                        if (!StringHelper.IsNullOrEmpty(dividerImageAlignment))
+                        if (!Util.IsNullOrEmpty(dividerImageAlignment))
                         {
                             writer.Write("text-align:");
                             dividerImageAlignment = dividerImageAlignment.ToLower(); writer.Write(dividerImageAlignment); writer.Write(";");
                         }
                         writer.Write("\">");
-                        if (!StringHelper.IsNullOrEmpty(dividerImage))
+                        if (!Util.IsNullOrEmpty(dividerImage))
                         {
                             writer.Write("<img alt=\"\" src=\"");
                             writer.Write(imagePath); writer.Write(dividerImage); writer.Write("\" />");
@@ -891,7 +891,7 @@ namespace Norsarex.WebMenu.Core
                     writer.Write("</div>");
                 }
                 // HTMLBelow
-                if (!StringHelper.IsNullOrEmpty(htmlBelowItems))
+                if (!Util.IsNullOrEmpty(htmlBelowItems))
                 {
                     writer.Write("<div class=\"");
                     writer.WritePrefixed("HtmlBelow\" onmouseover=\"iswmFX(");
@@ -950,7 +950,7 @@ namespace Norsarex.WebMenu.Core
         /// entry functions. Two forms exist: a plain table bar for Basic HTML, and the scripted
         /// bar.
         /// </summary>
-        internal static void RenderMenu(WebMenu menu, GenerateConstants generate, MenuWriter writer)
+        internal static void RenderMenu(WebMenu menu, GenerateConstants generate, CodeWriter writer)
         {
             string prefix = menu.GeneratedPrefix;
             bool isLicensed = menu.IsLicensed();
@@ -983,14 +983,14 @@ namespace Norsarex.WebMenu.Core
             int zIndex = menu.ZIndex;
             string? imagePath = null;
 
-            if (menu.IsDesignMode() && !menu.IsStudio())
+            if (menu.IsDesignMode() && !menu.IsExpired())
             {
-                if (!StringHelper.IsNullOrEmpty(localImagePath))
+                if (!Util.IsNullOrEmpty(localImagePath))
                 {
                     imagePath = localImagePath;
                 }
             }
-            else if (!StringHelper.IsNullOrEmpty(serverImagePath))
+            else if (!Util.IsNullOrEmpty(serverImagePath))
             {
                 imagePath = serverImagePath;
             }
@@ -1043,9 +1043,9 @@ namespace Norsarex.WebMenu.Core
             bool showOnMouseOver = menuBar.ShowOnMouseOver;
             string itemColor = menu.ItemFont.Color;
             writer.Write("\r\n");
-            if (!menu.IsMinified())
+            if (!menu.IsBrandingHidden())
             {
-                if (menu.IsStudio())
+                if (menu.IsExpired())
                 {
                     writer.Write("<!-- "); writer.Write("Norsarex WebMenu Studio - Build "); writer.WriteInt(130); writer.Write(" - HTML Structure -->\r\n");
                 }
@@ -1074,10 +1074,10 @@ namespace Norsarex.WebMenu.Core
                 {
                     return;
                 }
-                group.SetClientId(groupId);
+                group.SetName(groupId);
             }
             // Basic HTML menu bar
-            if (generate == GenerateConstants.None)
+            if (generate == GenerateConstants.BasicHTML)
             {
                 // This table bar draws its borders from 1px cells, because basic browsers get no
                 // CSS. Border size 2 adds an outer ring of cells around the inner one.
@@ -1139,12 +1139,12 @@ namespace Norsarex.WebMenu.Core
                         int iconPaddingRight = group.IconPaddingRight;
                         int iconWidth = group.IconWidth;
                         bool showMenuBarItem = group.ShowMenuBarItem;
-                        if (group.GetClientId() == null)
+                        if (group.GetName() == null)
                         {
                             return;
                         }
                         string icon = null;
-                        if (!enabled && !StringHelper.IsNullOrEmpty(disabledIconImage))
+                        if (!enabled && !Util.IsNullOrEmpty(disabledIconImage))
                         {
                             icon = disabledIconImage;
                         }
@@ -1167,7 +1167,7 @@ namespace Norsarex.WebMenu.Core
                             writer.Write("\">");
                             writer.Write("<font color=\""); if (enabled) { writer.WriteColor(buttonColor); } else { writer.WriteColor(disabledTextColor); }
                             writer.Write("\" face=\""); writer.Write(buttonFamily); writer.Write("\">");
-                            if (!StringHelper.IsNullOrEmpty(icon))
+                            if (!Util.IsNullOrEmpty(icon))
                             {
                                 writer.Write("<span");
                                 if (iconPaddingRight > 0) { writer.Write(" style=\"margin-right:"); writer.WriteInt(iconPaddingRight); writer.Write("px\""); }
@@ -1181,7 +1181,7 @@ namespace Norsarex.WebMenu.Core
                             }
                             // An empty caption shows "X" so the link can still be clicked. A
                             // caption starting with "[" is not written, leaving only its icon.
-                            if (StringHelper.IsNullOrEmpty(caption))
+                            if (Util.IsNullOrEmpty(caption))
                             {
                                 writer.Write("X");
                             }
@@ -1288,12 +1288,12 @@ namespace Norsarex.WebMenu.Core
                         int iconPaddingRight = group.IconPaddingRight;
                         int iconWidth = group.IconWidth;
                         bool showMenuBarItem = group.ShowMenuBarItem;
-                        if (group.GetClientId() == null)
+                        if (group.GetName() == null)
                         {
                             return;
                         }
                         string icon = null;
-                        if (!enabled && !StringHelper.IsNullOrEmpty(disabledIconImage))
+                        if (!enabled && !Util.IsNullOrEmpty(disabledIconImage))
                         {
                             icon = disabledIconImage;
                         }
@@ -1317,7 +1317,7 @@ namespace Norsarex.WebMenu.Core
                             writer.Write("\">");
                             writer.Write("<font color=\""); if (enabled) { writer.WriteColor(buttonColor); } else { writer.WriteColor(disabledTextColor); }
                             writer.Write("\" face=\""); writer.Write(buttonFamily); writer.Write("\">");
-                            if (!StringHelper.IsNullOrEmpty(icon))
+                            if (!Util.IsNullOrEmpty(icon))
                             {
                                 writer.Write("<span");
                                 if (iconPaddingRight > 0) { writer.Write(" style=\"margin-right:"); writer.WriteInt(iconPaddingRight); writer.Write("px\""); }
@@ -1329,7 +1329,7 @@ namespace Norsarex.WebMenu.Core
                                 writer.Write(">");
                                 writer.Write("</span>");
                             }
-                            if (StringHelper.IsNullOrEmpty(caption))
+                            if (Util.IsNullOrEmpty(caption))
                             {
                                 writer.Write("X");
                             }
@@ -1439,13 +1439,13 @@ namespace Norsarex.WebMenu.Core
                             onMenuBarClick = "";
                         }
                         bool showMenuBarItem = group.ShowMenuBarItem;
-                        string clientId = group.GetClientId();
+                        string clientId = group.GetName();
                         if (clientId == null)
                         {
                             return;
                         }
                         string icon = null;
-                        if (!enabled && !StringHelper.IsNullOrEmpty(disabledIconImage))
+                        if (!enabled && !Util.IsNullOrEmpty(disabledIconImage))
                         {
                             icon = disabledIconImage;
                         }
@@ -1507,10 +1507,10 @@ namespace Norsarex.WebMenu.Core
                             {
                                 writer.Write(",1");
                             }
-                            if (!StringHelper.IsNullOrEmpty(onMenuBarClick))
+                            if (!Util.IsNullOrEmpty(onMenuBarClick))
                             {
                                 writer.Write(",'");
-                                writer.WriteScript(onMenuBarClick);
+                                writer.WriteJson(onMenuBarClick);
                                 writer.Write("'");
                             }
                             else
@@ -1520,7 +1520,7 @@ namespace Norsarex.WebMenu.Core
                             writer.Write(");");
                             // A caption starting with "[" gets zero line height, so an icon-only
                             // button is not padded by an empty text line.
-                            if (!StringHelper.IsNullOrEmpty(caption) && caption[0] == '[')
+                            if (!Util.IsNullOrEmpty(caption) && caption[0] == '[')
                             {
                                 writer.Write("\" style=\"line-height:0px;");
                             }
@@ -1535,12 +1535,12 @@ namespace Norsarex.WebMenu.Core
                                 writer.WritePrefixed("DisabledButton");
                             }
                             writer.Write("\">");
-                            if (!StringHelper.IsNullOrEmpty(icon))
+                            if (!Util.IsNullOrEmpty(icon))
                             {
                                 // ButtonIcon
                                 writer.Write("<div class=\"");
                                 writer.WritePrefixed("ButtonIcon\"");
-                                if (!StringHelper.IsNullOrEmpty(iconImage) && !StringHelper.IsNullOrEmpty(disabledIconImage))
+                                if (!Util.IsNullOrEmpty(iconImage) && !Util.IsNullOrEmpty(disabledIconImage))
                                 {
                                     writer.Write(" data-iswmme=\"");
                                     writer.Write(imagePath); writer.Write(iconImage);
@@ -1565,14 +1565,14 @@ namespace Norsarex.WebMenu.Core
                                     writer.Write("width:");
                                     writer.WriteInt(iconWidth); writer.Write("px;");
                                 }
-                                if (!StringHelper.IsNullOrEmpty(iconToolTip))
+                                if (!Util.IsNullOrEmpty(iconToolTip))
                                 {
                                     writer.Write("\" title=\"");
                                     writer.Write(iconToolTip);
                                 }
                                 writer.Write("\"></div>");
                             }
-                            if (StringHelper.IsNullOrEmpty(caption))
+                            if (Util.IsNullOrEmpty(caption))
                             {
                                 writer.Write("X");
                                 writer.Write("</div>");
@@ -1618,7 +1618,7 @@ namespace Norsarex.WebMenu.Core
                 bool disableHandlers;
                 // The design preview outside Studio disables the user event scripts on the client
                 // side.
-                if (menu.IsDesignMode() && !menu.IsStudio())
+                if (menu.IsDesignMode() && !menu.IsExpired())
                 {
                     disableHandlers = true;
                 }
@@ -1641,7 +1641,7 @@ namespace Norsarex.WebMenu.Core
                 {
                     writer.Write(",&quot;iswmXD&quot;:"); writer.WriteInt((int)accessorModifier);
                 }
-                if (StringHelper.IsNullOrEmpty(backgroundColor) || backgroundColor.ToLower() != "#d4d0c8")
+                if (Util.IsNullOrEmpty(backgroundColor) || backgroundColor.ToLower() != "#d4d0c8")
                 {
                     writer.Write(",&quot;iswmEA&quot;:&quot;"); writer.WriteJson(backgroundColor); writer.Write("&quot;");
                 }
@@ -1649,7 +1649,7 @@ namespace Norsarex.WebMenu.Core
                 {
                     writer.Write(",&quot;iswmSW&quot;:"); writer.WriteInt(borderSize);
                 }
-                if (StringHelper.IsNullOrEmpty(buttonColor) || buttonColor.ToLower() != "#000000")
+                if (Util.IsNullOrEmpty(buttonColor) || buttonColor.ToLower() != "#000000")
                 {
                     writer.Write(",&quot;iswmQL&quot;:&quot;"); writer.WriteJson(buttonColor); writer.Write("&quot;");
                 }
@@ -1667,7 +1667,7 @@ namespace Norsarex.WebMenu.Core
                 {
                     writer.Write(",&quot;iswmFF&quot;:"); writer.WriteInt((int)effect);
                 }
-                if (!StringHelper.IsNullOrEmpty(groupSelected))
+                if (!Util.IsNullOrEmpty(groupSelected))
                 {
                     writer.Write(",&quot;iswmGT&quot;:&quot;"); writer.WriteJson(groupSelected); writer.Write("&quot;");
                 }
@@ -1683,11 +1683,11 @@ namespace Norsarex.WebMenu.Core
                 {
                     writer.Write(",&quot;iswmPR&quot;:"); writer.WriteBool(insertHandlers);
                 }
-                if (StringHelper.IsNullOrEmpty(itemColor) || itemColor.ToLower() != "#000000")
+                if (Util.IsNullOrEmpty(itemColor) || itemColor.ToLower() != "#000000")
                 {
                     writer.Write(",&quot;iswmPJ&quot;:&quot;"); writer.WriteJson(itemColor); writer.Write("&quot;");
                 }
-                if (!StringHelper.IsNullOrEmpty(localImagePath))
+                if (!Util.IsNullOrEmpty(localImagePath))
                 {
                     writer.Write(",&quot;iswmUH&quot;:&quot;"); writer.WriteJson(localImagePath); writer.Write("&quot;");
                 }
@@ -1715,7 +1715,7 @@ namespace Norsarex.WebMenu.Core
                 {
                     writer.Write(",&quot;iswmJN&quot;:"); writer.WriteInt(absoluteTop);
                 }
-                if (StringHelper.IsNullOrEmpty(barBackgroundColor) || barBackgroundColor.ToLower() != "#d4d0c8")
+                if (Util.IsNullOrEmpty(barBackgroundColor) || barBackgroundColor.ToLower() != "#d4d0c8")
                 {
                     writer.Write(",&quot;iswmIY&quot;:&quot;"); writer.WriteJson(barBackgroundColor); writer.Write("&quot;");
                 }
@@ -1728,47 +1728,47 @@ namespace Norsarex.WebMenu.Core
                 {
                     writer.Write(",&quot;iswmJJ&quot;:"); writer.WriteInt((int)displayStyle);
                 }
-                if (StringHelper.IsNullOrEmpty(hoverColor) || hoverColor.ToLower() != "#d4d0c8")
+                if (Util.IsNullOrEmpty(hoverColor) || hoverColor.ToLower() != "#d4d0c8")
                 {
                     writer.Write(",&quot;iswmOZ&quot;:&quot;"); writer.WriteJson(hoverColor); writer.Write("&quot;");
                 }
-                if (StringHelper.IsNullOrEmpty(hoverHighlightColor) || hoverHighlightColor.ToLower() != "#ffffff")
+                if (Util.IsNullOrEmpty(hoverHighlightColor) || hoverHighlightColor.ToLower() != "#ffffff")
                 {
                     writer.Write(",&quot;iswmPS&quot;:&quot;"); writer.WriteJson(hoverHighlightColor); writer.Write("&quot;");
                 }
-                if (StringHelper.IsNullOrEmpty(hoverShadowColor) || hoverShadowColor.ToLower() != "#808080")
+                if (Util.IsNullOrEmpty(hoverShadowColor) || hoverShadowColor.ToLower() != "#808080")
                 {
                     writer.Write(",&quot;iswmEC&quot;:&quot;"); writer.WriteJson(hoverShadowColor); writer.Write("&quot;");
                 }
-                if (StringHelper.IsNullOrEmpty(hoverTextColor) || hoverTextColor.ToLower() != "#000000")
+                if (Util.IsNullOrEmpty(hoverTextColor) || hoverTextColor.ToLower() != "#000000")
                 {
                     writer.Write(",&quot;iswmUU&quot;:&quot;"); writer.WriteJson(hoverTextColor); writer.Write("&quot;");
                 }
-                if (!StringHelper.IsNullOrEmpty(onDragEnd))
+                if (!Util.IsNullOrEmpty(onDragEnd))
                 {
                     writer.Write(",&quot;iswmRC&quot;:&quot;"); writer.WriteJson(onDragEnd); writer.Write("&quot;");
                 }
-                if (!StringHelper.IsNullOrEmpty(onDock))
+                if (!Util.IsNullOrEmpty(onDock))
                 {
                     writer.Write(",&quot;iswmTH&quot;:&quot;"); writer.WriteJson(onDock); writer.Write("&quot;");
                 }
-                if (!StringHelper.IsNullOrEmpty(onUnDock))
+                if (!Util.IsNullOrEmpty(onUnDock))
                 {
                     writer.Write(",&quot;iswmYV&quot;:&quot;"); writer.WriteJson(onUnDock); writer.Write("&quot;");
                 }
-                if (StringHelper.IsNullOrEmpty(barSelectedColor) || barSelectedColor.ToLower() != "#d4d0c8")
+                if (Util.IsNullOrEmpty(barSelectedColor) || barSelectedColor.ToLower() != "#d4d0c8")
                 {
                     writer.Write(",&quot;iswmQD&quot;:&quot;"); writer.WriteJson(barSelectedColor); writer.Write("&quot;");
                 }
-                if (StringHelper.IsNullOrEmpty(barSelectedHighlightColor) || barSelectedHighlightColor.ToLower() != "#808080")
+                if (Util.IsNullOrEmpty(barSelectedHighlightColor) || barSelectedHighlightColor.ToLower() != "#808080")
                 {
                     writer.Write(",&quot;iswmXU&quot;:&quot;"); writer.WriteJson(barSelectedHighlightColor); writer.Write("&quot;");
                 }
-                if (StringHelper.IsNullOrEmpty(barSelectedShadowColor) || barSelectedShadowColor.ToLower() != "#ffffff")
+                if (Util.IsNullOrEmpty(barSelectedShadowColor) || barSelectedShadowColor.ToLower() != "#ffffff")
                 {
                     writer.Write(",&quot;iswmYK&quot;:&quot;"); writer.WriteJson(barSelectedShadowColor); writer.Write("&quot;");
                 }
-                if (StringHelper.IsNullOrEmpty(barSelectedTextColor) || barSelectedTextColor.ToLower() != "#000000")
+                if (Util.IsNullOrEmpty(barSelectedTextColor) || barSelectedTextColor.ToLower() != "#000000")
                 {
                     writer.Write(",&quot;iswmUT&quot;:&quot;"); writer.WriteJson(barSelectedTextColor); writer.Write("&quot;");
                 }
@@ -1780,11 +1780,11 @@ namespace Norsarex.WebMenu.Core
                 {
                     writer.Write(",&quot;iswmPK&quot;:"); writer.WriteBool(showOnMouseOver);
                 }
-                if (!StringHelper.IsNullOrEmpty(onHide))
+                if (!Util.IsNullOrEmpty(onHide))
                 {
                     writer.Write(",&quot;iswmWU&quot;:&quot;"); writer.WriteJson(onHide); writer.Write("&quot;");
                 }
-                if (!StringHelper.IsNullOrEmpty(onShow))
+                if (!Util.IsNullOrEmpty(onShow))
                 {
                     writer.Write(",&quot;iswmUG&quot;:&quot;"); writer.WriteJson(onShow); writer.Write("&quot;");
                 }
@@ -1792,27 +1792,27 @@ namespace Norsarex.WebMenu.Core
                 {
                     writer.Write(",&quot;iswmVG&quot;:"); writer.WriteInt((int)popupMode);
                 }
-                if (StringHelper.IsNullOrEmpty(selectedColor) || selectedColor.ToLower() != "#0a246a")
+                if (Util.IsNullOrEmpty(selectedColor) || selectedColor.ToLower() != "#0a246a")
                 {
                     writer.Write(",&quot;iswmIR&quot;:&quot;"); writer.WriteJson(selectedColor); writer.Write("&quot;");
                 }
-                if (!StringHelper.IsNullOrEmpty(selectedBackgroundImage))
+                if (!Util.IsNullOrEmpty(selectedBackgroundImage))
                 {
                     writer.Write(",&quot;iswmLC&quot;:&quot;"); writer.WriteJson(selectedBackgroundImage); writer.Write("&quot;");
                 }
-                if (!StringHelper.IsNullOrEmpty(selectedHighlightColor))
+                if (!Util.IsNullOrEmpty(selectedHighlightColor))
                 {
                     writer.Write(",&quot;iswmGI&quot;:&quot;"); writer.WriteJson(selectedHighlightColor); writer.Write("&quot;");
                 }
-                if (!StringHelper.IsNullOrEmpty(selectedShadowColor))
+                if (!Util.IsNullOrEmpty(selectedShadowColor))
                 {
                     writer.Write(",&quot;iswmBV&quot;:&quot;"); writer.WriteJson(selectedShadowColor); writer.Write("&quot;");
                 }
-                if (StringHelper.IsNullOrEmpty(selectedTextColor) || selectedTextColor.ToLower() != "#ffffff")
+                if (Util.IsNullOrEmpty(selectedTextColor) || selectedTextColor.ToLower() != "#ffffff")
                 {
                     writer.Write(",&quot;iswmNM&quot;:&quot;"); writer.WriteJson(selectedTextColor); writer.Write("&quot;");
                 }
-                if (!StringHelper.IsNullOrEmpty(serverImagePath))
+                if (!Util.IsNullOrEmpty(serverImagePath))
                 {
                     writer.Write(",&quot;iswmZF&quot;:&quot;"); writer.WriteJson(serverImagePath); writer.Write("&quot;");
                 }
@@ -1836,7 +1836,7 @@ namespace Norsarex.WebMenu.Core
             }
             // Begin Menu Scripting
             writer.Write("<script type=\"text/javascript\">");
-            if (generate == GenerateConstants.None)
+            if (generate == GenerateConstants.BasicHTML)
             {
                 writer.Write("var "); writer.WritePrefixed("DetectedBrowser=\"BasicHTML\";function ");
                 // Show
@@ -1865,7 +1865,7 @@ namespace Norsarex.WebMenu.Core
                 // The typeof check skips registration when the shared script is not present.
                 // Registered menus receive the page-level load, resize, scroll and key events.
                 writer.Write("if(typeof iswmXK!=\"undefined\"){iswmXK.push("); writer.WritePrefixed("NX);");
-                if (menu.IsStudio()) { writer.Write("iswmUN=false;"); }
+                if (menu.IsExpired()) { writer.Write("iswmUN=false;"); }
                 writer.Write("}");
                 // Show
                 writer.Write("function "); writer.WritePrefixed("Show(id,srcid, relpos,offsetX,offsetY,absolutepos){");
@@ -1888,7 +1888,7 @@ namespace Norsarex.WebMenu.Core
                 writer.Write("function "); writer.WritePrefixed("ItemEnable(id,state){iswmZN("); writer.WritePrefixed("NX"); writer.Write(",id,state);}");
             }
             writer.Write("</script>\r\n");
-            if (!menu.IsMinified()) { writer.Write("<!-- End WebMenu -->\r\n"); }
+            if (!menu.IsBrandingHidden()) { writer.Write("<!-- End WebMenu -->\r\n"); }
         }
 
         /// <summary>

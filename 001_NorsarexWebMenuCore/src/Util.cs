@@ -26,7 +26,7 @@ namespace Norsarex.WebMenu.Core
     /// colons only, so the check part may itself contain colons. Any other object type, or fewer
     /// than two colons, fails.
     /// </summary>
-    static bool ValidateLicenseKey(object licenseKey, OxDB6 keyValidator)
+    static bool ValidateLicenseKey(object licenseKey, StringPairValidator keyValidator)
     {
       if (licenseKey == null || keyValidator == null) { return false; }
       if (licenseKey is string)
@@ -280,7 +280,7 @@ namespace Norsarex.WebMenu.Core
     /// Edition is fixed to MinorVersion, which is 0. So this returns false before any key is
     /// examined.
     /// </summary>
-    internal static bool IsLicensed(string productName, ushort version, object licenseKey, OxDB6 keyValidator)
+    internal static bool IsLicensed(string productName, ushort version, object licenseKey, StringPairValidator keyValidator)
     {
       if (productName == null || keyValidator == null) { return false; }
       if (Util.Edition == 0) { return false; }

@@ -6,7 +6,7 @@ using System.Xml;
 using Microsoft.AspNetCore.Html;
 namespace Norsarex.WebMenu.Core
 {
-internal class WebMenu
+public class WebMenu
 {
 private object userData;
 private Groups groups;
@@ -90,7 +90,7 @@ uint signature = 0;
 ushort majorVersion = 0;
 ushort minorVersion = 0;
 ushort build = 0;
-if (!Common.ReadHeader(stream, ref signature, ref majorVersion, ref minorVersion, ref build))
+if (!Util.ReadHeader(stream, ref signature, ref majorVersion, ref minorVersion, ref build))
 {
 return(false);
 }
@@ -106,7 +106,7 @@ break;
 default:
 return(false);
 }
-if (!itemFont.ReadState(stream))
+if (!itemFont.Load(stream))
 {
 return(false);
 }
@@ -115,7 +115,7 @@ return(false);
 if (build < 65)
 {
 bool skippedFlag = false;
-if (!Common.ReadBool(stream, ref skippedFlag))
+if (!Util.ReadBool16(stream, ref skippedFlag))
 {
 return(false);
 }
@@ -125,80 +125,80 @@ return(false);
 if (build < 64)
 {
 bool skippedFlag = false;
-if (!Common.ReadBool(stream, ref skippedFlag))
+if (!Util.ReadBool16(stream, ref skippedFlag))
 {
 return(false);
 }
 bool skippedFlag2 = false;
-if (!Common.ReadBool(stream, ref skippedFlag2))
+if (!Util.ReadBool16(stream, ref skippedFlag2))
 {
 return(false);
 }
 }
 int value = 0;
-if (!Common.ReadInt(stream, ref value))
+if (!Util.ReadInt32(stream, ref value))
 {
 return(false);
 }
 this.effect = (EffectConstants)value;
-if (!Common.ReadInt(stream, ref this.zIndex))
+if (!Util.ReadInt32(stream, ref this.zIndex))
 {
 return(false);
 }
-if (!Common.ReadInt(stream, ref this.maxTextLength))
+if (!Util.ReadInt32(stream, ref this.maxTextLength))
 {
 return(false);
 }
-if (!Common.ReadInt(stream, ref this.borderSize))
+if (!Util.ReadInt32(stream, ref this.borderSize))
 {
 return(false);
 }
-if (!Common.ReadInt(stream, ref this.hideTimer))
+if (!Util.ReadInt32(stream, ref this.hideTimer))
 {
 return(false);
 }
-if (!Common.ReadString(stream, ref this.outerHighlightColor))
+if (!Util.ReadString(stream, ref this.outerHighlightColor))
 {
 return(false);
 }
-if (!Common.ReadString(stream, ref this.outerShadowColor))
+if (!Util.ReadString(stream, ref this.outerShadowColor))
 {
 return(false);
 }
-if (!Common.ReadString(stream, ref this.innerHighlightColor))
+if (!Util.ReadString(stream, ref this.innerHighlightColor))
 {
 return(false);
 }
-if (!Common.ReadString(stream, ref this.innerShadowColor))
+if (!Util.ReadString(stream, ref this.innerShadowColor))
 {
 return(false);
 }
-if (!Common.ReadString(stream, ref this.backgroundColor))
+if (!Util.ReadString(stream, ref this.backgroundColor))
 {
 return(false);
 }
-if (!Common.ReadString(stream, ref this.clearPixelImage))
+if (!Util.ReadString(stream, ref this.clearPixelImage))
 {
 return(false);
 }
-if (!Common.ReadString(stream, ref this.selectedColor))
+if (!Util.ReadString(stream, ref this.selectedColor))
 {
 return(false);
 }
-if (!Common.ReadString(stream, ref this.selectedTextColor))
+if (!Util.ReadString(stream, ref this.selectedTextColor))
 {
 return(false);
 }
-if (!Common.ReadString(stream, ref this.popupIcon))
+if (!Util.ReadString(stream, ref this.popupIcon))
 {
 return(false);
 }
-if (!Common.ReadString(stream, ref this.selectedPopupIcon))
+if (!Util.ReadString(stream, ref this.selectedPopupIcon))
 {
 return(false);
 }
 int groupCount = 0;
-if (!Common.ReadInt(stream, ref groupCount))
+if (!Util.ReadInt32(stream, ref groupCount))
 {
 return(false);
 }
@@ -212,15 +212,15 @@ if (group == null)
 {
 return(false);
 }
-// Items is taken before group.ReadState runs, so the collection filled below is the one that
+// Items is taken before group.Read runs, so the collection filled below is the one that
 // belonged to the group when it was added.
 Items items = group.Items;
-if (!group.ReadState(stream))
+if (!group.Read(stream))
 {
 return(false);
 }
 int itemCount = 0;
-if (!Common.ReadInt(stream, ref itemCount))
+if (!Util.ReadInt32(stream, ref itemCount))
 {
 return(false);
 }
@@ -231,7 +231,7 @@ if (item == null)
 {
 return(false);
 }
-if (!item.ReadState(stream))
+if (!item.ReadFromStream(stream))
 {
 return(false);
 }
@@ -246,11 +246,11 @@ this.disabledTextColor = "#808080";
 }
 else
 {
-if (!Common.ReadString(stream, ref this.backgroundImage))
+if (!Util.ReadString(stream, ref this.backgroundImage))
 {
 return(false);
 }
-if (!Common.ReadString(stream, ref this.disabledTextColor))
+if (!Util.ReadString(stream, ref this.disabledTextColor))
 {
 return(false);
 }
@@ -268,35 +268,35 @@ this.onHide = null;
 }
 else
 {
-if (!Common.ReadBool(stream, ref this.hideSelectBoxes))
+if (!Util.ReadBool16(stream, ref this.hideSelectBoxes))
 {
 return(false);
 }
-if (!Common.ReadBool(stream, ref this.shadowEnabled))
+if (!Util.ReadBool16(stream, ref this.shadowEnabled))
 {
 return(false);
 }
-if (!Common.ReadInt(stream, ref this.shadowStrength))
+if (!Util.ReadInt32(stream, ref this.shadowStrength))
 {
 return(false);
 }
-if (!Common.ReadInt(stream, ref this.shadowXOffset))
+if (!Util.ReadInt32(stream, ref this.shadowXOffset))
 {
 return(false);
 }
-if (!Common.ReadInt(stream, ref this.shadowYOffset))
+if (!Util.ReadInt32(stream, ref this.shadowYOffset))
 {
 return(false);
 }
-if (!Common.ReadString(stream, ref this.shadowColor))
+if (!Util.ReadString(stream, ref this.shadowColor))
 {
 return(false);
 }
-if (!Common.ReadString(stream, ref this.onShow))
+if (!Util.ReadString(stream, ref this.onShow))
 {
 return(false);
 }
-if (!Common.ReadString(stream, ref this.onHide))
+if (!Util.ReadString(stream, ref this.onHide))
 {
 return(false);
 }
@@ -312,27 +312,27 @@ this.snippetsFile = "snippets.txt";
 }
 else
 {
-if (!Common.ReadString(stream, ref this.localImagePath))
+if (!Util.ReadString(stream, ref this.localImagePath))
 {
 return(false);
 }
-if (!Common.ReadString(stream, ref this.serverImagePath))
+if (!Util.ReadString(stream, ref this.serverImagePath))
 {
 return(false);
 }
-if (!Common.ReadString(stream, ref this.localCompilePath))
+if (!Util.ReadString(stream, ref this.localCompilePath))
 {
 return(false);
 }
-if (!Common.ReadString(stream, ref this.serverIncludePath))
+if (!Util.ReadString(stream, ref this.serverIncludePath))
 {
 return(false);
 }
-if (!Common.ReadString(stream, ref this.loaderFile))
+if (!Util.ReadString(stream, ref this.loaderFile))
 {
 return(false);
 }
-if (!Common.ReadString(stream, ref this.snippetsFile))
+if (!Util.ReadString(stream, ref this.snippetsFile))
 {
 return(false);
 }
@@ -341,7 +341,7 @@ return(false);
 if (build < 83)
 {
 string skipped = "";
-if (!Common.ReadString(stream, ref skipped))
+if (!Util.ReadString(stream, ref skipped))
 {
 return(false);
 }
@@ -349,7 +349,7 @@ return(false);
 if (build < 97)
 {
 string skipped = "";
-if (!Common.ReadString(stream, ref skipped))
+if (!Util.ReadString(stream, ref skipped))
 {
 return(false);
 }
@@ -357,7 +357,7 @@ return(false);
 if (build < 101)
 {
 string skipped = "";
-if (!Common.ReadString(stream, ref skipped))
+if (!Util.ReadString(stream, ref skipped))
 {
 return(false);
 }
@@ -365,12 +365,12 @@ return(false);
 if (build < 98)
 {
 string skipped = "";
-if (!Common.ReadString(stream, ref skipped))
+if (!Util.ReadString(stream, ref skipped))
 {
 return(false);
 }
 string skipped2 = "";
-if (!Common.ReadString(stream, ref skipped2))
+if (!Util.ReadString(stream, ref skipped2))
 {
 return(false);
 }
@@ -378,7 +378,7 @@ return(false);
 if (build < 106)
 {
 string skipped = "";
-if (!Common.ReadString(stream, ref skipped))
+if (!Util.ReadString(stream, ref skipped))
 {
 return(false);
 }
@@ -392,12 +392,12 @@ this.showTimer = 350;
 else
 {
 int flags = 0;
-if (!Common.ReadInt(stream, ref flags))
+if (!Util.ReadInt32(stream, ref flags))
 {
 return(false);
 }
 this.behaviorFlags = (BehaviorConstants)flags;
-if (!Common.ReadInt(stream, ref this.showTimer))
+if (!Util.ReadInt32(stream, ref this.showTimer))
 {
 return(false);
 }
@@ -406,7 +406,7 @@ return(false);
 if (build >= 58 && build < 106)
 {
 string skipped = "";
-if (!Common.ReadString(stream, ref skipped))
+if (!Util.ReadString(stream, ref skipped))
 {
 return(false);
 }
@@ -424,33 +424,33 @@ this.menuBar.DisplayMode = DisplayModeConstants.None;
 }
 else
 {
-if (!Common.ReadBool(stream, ref this.includeScript))
+if (!Util.ReadBool16(stream, ref this.includeScript))
 {
 return(false);
 }
 if (build < 85)
 {
 bool skippedFlag = false;
-if (!Common.ReadBool(stream, ref skippedFlag))
+if (!Util.ReadBool16(stream, ref skippedFlag))
 {
 return(false);
 }
 }
 value = 0;
-if (!Common.ReadInt(stream, ref value))
+if (!Util.ReadInt32(stream, ref value))
 {
 return(false);
 }
 this.serverEvents = (ServerEventsConstants)value;
-if (!Common.ReadBool(stream, ref this.overlayIEObjects))
+if (!Util.ReadBool16(stream, ref this.overlayIEObjects))
 {
 return(false);
 }
-if (!this.buttonFont.ReadState(stream))
+if (!this.buttonFont.Load(stream))
 {
 return(false);
 }
-if (!this.menuBar.ReadState(stream))
+if (!this.menuBar._Load(stream))
 {
 return(false);
 }
@@ -464,16 +464,16 @@ this.groups.Counter = 0;
 }
 else
 {
-if (!Common.ReadString(stream, ref this.generatedPrefix))
+if (!Util.ReadString(stream, ref this.generatedPrefix))
 {
 return(false);
 }
-if (!Common.ReadBool(stream, ref this.hideOnMouseOut))
+if (!Util.ReadBool16(stream, ref this.hideOnMouseOut))
 {
 return(false);
 }
 int counter = 0;
-if (!Common.ReadInt(stream, ref counter))
+if (!Util.ReadInt32(stream, ref counter))
 {
 return(false);
 }
@@ -490,34 +490,34 @@ this.localURLPath = null;
 }
 else
 {
-if (!Common.ReadBool(stream, ref this.scrollEnabled))
+if (!Util.ReadBool16(stream, ref this.scrollEnabled))
 {
 return(false);
 }
-if (!Common.ReadString(stream, ref this.scrollUpEnabledImage))
+if (!Util.ReadString(stream, ref this.scrollUpEnabledImage))
 {
 return(false);
 }
-if (!Common.ReadString(stream, ref this.scrollUpActiveImage))
+if (!Util.ReadString(stream, ref this.scrollUpActiveImage))
 {
 return(false);
 }
-if (!Common.ReadString(stream, ref this.scrollDownEnabledImage))
+if (!Util.ReadString(stream, ref this.scrollDownEnabledImage))
 {
 return(false);
 }
-if (!Common.ReadString(stream, ref this.scrollDownActiveImage))
+if (!Util.ReadString(stream, ref this.scrollDownActiveImage))
 {
 return(false);
 }
-if (!Common.ReadString(stream, ref this.localURLPath))
+if (!Util.ReadString(stream, ref this.localURLPath))
 {
 return(false);
 }
 if (build < 106)
 {
 string skipped = "";
-if (!Common.ReadString(stream, ref skipped))
+if (!Util.ReadString(stream, ref skipped))
 {
 return(false);
 }
@@ -530,7 +530,7 @@ this.docType = DocTypeConstants.None;
 else
 {
 value = 0;
-if (!Common.ReadInt(stream, ref value))
+if (!Util.ReadInt32(stream, ref value))
 {
 return(false);
 }
@@ -544,15 +544,15 @@ this.selectedBackgroundImage = null;
 }
 else
 {
-if (!Common.ReadString(stream, ref this.selectedHighlightColor))
+if (!Util.ReadString(stream, ref this.selectedHighlightColor))
 {
 return(false);
 }
-if (!Common.ReadString(stream, ref this.selectedShadowColor))
+if (!Util.ReadString(stream, ref this.selectedShadowColor))
 {
 return(false);
 }
-if (!Common.ReadString(stream, ref this.selectedBackgroundImage))
+if (!Util.ReadString(stream, ref this.selectedBackgroundImage))
 {
 return(false);
 }
@@ -561,7 +561,7 @@ return(false);
 if (build >= 83 && build < 106)
 {
 string skipped = "";
-if (!Common.ReadString(stream, ref skipped))
+if (!Util.ReadString(stream, ref skipped))
 {
 return(false);
 }
@@ -573,12 +573,12 @@ this.accessorModifier = AccessorModifierConstants.None;
 }
 else
 {
-if (!Common.ReadInt(stream, ref this.accessorKeyCode))
+if (!Util.ReadInt32(stream, ref this.accessorKeyCode))
 {
 return(false);
 }
 value = 0;
-if (!Common.ReadInt(stream, ref value))
+if (!Util.ReadInt32(stream, ref value))
 {
 return(false);
 }
@@ -588,7 +588,7 @@ if (build < 87)
 {
 this.dataSourceID = "";
 }
-else if (!Common.ReadString(stream, ref this.dataSourceID))
+else if (!Util.ReadString(stream, ref this.dataSourceID))
 {
 return(false);
 }
@@ -596,12 +596,12 @@ return(false);
 if (build >= 91 && build < 106)
 {
 string skipped = "";
-if (!Common.ReadString(stream, ref skipped))
+if (!Util.ReadString(stream, ref skipped))
 {
 return(false);
 }
 string skipped2 = "";
-if (!Common.ReadString(stream, ref skipped2))
+if (!Util.ReadString(stream, ref skipped2))
 {
 return(false);
 }
@@ -612,14 +612,14 @@ this.mouseCursor = "default";
 }
 else
 {
-if (!Common.ReadString(stream, ref this.mouseCursor))
+if (!Util.ReadString(stream, ref this.mouseCursor))
 {
 return(false);
 }
 if (build < 106)
 {
 string skipped = "";
-if (!Common.ReadString(stream, ref skipped))
+if (!Util.ReadString(stream, ref skipped))
 {
 return(false);
 }
@@ -633,19 +633,19 @@ this.groupSelected = "";
 else
 {
 value = 0;
-if (!Common.ReadInt(stream, ref value))
+if (!Util.ReadInt32(stream, ref value))
 {
 return(false);
 }
 this.popupMode = (PopupModeConstants)value;
-if (!Common.ReadString(stream, ref this.groupSelected))
+if (!Util.ReadString(stream, ref this.groupSelected))
 {
 return(false);
 }
 if (build < 106)
 {
 string skipped = "";
-if (!Common.ReadString(stream, ref skipped))
+if (!Util.ReadString(stream, ref skipped))
 {
 return(false);
 }
@@ -657,14 +657,14 @@ this.name = "WebMenu1";
 }
 else
 {
-if (!Common.ReadString(stream, ref this.name))
+if (!Util.ReadString(stream, ref this.name))
 {
 return(false);
 }
 if (build < 106)
 {
 string skipped = "";
-if (!Common.ReadString(stream, ref skipped))
+if (!Util.ReadString(stream, ref skipped))
 {
 return(false);
 }
@@ -674,7 +674,7 @@ return(false);
 if (build >= 101 && build < 106)
 {
 string skipped = "";
-if (!Common.ReadString(stream, ref skipped))
+if (!Util.ReadString(stream, ref skipped))
 {
 return(false);
 }
@@ -690,19 +690,19 @@ this.instanceScript = false;
 }
 else
 {
-if (!Common.ReadString(stream, ref this.basicHTMLFile))
+if (!Util.ReadString(stream, ref this.basicHTMLFile))
 {
 return(false);
 }
-if (!Common.ReadString(stream, ref this.modernDHTMLFile))
+if (!Util.ReadString(stream, ref this.modernDHTMLFile))
 {
 return(false);
 }
-if (!Common.ReadString(stream, ref this.coreLibraryFile))
+if (!Util.ReadString(stream, ref this.coreLibraryFile))
 {
 return(false);
 }
-if (!Common.ReadBool(stream, ref this.instanceScript))
+if (!Util.ReadBool16(stream, ref this.instanceScript))
 {
 return(false);
 }
@@ -717,83 +717,83 @@ return(true);
 /// </summary>
 private bool WriteState(Stream stream)
 {
-if (!Common.WriteHeader(stream, 315853902, 7, 0))
+if (!Util.WriteHeader(stream, 315853902, 7, 0))
 {
 return(false);
 }
-if (!itemFont.WriteState(stream))
+if (!itemFont.Save(stream))
 {
 return(false);
 }
-if (!Common.WriteInt(stream, (int)this.effect))
+if (!Util.WriteInt32(stream, (int)this.effect))
 {
 return(false);
 }
-if (!Common.WriteInt(stream, this.zIndex))
+if (!Util.WriteInt32(stream, this.zIndex))
 {
 return(false);
 }
-if (!Common.WriteInt(stream, this.maxTextLength))
+if (!Util.WriteInt32(stream, this.maxTextLength))
 {
 return(false);
 }
-if (!Common.WriteInt(stream, this.borderSize))
+if (!Util.WriteInt32(stream, this.borderSize))
 {
 return(false);
 }
-if (!Common.WriteInt(stream, this.hideTimer))
+if (!Util.WriteInt32(stream, this.hideTimer))
 {
 return(false);
 }
-if (!Common.WriteString(stream, this.outerHighlightColor))
+if (!Util.WriteString(stream, this.outerHighlightColor))
 {
 return(false);
 }
-if (!Common.WriteString(stream, this.outerShadowColor))
+if (!Util.WriteString(stream, this.outerShadowColor))
 {
 return(false);
 }
-if (!Common.WriteString(stream, this.innerHighlightColor))
+if (!Util.WriteString(stream, this.innerHighlightColor))
 {
 return(false);
 }
-if (!Common.WriteString(stream, this.innerShadowColor))
+if (!Util.WriteString(stream, this.innerShadowColor))
 {
 return(false);
 }
-if (!Common.WriteString(stream, this.backgroundColor))
+if (!Util.WriteString(stream, this.backgroundColor))
 {
 return(false);
 }
-if (!Common.WriteString(stream, this.clearPixelImage))
+if (!Util.WriteString(stream, this.clearPixelImage))
 {
 return(false);
 }
-if (!Common.WriteString(stream, this.selectedColor))
+if (!Util.WriteString(stream, this.selectedColor))
 {
 return(false);
 }
-if (!Common.WriteString(stream, this.selectedTextColor))
+if (!Util.WriteString(stream, this.selectedTextColor))
 {
 return(false);
 }
-if (!Common.WriteString(stream, this.popupIcon))
+if (!Util.WriteString(stream, this.popupIcon))
 {
 return(false);
 }
-if (!Common.WriteString(stream, this.selectedPopupIcon))
+if (!Util.WriteString(stream, this.selectedPopupIcon))
 {
 return(false);
 }
 int groupCount = this.groups.Count;
-if (!Common.WriteInt(stream, groupCount))
+if (!Util.WriteInt32(stream, groupCount))
 {
 return(false);
 }
 for (int i = 0; i < groupCount; i++)
 {
 Group group = this.groups[i];
-if (!group.WriteState(stream))
+if (!group.Write(stream))
 {
 return(false);
 }
@@ -802,208 +802,208 @@ int itemCount = items.Count;
 // Trailing items marked as notices are cut from the count, so the licence notices added by
 // ApplyLicenseNotices are never saved. Only a trailing run is trimmed. A notice followed by a
 // normal item would be written.
-for (; itemCount > 0 && items[itemCount - 1].IsNotice(); itemCount--)
+for (; itemCount > 0 && items[itemCount - 1].IsClientSerializationDisabled(); itemCount--)
 {
 }
-if (!Common.WriteInt(stream, itemCount))
+if (!Util.WriteInt32(stream, itemCount))
 {
 return(false);
 }
 for (int j = 0; j < itemCount; j++)
 {
-if (!items[j].WriteState(stream))
+if (!items[j].WriteToStream(stream))
 {
 return(false);
 }
 }
 }
-if (!Common.WriteString(stream, this.backgroundImage))
+if (!Util.WriteString(stream, this.backgroundImage))
 {
 return(false);
 }
-if (!Common.WriteString(stream, this.disabledTextColor))
+if (!Util.WriteString(stream, this.disabledTextColor))
 {
 return(false);
 }
-if (!Common.WriteBool(stream, this.hideSelectBoxes))
+if (!Util.WriteBool16(stream, this.hideSelectBoxes))
 {
 return(false);
 }
-if (!Common.WriteBool(stream, this.shadowEnabled))
+if (!Util.WriteBool16(stream, this.shadowEnabled))
 {
 return(false);
 }
-if (!Common.WriteInt(stream, this.shadowStrength))
+if (!Util.WriteInt32(stream, this.shadowStrength))
 {
 return(false);
 }
-if (!Common.WriteInt(stream, this.shadowXOffset))
+if (!Util.WriteInt32(stream, this.shadowXOffset))
 {
 return(false);
 }
-if (!Common.WriteInt(stream, this.shadowYOffset))
+if (!Util.WriteInt32(stream, this.shadowYOffset))
 {
 return(false);
 }
-if (!Common.WriteString(stream, this.shadowColor))
+if (!Util.WriteString(stream, this.shadowColor))
 {
 return(false);
 }
-if (!Common.WriteString(stream, this.onShow))
+if (!Util.WriteString(stream, this.onShow))
 {
 return(false);
 }
-if (!Common.WriteString(stream, this.onHide))
+if (!Util.WriteString(stream, this.onHide))
 {
 return(false);
 }
-if (!Common.WriteString(stream, this.localImagePath))
+if (!Util.WriteString(stream, this.localImagePath))
 {
 return(false);
 }
-if (!Common.WriteString(stream, this.serverImagePath))
+if (!Util.WriteString(stream, this.serverImagePath))
 {
 return(false);
 }
-if (!Common.WriteString(stream, this.localCompilePath))
+if (!Util.WriteString(stream, this.localCompilePath))
 {
 return(false);
 }
-if (!Common.WriteString(stream, this.serverIncludePath))
+if (!Util.WriteString(stream, this.serverIncludePath))
 {
 return(false);
 }
-if (!Common.WriteString(stream, this.loaderFile))
+if (!Util.WriteString(stream, this.loaderFile))
 {
 return(false);
 }
-if (!Common.WriteString(stream, this.snippetsFile))
+if (!Util.WriteString(stream, this.snippetsFile))
 {
 return(false);
 }
-if (!Common.WriteInt(stream, (int)this.behaviorFlags))
+if (!Util.WriteInt32(stream, (int)this.behaviorFlags))
 {
 return(false);
 }
-if (!Common.WriteInt(stream, this.showTimer))
+if (!Util.WriteInt32(stream, this.showTimer))
 {
 return(false);
 }
-if (!Common.WriteBool(stream, this.includeScript))
+if (!Util.WriteBool16(stream, this.includeScript))
 {
 return(false);
 }
-if (!Common.WriteInt(stream, (int)this.serverEvents))
+if (!Util.WriteInt32(stream, (int)this.serverEvents))
 {
 return(false);
 }
-if (!Common.WriteBool(stream, this.overlayIEObjects))
+if (!Util.WriteBool16(stream, this.overlayIEObjects))
 {
 return(false);
 }
-if (!this.buttonFont.WriteState(stream))
+if (!this.buttonFont.Save(stream))
 {
 return(false);
 }
-if (!this.menuBar.WriteState(stream))
+if (!this.menuBar._Persist(stream))
 {
 return(false);
 }
-if (!Common.WriteString(stream, this.generatedPrefix))
+if (!Util.WriteString(stream, this.generatedPrefix))
 {
 return(false);
 }
-if (!Common.WriteBool(stream, this.hideOnMouseOut))
+if (!Util.WriteBool16(stream, this.hideOnMouseOut))
 {
 return(false);
 }
 // The counter is saved so that a reload restores it.
 int counter = this.groups.Counter;
-if (!Common.WriteInt(stream, counter))
+if (!Util.WriteInt32(stream, counter))
 {
 return(false);
 }
-if (!Common.WriteBool(stream, this.scrollEnabled))
+if (!Util.WriteBool16(stream, this.scrollEnabled))
 {
 return(false);
 }
-if (!Common.WriteString(stream, this.scrollUpEnabledImage))
+if (!Util.WriteString(stream, this.scrollUpEnabledImage))
 {
 return(false);
 }
-if (!Common.WriteString(stream, this.scrollUpActiveImage))
+if (!Util.WriteString(stream, this.scrollUpActiveImage))
 {
 return(false);
 }
-if (!Common.WriteString(stream, this.scrollDownEnabledImage))
+if (!Util.WriteString(stream, this.scrollDownEnabledImage))
 {
 return(false);
 }
-if (!Common.WriteString(stream, this.scrollDownActiveImage))
+if (!Util.WriteString(stream, this.scrollDownActiveImage))
 {
 return(false);
 }
-if (!Common.WriteString(stream, this.localURLPath))
+if (!Util.WriteString(stream, this.localURLPath))
 {
 return(false);
 }
-if (!Common.WriteInt(stream, (int)this.docType))
+if (!Util.WriteInt32(stream, (int)this.docType))
 {
 return(false);
 }
-if (!Common.WriteString(stream, this.selectedHighlightColor))
+if (!Util.WriteString(stream, this.selectedHighlightColor))
 {
 return(false);
 }
-if (!Common.WriteString(stream, this.selectedShadowColor))
+if (!Util.WriteString(stream, this.selectedShadowColor))
 {
 return(false);
 }
-if (!Common.WriteString(stream, this.selectedBackgroundImage))
+if (!Util.WriteString(stream, this.selectedBackgroundImage))
 {
 return(false);
 }
-if (!Common.WriteInt(stream, this.accessorKeyCode))
+if (!Util.WriteInt32(stream, this.accessorKeyCode))
 {
 return(false);
 }
-if (!Common.WriteInt(stream, (int)this.accessorModifier))
+if (!Util.WriteInt32(stream, (int)this.accessorModifier))
 {
 return(false);
 }
-if (!Common.WriteString(stream, this.dataSourceID))
+if (!Util.WriteString(stream, this.dataSourceID))
 {
 return(false);
 }
-if (!Common.WriteString(stream, this.mouseCursor))
+if (!Util.WriteString(stream, this.mouseCursor))
 {
 return(false);
 }
-if (!Common.WriteInt(stream, (int)this.popupMode))
+if (!Util.WriteInt32(stream, (int)this.popupMode))
 {
 return(false);
 }
-if (!Common.WriteString(stream, this.groupSelected))
+if (!Util.WriteString(stream, this.groupSelected))
 {
 return(false);
 }
-if (!Common.WriteString(stream, this.name))
+if (!Util.WriteString(stream, this.name))
 {
 return(false);
 }
-if (!Common.WriteString(stream, this.basicHTMLFile))
+if (!Util.WriteString(stream, this.basicHTMLFile))
 {
 return(false);
 }
-if (!Common.WriteString(stream, this.modernDHTMLFile))
+if (!Util.WriteString(stream, this.modernDHTMLFile))
 {
 return(false);
 }
-if (!Common.WriteString(stream, this.coreLibraryFile))
+if (!Util.WriteString(stream, this.coreLibraryFile))
 {
 return(false);
 }
-if (!Common.WriteBool(stream, this.instanceScript))
+if (!Util.WriteBool16(stream, this.instanceScript))
 {
 return(false);
 }
@@ -1076,7 +1076,7 @@ return;
 case 'D':
 if (propertyName == "DataSourceID")
 {
-// DataSourceID is assigned directly, without going through Common.Normalize.
+// DataSourceID is assigned directly, without going through Util.NormalizeBlank.
 this.dataSourceID = propertyValue;
 return;
 }
@@ -1353,7 +1353,7 @@ return;
 /// <summary>
 /// Adds an Item to parent for each Item start tag until the closing Group tag. Each attribute is
 /// applied on its own, so one bad attribute does not stop the others or the rest of the load. An
-/// empty element has no children, so item.ReadXml is skipped for it.
+/// empty element has no children, so item.ReadGroup is skipped for it.
 /// </summary>
 private bool ReadItems(XmlTextReader reader, Group parent)
 {
@@ -1371,18 +1371,18 @@ while (reader.MoveToNextAttribute())
 {
 try
 {
-item.SetProperty(reader.Name, reader.Value);
+item.SetAttribute(reader.Name, reader.Value);
 }
 catch
 {
 }
 }
-if (!isEmpty && !item.ReadXml(reader))
+if (!isEmpty && !item.ReadGroup(reader))
 {
 return(false);
 }
 }
-if (Common.IsEndElement(reader, "Group"))
+if (Util.IsEndElement(reader, "Group"))
 {
 break;
 }
@@ -1410,7 +1410,7 @@ while (reader.MoveToNextAttribute())
 {
 try
 {
-group.SetProperty(reader.Name, reader.Value);
+group.SetLocalizedProperty(reader.Name, reader.Value);
 }
 catch
 {
@@ -1421,7 +1421,7 @@ if (!isEmpty && !this.ReadItems(reader, group))
 return(false);
 }
 }
-if (Common.IsEndElement(reader, "WebMenu"))
+if (Util.IsEndElement(reader, "WebMenu"))
 {
 break;
 }
@@ -1449,7 +1449,7 @@ try
 string attributeName = reader.Name;
 if (attributeName.StartsWith("MenuBar-"))
 {
-this.menuBar.SetProperty(attributeName.Substring(8), reader.Value);
+this.menuBar._AssignToProperty(attributeName.Substring(8), reader.Value);
 }
 else if (attributeName.StartsWith("ButtonFont-"))
 {
@@ -1484,7 +1484,7 @@ if (!this.ReadGroups(reader))
 return(false);
 }
 }
-if (Common.IsEndElement(reader, "WebMenu"))
+if (Util.IsEndElement(reader, "WebMenu"))
 {
 break;
 }
@@ -1505,256 +1505,256 @@ private bool WriteXml(XmlTextWriter writer)
 writer.Formatting = Formatting.Indented;
 writer.WriteStartDocument();
 writer.WriteStartElement("WebMenu");
-if (!Common.WriteIntAttribute(writer, this.accessorKeyCode, "AccessorKeyCode", 0))
+if (!Util.WriteInt32Attribute(writer, this.accessorKeyCode, "AccessorKeyCode", 0))
 {
 return(false);
 }
-if (!Common.WriteStringAttribute(writer, this.accessorModifier.ToString(), "AccessorModifier", "None"))
+if (!Util.WriteStringAttribute(writer, this.accessorModifier.ToString(), "AccessorModifier", "None"))
 {
 return(false);
 }
-if (!Common.WriteStringAttribute(writer, this.backgroundColor, "BackgroundColor", "#d4d0c8"))
+if (!Util.WriteStringAttribute(writer, this.backgroundColor, "BackgroundColor", "#d4d0c8"))
 {
 return(false);
 }
-if (!Common.WriteStringAttribute(writer, this.backgroundImage, "BackgroundImage", ""))
+if (!Util.WriteStringAttribute(writer, this.backgroundImage, "BackgroundImage", ""))
 {
 return(false);
 }
-if (!Common.WriteStringAttribute(writer, this.basicHTMLFile, "BasicHTMLFile", "basic.js"))
+if (!Util.WriteStringAttribute(writer, this.basicHTMLFile, "BasicHTMLFile", "basic.js"))
 {
 return(false);
 }
-if (!Common.WriteStringAttribute(writer, this.behaviorFlags.ToString(), "BehaviorFlags", "None"))
+if (!Util.WriteStringAttribute(writer, this.behaviorFlags.ToString(), "BehaviorFlags", "None"))
 {
 return(false);
 }
-if (!Common.WriteIntAttribute(writer, this.borderSize, "BorderSize", 2))
+if (!Util.WriteInt32Attribute(writer, this.borderSize, "BorderSize", 2))
 {
 return(false);
 }
-if (!Common.WriteStringAttribute(writer, this.coreLibraryFile, "CoreLibraryFile", "webmenu.js"))
+if (!Util.WriteStringAttribute(writer, this.coreLibraryFile, "CoreLibraryFile", "webmenu.js"))
 {
 return(false);
 }
-if (!Common.WriteStringAttribute(writer, this.dataSourceID, "DataSourceID", ""))
+if (!Util.WriteStringAttribute(writer, this.dataSourceID, "DataSourceID", ""))
 {
 return(false);
 }
-if (!Common.WriteStringAttribute(writer, this.disabledTextColor, "DisabledTextColor", "#808080"))
+if (!Util.WriteStringAttribute(writer, this.disabledTextColor, "DisabledTextColor", "#808080"))
 {
 return(false);
 }
-if (!Common.WriteStringAttribute(writer, this.docType.ToString(), "DocType", "None"))
+if (!Util.WriteStringAttribute(writer, this.docType.ToString(), "DocType", "HTML5"))
 {
 return(false);
 }
-if (!Common.WriteStringAttribute(writer, this.effect.ToString(), "Effect", "None"))
+if (!Util.WriteStringAttribute(writer, this.effect.ToString(), "Effect", "None"))
 {
 return(false);
 }
-if (!Common.WriteStringAttribute(writer, this.generatedPrefix, "GeneratedPrefix", "cswm"))
+if (!Util.WriteStringAttribute(writer, this.generatedPrefix, "GeneratedPrefix", "cswm"))
 {
 return(false);
 }
-if (!Common.WriteStringAttribute(writer, this.groupSelected, "GroupSelected", ""))
+if (!Util.WriteStringAttribute(writer, this.groupSelected, "GroupSelected", ""))
 {
 return(false);
 }
-if (!Common.WriteBoolAttribute(writer, this.hideOnMouseOut, "HideOnMouseOut", true))
+if (!Util.WriteBoolAttribute(writer, this.hideOnMouseOut, "HideOnMouseOut", true))
 {
 return(false);
 }
-if (!Common.WriteBoolAttribute(writer, this.hideSelectBoxes, "HideSelectBoxes", false))
+if (!Util.WriteBoolAttribute(writer, this.hideSelectBoxes, "HideSelectBoxes", false))
 {
 return(false);
 }
-if (!Common.WriteIntAttribute(writer, this.hideTimer, "HideTimer", 350))
+if (!Util.WriteInt32Attribute(writer, this.hideTimer, "HideTimer", 350))
 {
 return(false);
 }
-if (!Common.WriteBoolAttribute(writer, this.includeScript, "IncludeScript", false))
+if (!Util.WriteBoolAttribute(writer, this.includeScript, "IncludeScript", false))
 {
 return(false);
 }
-if (!Common.WriteStringAttribute(writer, this.innerHighlightColor, "InnerHighlightColor", "#ffffff"))
+if (!Util.WriteStringAttribute(writer, this.innerHighlightColor, "InnerHighlightColor", "#ffffff"))
 {
 return(false);
 }
-if (!Common.WriteStringAttribute(writer, this.innerShadowColor, "InnerShadowColor", "#808080"))
+if (!Util.WriteStringAttribute(writer, this.innerShadowColor, "InnerShadowColor", "#808080"))
 {
 return(false);
 }
-if (!Common.WriteBoolAttribute(writer, this.insertHandlers, "InsertHandlers", true))
+if (!Util.WriteBoolAttribute(writer, this.insertHandlers, "InsertHandlers", true))
 {
 return(false);
 }
-if (!Common.WriteBoolAttribute(writer, this.instanceScript, "InstanceScript", false))
+if (!Util.WriteBoolAttribute(writer, this.instanceScript, "InstanceScript", false))
 {
 return(false);
 }
-if (!Common.WriteStringAttribute(writer, this.loaderFile, "LoaderFile", "loader.js"))
+if (!Util.WriteStringAttribute(writer, this.loaderFile, "LoaderFile", "loader.js"))
 {
 return(false);
 }
-if (!Common.WriteStringAttribute(writer, this.localCompilePath, "LocalCompilePath", ""))
+if (!Util.WriteStringAttribute(writer, this.localCompilePath, "LocalCompilePath", ""))
 {
 return(false);
 }
-if (!Common.WriteStringAttribute(writer, this.localImagePath, "LocalImagePath", ""))
+if (!Util.WriteStringAttribute(writer, this.localImagePath, "LocalImagePath", ""))
 {
 return(false);
 }
-if (!Common.WriteStringAttribute(writer, this.localURLPath, "LocalURLPath", ""))
+if (!Util.WriteStringAttribute(writer, this.localURLPath, "LocalURLPath", ""))
 {
 return(false);
 }
-if (!Common.WriteIntAttribute(writer, this.maxTextLength, "MaxTextLength", 0))
+if (!Util.WriteInt32Attribute(writer, this.maxTextLength, "MaxTextLength", 0))
 {
 return(false);
 }
-if (!Common.WriteStringAttribute(writer, this.modernDHTMLFile, "ModernDHTMLFile", "modern.js"))
+if (!Util.WriteStringAttribute(writer, this.modernDHTMLFile, "ModernDHTMLFile", "modern.js"))
 {
 return(false);
 }
-if (!Common.WriteStringAttribute(writer, this.mouseCursor, "MouseCursor", "default"))
+if (!Util.WriteStringAttribute(writer, this.mouseCursor, "MouseCursor", "default"))
 {
 return(false);
 }
-if (!Common.WriteStringAttribute(writer, this.name, "Name", "WebMenu1"))
+if (!Util.WriteStringAttribute(writer, this.name, "Name", "WebMenu1"))
 {
 return(false);
 }
-if (!Common.WriteStringAttribute(writer, this.onHide, "OnHide", ""))
+if (!Util.WriteStringAttribute(writer, this.onHide, "OnHide", ""))
 {
 return(false);
 }
-if (!Common.WriteStringAttribute(writer, this.onShow, "OnShow", ""))
+if (!Util.WriteStringAttribute(writer, this.onShow, "OnShow", ""))
 {
 return(false);
 }
-if (!Common.WriteStringAttribute(writer, this.outerHighlightColor, "OuterHighlightColor", "#d4d0c8"))
+if (!Util.WriteStringAttribute(writer, this.outerHighlightColor, "OuterHighlightColor", "#d4d0c8"))
 {
 return(false);
 }
-if (!Common.WriteStringAttribute(writer, this.outerShadowColor, "OuterShadowColor", "#404040"))
+if (!Util.WriteStringAttribute(writer, this.outerShadowColor, "OuterShadowColor", "#404040"))
 {
 return(false);
 }
-if (!Common.WriteBoolAttribute(writer, this.overlayIEObjects, "OverlayIEObjects", true))
+if (!Util.WriteBoolAttribute(writer, this.overlayIEObjects, "OverlayIEObjects", true))
 {
 return(false);
 }
-if (!Common.WriteStringAttribute(writer, this.popupIcon, "PopupIcon", ""))
+if (!Util.WriteStringAttribute(writer, this.popupIcon, "PopupIcon", ""))
 {
 return(false);
 }
-if (!Common.WriteStringAttribute(writer, this.PopupMode.ToString(), "PopupMode", "Vertical"))
+if (!Util.WriteStringAttribute(writer, this.PopupMode.ToString(), "PopupMode", "Vertical"))
 {
 return(false);
 }
-if (!Common.WriteStringAttribute(writer, this.scrollDownActiveImage, "ScrollDownActiveImage", ""))
+if (!Util.WriteStringAttribute(writer, this.scrollDownActiveImage, "ScrollDownActiveImage", ""))
 {
 return(false);
 }
-if (!Common.WriteStringAttribute(writer, this.scrollDownEnabledImage, "ScrollDownEnabledImage", ""))
+if (!Util.WriteStringAttribute(writer, this.scrollDownEnabledImage, "ScrollDownEnabledImage", ""))
 {
 return(false);
 }
-if (!Common.WriteBoolAttribute(writer, this.scrollEnabled, "ScrollEnabled", false))
+if (!Util.WriteBoolAttribute(writer, this.scrollEnabled, "ScrollEnabled", false))
 {
 return(false);
 }
-if (!Common.WriteStringAttribute(writer, this.scrollUpActiveImage, "ScrollUpActiveImage", ""))
+if (!Util.WriteStringAttribute(writer, this.scrollUpActiveImage, "ScrollUpActiveImage", ""))
 {
 return(false);
 }
-if (!Common.WriteStringAttribute(writer, this.scrollUpEnabledImage, "ScrollUpEnabledImage", ""))
+if (!Util.WriteStringAttribute(writer, this.scrollUpEnabledImage, "ScrollUpEnabledImage", ""))
 {
 return(false);
 }
-if (!Common.WriteStringAttribute(writer, this.selectedBackgroundImage, "SelectedBackgroundImage", ""))
+if (!Util.WriteStringAttribute(writer, this.selectedBackgroundImage, "SelectedBackgroundImage", ""))
 {
 return(false);
 }
-if (!Common.WriteStringAttribute(writer, this.selectedColor, "SelectedColor", "#0a246a"))
+if (!Util.WriteStringAttribute(writer, this.selectedColor, "SelectedColor", "#0a246a"))
 {
 return(false);
 }
-if (!Common.WriteStringAttribute(writer, this.selectedHighlightColor, "SelectedHighlightColor", ""))
+if (!Util.WriteStringAttribute(writer, this.selectedHighlightColor, "SelectedHighlightColor", ""))
 {
 return(false);
 }
-if (!Common.WriteStringAttribute(writer, this.selectedPopupIcon, "SelectedPopupIcon", ""))
+if (!Util.WriteStringAttribute(writer, this.selectedPopupIcon, "SelectedPopupIcon", ""))
 {
 return(false);
 }
-if (!Common.WriteStringAttribute(writer, this.selectedShadowColor, "SelectedShadowColor", ""))
+if (!Util.WriteStringAttribute(writer, this.selectedShadowColor, "SelectedShadowColor", ""))
 {
 return(false);
 }
-if (!Common.WriteStringAttribute(writer, this.selectedTextColor, "SelectedTextColor", "#ffffff"))
+if (!Util.WriteStringAttribute(writer, this.selectedTextColor, "SelectedTextColor", "#ffffff"))
 {
 return(false);
 }
-if (!Common.WriteStringAttribute(writer, this.serverEvents.ToString(), "ServerEvents", "Automatic"))
+if (!Util.WriteStringAttribute(writer, this.serverEvents.ToString(), "ServerEvents", "Automatic"))
 {
 return(false);
 }
-if (!Common.WriteStringAttribute(writer, this.serverImagePath, "ServerImagePath", ""))
+if (!Util.WriteStringAttribute(writer, this.serverImagePath, "ServerImagePath", ""))
 {
 return(false);
 }
-if (!Common.WriteStringAttribute(writer, this.serverIncludePath, "ServerIncludePath", ""))
+if (!Util.WriteStringAttribute(writer, this.serverIncludePath, "ServerIncludePath", ""))
 {
 return(false);
 }
-if (!Common.WriteStringAttribute(writer, this.shadowColor, "ShadowColor", "#000000"))
+if (!Util.WriteStringAttribute(writer, this.shadowColor, "ShadowColor", "#000000"))
 {
 return(false);
 }
-if (!Common.WriteBoolAttribute(writer, this.shadowEnabled, "ShadowEnabled", false))
+if (!Util.WriteBoolAttribute(writer, this.shadowEnabled, "ShadowEnabled", false))
 {
 return(false);
 }
-if (!Common.WriteIntAttribute(writer, this.shadowStrength, "ShadowStrength", 6))
+if (!Util.WriteInt32Attribute(writer, this.shadowStrength, "ShadowStrength", 6))
 {
 return(false);
 }
-if (!Common.WriteIntAttribute(writer, this.shadowXOffset, "ShadowXOffset", 4))
+if (!Util.WriteInt32Attribute(writer, this.shadowXOffset, "ShadowXOffset", 4))
 {
 return(false);
 }
-if (!Common.WriteIntAttribute(writer, this.shadowYOffset, "ShadowYOffset", 4))
+if (!Util.WriteInt32Attribute(writer, this.shadowYOffset, "ShadowYOffset", 4))
 {
 return(false);
 }
-if (!Common.WriteIntAttribute(writer, this.showTimer, "ShowTimer", 350))
+if (!Util.WriteInt32Attribute(writer, this.showTimer, "ShowTimer", 350))
 {
 return(false);
 }
-if (!Common.WriteStringAttribute(writer, this.snippetsFile, "SnippetsFile", "snippets.txt"))
+if (!Util.WriteStringAttribute(writer, this.snippetsFile, "SnippetsFile", "snippets.txt"))
 {
 return(false);
 }
-if (!Common.WriteIntAttribute(writer, this.zIndex, "ZIndex", 999))
+if (!Util.WriteInt32Attribute(writer, this.zIndex, "ZIndex", 999))
 {
 return(false);
 }
-if (!this.menuBar.WriteXml(writer))
+if (!this.menuBar._Persist(writer))
 {
 return(false);
 }
-if (!this.buttonFont.WriteXml(writer))
+if (!this.buttonFont.WriteAttributes(writer))
 {
 return(false);
 }
-if (!this.itemFont.WriteXml(writer))
+if (!this.itemFont.WriteAttributes(writer))
 {
 return(false);
 }
 int count = this.groups.Counter;
-if (!Common.WriteIntAttribute(writer, count, "Groups-Counter", 0))
+if (!Util.WriteInt32Attribute(writer, count, "Groups-Counter", 0))
 {
 return(false);
 }
@@ -1764,13 +1764,13 @@ for (int i = 0; i < count; i++)
 {
 writer.WriteStartElement("Group");
 Group group = this.groups[i];
-if (!group.WriteXml(writer, null))
+if (!group.WriteAttributes(writer, null))
 {
 return(false);
 }
 Items items = group.Items;
 int itemCount = items.Count;
-for (; itemCount > 0 && items[itemCount - 1].IsNotice(); itemCount--)
+for (; itemCount > 0 && items[itemCount - 1].IsClientSerializationDisabled(); itemCount--)
 {
 }
 for (int j = 0; j < itemCount; j++)
@@ -1791,14 +1791,14 @@ return(true);
 }
 /// <summary>
 /// Adds or replaces menu items with licence notices, based on licensed, licenseState and
-/// Common.LicenseMode. It runs before every generation call. The state values used are 0, -1, 30
+/// Util.Edition. It runs before every generation call. The state values used are 0, -1, 30
 /// and 60 or above.
 /// </summary>
 private void ApplyLicenseNotices()
 {
-// When LicenseMode is 0, a licensed instance is treated as unlicensed with state 60, which takes
+// When Edition is 0, a licensed instance is treated as unlicensed with state 60, which takes
 // the replacing branch below.
-if (this.licensed && Common.LicenseMode == 0)
+if (this.licensed && Util.Edition == 0)
 {
 this.licensed = false;
 this.licenseState = 60;
@@ -1809,22 +1809,22 @@ if (!this.licensed)
 // The content of nested groups is therefore no longer reachable.
 if (this.licenseState >= 60)
 {
-if (Common.LicenseMode == 0)
+if (Util.Edition == 0)
 {
 for (int i = 0; i < this.groups.Count; i++)
 {
 Group group = this.groups[i];
 group.Items.Clear();
 Item notice = group.Items.Add();
-notice.MarkNotice();
-notice.Caption = Common.Decode("Uif!fwbmvbujpo!qfsjpe=cs?ibt!foefe-!qmfbtf!wjtju;");
+notice.DisableClientSerialization();
+notice.Caption = Util.ShiftDecode("Uif!fwbmvbujpo!qfsjpe=cs?ibt!foefe-!qmfbtf!wjtju;");
 Item link = group.Items.Add();
-link.MarkNotice();
-link.Caption = Common.Decode("xxx/dpbmftzt/dpn");
-link.URL = Common.Decode("iuuq;00xxx/dpbmftzt/dpn");
+link.DisableClientSerialization();
+link.Caption = Util.ShiftDecode("xxx/dpbmftzt/dpn");
+link.URL = Util.ShiftDecode("iuuq;00xxx/dpbmftzt/dpn");
 Item stopped = group.Items.Add();
-stopped.MarkNotice();
-stopped.Caption = Common.Decode("XfcNfov!ibt!tupqqfe=cs?gvodujpojoh/");
+stopped.DisableClientSerialization();
+stopped.Caption = Util.ShiftDecode("XfcNfov!ibt!tupqqfe=cs?gvodujpojoh/");
 }
 }
 else
@@ -1834,11 +1834,11 @@ for (int i = 0; i < this.groups.Count; i++)
 Group group = this.groups[i];
 group.Items.Clear();
 Item notice = group.Items.Add();
-notice.MarkNotice();
-notice.Caption = Common.Decode("Op!Mjdfotf");
+notice.DisableClientSerialization();
+notice.Caption = Util.ShiftDecode("Op!Mjdfotf");
 Item hint = group.Items.Add();
-hint.MarkNotice();
-hint.Caption = Common.Decode("Qmfbtf!tff!zpvs=cs!0?sfhjtusbujpo!f.nbjm/");
+hint.DisableClientSerialization();
+hint.Caption = Util.ShiftDecode("Qmfbtf!tff!zpvs=cs!0?sfhjtusbujpo!f.nbjm/");
 }
 }
 }
@@ -1848,47 +1848,47 @@ for (int i = 0; i < this.groups.Count; i++)
 {
 // At state 30 or above, notices are appended only if the group's last item is not already a
 // notice. Repeated generation calls then add them once, not once per call.
-if (this.groups[i].Items.Count == 0 || !this.groups[i].Items[this.groups[i].Items.Count - 1].IsNotice())
+if (this.groups[i].Items.Count == 0 || !this.groups[i].Items[this.groups[i].Items.Count - 1].IsClientSerializationDisabled())
 {
-if (Common.LicenseMode == 0)
+if (Util.Edition == 0)
 {
 Group group = this.groups[i];
 Item notice = group.Items.Add();
-notice.MarkNotice();
-notice.Caption = Common.Decode("Fwbmvbujpo!Wfstjpo");
+notice.DisableClientSerialization();
+notice.Caption = Util.ShiftDecode("Fwbmvbujpo!Wfstjpo");
 Item link = group.Items.Add();
-link.MarkNotice();
-link.Caption = Common.Decode("xxx/dpbmftzt/dpn");
-link.URL = Common.Decode("iuuq;00xxx/dpbmftzt/dpn");
+link.DisableClientSerialization();
+link.Caption = Util.ShiftDecode("xxx/dpbmftzt/dpn");
+link.URL = Util.ShiftDecode("iuuq;00xxx/dpbmftzt/dpn");
 }
 else
 {
 Group group = this.groups[i];
 Item notice = group.Items.Add();
-notice.MarkNotice();
-notice.Caption = Common.Decode("Op!Mjdfotf");
+notice.DisableClientSerialization();
+notice.Caption = Util.ShiftDecode("Op!Mjdfotf");
 Item hint = group.Items.Add();
-hint.MarkNotice();
-hint.Caption = Common.Decode("Qmfbtf!tff!zpvs=cs!0?sfhjtusbujpo!f.nbjm/");
+hint.DisableClientSerialization();
+hint.Caption = Util.ShiftDecode("Qmfbtf!tff!zpvs=cs!0?sfhjtusbujpo!f.nbjm/");
 }
 }
 }
 }
 else if (this.licenseState == -1)
 {
-// State -1 appends the same notices without checking LicenseMode.
+// State -1 appends the same notices without checking Edition.
 for (int i = 0; i < this.groups.Count; i++)
 {
-if (this.groups[i].Items.Count == 0 || !this.groups[i].Items[this.groups[i].Items.Count - 1].IsNotice())
+if (this.groups[i].Items.Count == 0 || !this.groups[i].Items[this.groups[i].Items.Count - 1].IsClientSerializationDisabled())
 {
 Group group = this.groups[i];
 Item notice = group.Items.Add();
-notice.MarkNotice();
-notice.Caption = Common.Decode("Fwbmvbujpo!Wfstjpo");
+notice.DisableClientSerialization();
+notice.Caption = Util.ShiftDecode("Fwbmvbujpo!Wfstjpo");
 Item link = group.Items.Add();
-link.MarkNotice();
-link.Caption = Common.Decode("xxx/dpbmftzt/dpn");
-link.URL = Common.Decode("iuuq;00xxx/dpbmftzt/dpn");
+link.DisableClientSerialization();
+link.Caption = Util.ShiftDecode("xxx/dpbmftzt/dpn");
+link.URL = Util.ShiftDecode("iuuq;00xxx/dpbmftzt/dpn");
 }
 }
 }
@@ -1902,7 +1902,7 @@ private void CheckBranding()
 {
 if (this.userData is string)
 {
-string marker = Common.Decode("IjefCsboejoh");
+string marker = Util.ShiftDecode("IjefCsboejoh");
 if (this.userData.ToString() == marker)
 {
 this.brandingHidden = true;
@@ -1920,14 +1920,14 @@ private bool FindItemAt(int index, Group group, ref Item found, ref int position
 for (int count = group.Items.Count, i = 0; i < count; i++)
 {
 Item item = group.Items[i];
-if (item.Style == ItemConstants.Standard)
+if (item.Style == StyleConstants.Normal)
 {
 if (index == position)
 {
 found = item;
 return(true);
 }
-if (!item.IsNotice())
+if (!item.IsClientSerializationDisabled())
 {
 position = position + 1;
 }
@@ -1965,7 +1965,7 @@ return;
 /// </summary>
 private void DetectBrowser(ref GenerateConstants type)
 {
-if (Common.IsEmpty(this.userAgent))
+if (Util.IsNullOrEmpty(this.userAgent))
 {
 return;
 }
@@ -2012,16 +2012,16 @@ private void WriteScript(GenerateConstants type, bool instanceOnly, CodeWriter w
 {
 writer.Write("document.write(\"<style type=\\\"text/css\\\">");
 writer.SetEscaped(true);
-Generator.GenerateStyleSheet(this, writer);
+MenuRenderer.RenderStyles(this, writer);
 writer.SetEscaped(false);
 writer.Write("</style>\");\r\n");
 if (!instanceOnly)
 {
-Generator.GenerateScript(this, type, writer);
+MenuRenderer.RenderScript(this, type, writer);
 }
 writer.Write("\r\ndocument.write(\"");
 writer.SetEscaped(true);
-Generator.GenerateMenu(this, type, writer);
+MenuRenderer.RenderMenu(this, type, writer);
 writer.SetEscaped(false);
 writer.Write("\");\r\n");
 }
@@ -2047,9 +2047,9 @@ this.WriteScript(type, false, writer);
 return;
 }
 writer.Write("\r\n<style type=\"text/css\">");
-Generator.GenerateStyleSheet(this, writer);
+MenuRenderer.RenderStyles(this, writer);
 writer.Write("</style>");
-Generator.GenerateMenu(this, type, writer);
+MenuRenderer.RenderMenu(this, type, writer);
 }
 
 /// <summary>
@@ -2184,24 +2184,24 @@ if (!this.licensed)
 {
 if (this.licenseState == 0)
 {
-status = Common.Decode("Fwbmvbujpo");
+status = Util.ShiftDecode("Fwbmvbujpo");
 }
 else if (this.licenseState == -1)
 {
-status = Common.Decode("Usjbm");
+status = Util.ShiftDecode("Usjbm");
 }
-else if (Common.LicenseMode == 0)
+else if (Util.Edition == 0)
 {
-status = Common.Decode("Fwbmvbujpo");
+status = Util.ShiftDecode("Fwbmvbujpo");
 }
 else
 {
-status = Common.Decode("Op!Mjdfotf");
+status = Util.ShiftDecode("Op!Mjdfotf");
 }
 }
 else
 {
-status = Common.Decode("Mjdfotfe");
+status = Util.ShiftDecode("Mjdfotfe");
 }
 string platform = "Core MVC 7.0";
 string bits = "32";
@@ -2272,8 +2272,8 @@ return(this.effect);
 }
 set
 {
-// The range check relies on the enum's declared order, with None first and Shadower last.
-if (value < EffectConstants.None || value > EffectConstants.Shadower)
+// The range check relies on the enum's declared order, with None first and DiagonalWipe last.
+if (value < EffectConstants.None || value > EffectConstants.DiagonalWipe)
 {
 throw new Exception("Invalid property value");
 }
@@ -2356,7 +2356,7 @@ return(this.outerHighlightColor);
 }
 set
 {
-this.outerHighlightColor = Common.Normalize(value);
+this.outerHighlightColor = Util.NormalizeBlank(value);
 }
 }
 [Category("Appearance")]
@@ -2370,7 +2370,7 @@ return(this.outerShadowColor);
 }
 set
 {
-this.outerShadowColor = Common.Normalize(value);
+this.outerShadowColor = Util.NormalizeBlank(value);
 }
 }
 [Category("Appearance")]
@@ -2384,7 +2384,7 @@ return(this.innerHighlightColor);
 }
 set
 {
-this.innerHighlightColor = Common.Normalize(value);
+this.innerHighlightColor = Util.NormalizeBlank(value);
 }
 }
 [Category("Appearance")]
@@ -2398,7 +2398,7 @@ return(this.innerShadowColor);
 }
 set
 {
-this.innerShadowColor = Common.Normalize(value);
+this.innerShadowColor = Util.NormalizeBlank(value);
 }
 }
 [Category("Appearance")]
@@ -2412,7 +2412,7 @@ return(this.backgroundColor);
 }
 set
 {
-this.backgroundColor = Common.Normalize(value);
+this.backgroundColor = Util.NormalizeBlank(value);
 }
 }
 [Browsable(false)]
@@ -2425,7 +2425,7 @@ return(this.clearPixelImage);
 }
 set
 {
-this.clearPixelImage = Common.Normalize(value);
+this.clearPixelImage = Util.NormalizeBlank(value);
 }
 }
 [Category("Appearance")]
@@ -2439,7 +2439,7 @@ return(this.selectedColor);
 }
 set
 {
-this.selectedColor = Common.Normalize(value);
+this.selectedColor = Util.NormalizeBlank(value);
 }
 }
 [Category("Appearance")]
@@ -2453,7 +2453,7 @@ return(this.selectedTextColor);
 }
 set
 {
-this.selectedTextColor = Common.Normalize(value);
+this.selectedTextColor = Util.NormalizeBlank(value);
 }
 }
 [Category("Appearance")]
@@ -2467,7 +2467,7 @@ return(this.popupIcon);
 }
 set
 {
-this.popupIcon = Common.Normalize(value);
+this.popupIcon = Util.NormalizeBlank(value);
 }
 }
 [Category("Appearance")]
@@ -2481,7 +2481,7 @@ return(this.selectedPopupIcon);
 }
 set
 {
-this.selectedPopupIcon = Common.Normalize(value);
+this.selectedPopupIcon = Util.NormalizeBlank(value);
 }
 }
 
@@ -2499,7 +2499,7 @@ throw new Exception("Invalid parameter value");
 // is empty.
 this.DetectBrowser(ref type);
 CodeWriter writer = new CodeWriter(null, this.generatedPrefix);
-Generator.GenerateMenu(this, type, writer);
+MenuRenderer.RenderMenu(this, type, writer);
 return(writer.GetOutput());
 }
 
@@ -2508,7 +2508,7 @@ public virtual string GenerateStyleSheet()
 {
 this.ApplyLicenseNotices();
 CodeWriter writer = new CodeWriter(null, this.generatedPrefix);
-Generator.GenerateStyleSheet(this, writer);
+MenuRenderer.RenderStyles(this, writer);
 return(writer.GetOutput());
 }
 
@@ -2522,7 +2522,7 @@ throw new Exception("Invalid parameter value");
 }
 this.DetectBrowser(ref type);
 CodeWriter writer = new CodeWriter(null, this.generatedPrefix);
-Generator.GenerateScript(this, type, writer);
+MenuRenderer.RenderScript(this, type, writer);
 return(writer.GetOutput());
 }
 
@@ -2530,7 +2530,7 @@ return(writer.GetOutput());
 public virtual string GenerateOnResizeEvent()
 {
 this.ApplyLicenseNotices();
-return(Generator.GenerateOnResize(this));
+return(MenuRenderer.GetRefreshScript(this));
 }
 
 [Description("Loads the webmenu state from the specified file.")]
@@ -2542,7 +2542,7 @@ public virtual void LoadState(string file)
 using (FileStream fileStream = new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
 {
 int signature = 0;
-bool success = Common.ReadInt(fileStream, ref signature);
+bool success = Util.ReadInt32(fileStream, ref signature);
 if (success && signature == 878350050)
 {
 success = this.ReadState(fileStream);
@@ -2564,7 +2564,7 @@ public virtual void LoadState(Stream stream)
 // Stream variant of LoadState. The stream is read from its current position and is not rewound or
 // closed here. Fields already read before a failure stay applied to this instance.
 int signature = 0;
-bool success = Common.ReadInt(stream, ref signature);
+bool success = Util.ReadInt32(stream, ref signature);
 if (success && signature == 878350050)
 {
 success = this.ReadState(stream);
@@ -2587,7 +2587,7 @@ public virtual void SaveState(string file)
 using (FileStream fileStream = new FileStream(file, FileMode.Create, FileAccess.Write, FileShare.ReadWrite))
 {
 uint signature = 878350050;
-bool success = Common.WriteInt(fileStream, (int)signature);
+bool success = Util.WriteInt32(fileStream, (int)signature);
 if (success)
 {
 success = this.WriteState(fileStream);
@@ -2603,7 +2603,7 @@ throw new Exception("File I/O error occurred");
 public virtual void SaveState(Stream stream)
 {
 uint signature = 878350050;
-bool success = Common.WriteInt(stream, (int)signature);
+bool success = Util.WriteInt32(stream, (int)signature);
 if (success)
 {
 success = this.WriteState(stream);
@@ -2743,7 +2743,7 @@ return(this.userAgent);
 }
 set
 {
-this.userAgent = Common.Normalize(value);
+this.userAgent = Util.NormalizeBlank(value);
 }
 }
 [Category("Appearance")]
@@ -2757,7 +2757,7 @@ return(this.backgroundImage);
 }
 set
 {
-this.backgroundImage = Common.Normalize(value);
+this.backgroundImage = Util.NormalizeBlank(value);
 }
 }
 [Category("Appearance")]
@@ -2771,7 +2771,7 @@ return(this.disabledTextColor);
 }
 set
 {
-this.disabledTextColor = Common.Normalize(value);
+this.disabledTextColor = Util.NormalizeBlank(value);
 }
 }
 [Browsable(false)]
@@ -2858,7 +2858,7 @@ return(this.shadowColor);
 }
 set
 {
-this.shadowColor = Common.Normalize(value);
+this.shadowColor = Util.NormalizeBlank(value);
 }
 }
 [Category("Browser")]
@@ -2872,7 +2872,7 @@ return(this.onShow);
 }
 set
 {
-this.onShow = Common.Normalize(value);
+this.onShow = Util.NormalizeBlank(value);
 }
 }
 [Category("Browser")]
@@ -2886,7 +2886,7 @@ return(this.onHide);
 }
 set
 {
-this.onHide = Common.Normalize(value);
+this.onHide = Util.NormalizeBlank(value);
 }
 }
 
@@ -2988,7 +2988,7 @@ return(this.menuBar);
 public virtual string GenerateOnLoadEvent()
 {
 this.ApplyLicenseNotices();
-return(Generator.GenerateOnLoad(this));
+return(MenuRenderer.GetMenuBarInitScript(this));
 }
 [Category("Behavior")]
 [DefaultValue("cswm")]
@@ -3013,7 +3013,7 @@ if (char.IsWhiteSpace(value[i]))
 throw new Exception("Invalid property value");
 }
 }
-this.generatedPrefix = Common.Normalize(value);
+this.generatedPrefix = Util.NormalizeBlank(value);
 }
 }
 
@@ -3061,7 +3061,7 @@ return(this.scrollUpEnabledImage);
 }
 set
 {
-this.scrollUpEnabledImage = Common.Normalize(value);
+this.scrollUpEnabledImage = Util.NormalizeBlank(value);
 }
 }
 [Category("Appearance")]
@@ -3075,7 +3075,7 @@ return(this.scrollUpActiveImage);
 }
 set
 {
-this.scrollUpActiveImage = Common.Normalize(value);
+this.scrollUpActiveImage = Util.NormalizeBlank(value);
 }
 }
 [Category("Appearance")]
@@ -3089,7 +3089,7 @@ return(this.scrollDownEnabledImage);
 }
 set
 {
-this.scrollDownEnabledImage = Common.Normalize(value);
+this.scrollDownEnabledImage = Util.NormalizeBlank(value);
 }
 }
 [Category("Appearance")]
@@ -3103,7 +3103,7 @@ return(this.scrollDownActiveImage);
 }
 set
 {
-this.scrollDownActiveImage = Common.Normalize(value);
+this.scrollDownActiveImage = Util.NormalizeBlank(value);
 }
 }
 
@@ -3154,7 +3154,7 @@ return(this.selectedHighlightColor);
 }
 set
 {
-this.selectedHighlightColor = Common.Normalize(value);
+this.selectedHighlightColor = Util.NormalizeBlank(value);
 }
 }
 [Category("Appearance")]
@@ -3168,7 +3168,7 @@ return(this.selectedShadowColor);
 }
 set
 {
-this.selectedShadowColor = Common.Normalize(value);
+this.selectedShadowColor = Util.NormalizeBlank(value);
 }
 }
 [Category("Appearance")]
@@ -3182,7 +3182,7 @@ return(this.selectedBackgroundImage);
 }
 set
 {
-this.selectedBackgroundImage = Common.Normalize(value);
+this.selectedBackgroundImage = Util.NormalizeBlank(value);
 }
 }
 [Category("Behavior")]
@@ -3210,7 +3210,7 @@ return(this.accessorModifier);
 }
 set
 {
-if (value < AccessorModifierConstants.None || value > AccessorModifierConstants.Control_Shift)
+if (value < AccessorModifierConstants.None || value > AccessorModifierConstants.CtrlShift)
 {
 throw new Exception("Invalid property value");
 }
@@ -3247,7 +3247,7 @@ if (value.Length == 0)
 {
 throw new Exception("Invalid property value");
 }
-this.mouseCursor = Common.Normalize(value);
+this.mouseCursor = Util.NormalizeBlank(value);
 }
 }
 [Category("Layout")]
@@ -3261,7 +3261,7 @@ return(this.popupMode);
 }
 set
 {
-if (value < PopupModeConstants.Vertical || value > PopupModeConstants.Horizontal)
+if (value < PopupModeConstants.Horizontal || value > PopupModeConstants.Vertical)
 {
 throw new Exception("Invalid property value");
 }
@@ -3279,7 +3279,7 @@ return(this.groupSelected);
 }
 set
 {
-this.groupSelected = Common.Normalize(value);
+this.groupSelected = Util.NormalizeBlank(value);
 }
 }
 [Category("Behavior")]
@@ -3305,7 +3305,7 @@ if (char.IsWhiteSpace(value[i]))
 throw new Exception("Invalid property value");
 }
 }
-this.name = Common.Normalize(value);
+this.name = Util.NormalizeBlank(value);
 }
 }
 
@@ -3361,7 +3361,7 @@ return(this.localImagePath);
 }
 set
 {
-this.localImagePath = Common.Normalize(value);
+this.localImagePath = Util.NormalizeBlank(value);
 }
 }
 [Category("Studio")]
@@ -3375,7 +3375,7 @@ return(this.serverImagePath);
 }
 set
 {
-this.serverImagePath = Common.Normalize(value);
+this.serverImagePath = Util.NormalizeBlank(value);
 }
 }
 [Category("Studio")]
@@ -3389,7 +3389,7 @@ return(this.localURLPath);
 }
 set
 {
-this.localURLPath = Common.Normalize(value);
+this.localURLPath = Util.NormalizeBlank(value);
 }
 }
 [Category("Studio")]
@@ -3403,7 +3403,7 @@ return(this.localCompilePath);
 }
 set
 {
-this.localCompilePath = Common.Normalize(value);
+this.localCompilePath = Util.NormalizeBlank(value);
 }
 }
 [Category("Studio")]
@@ -3417,7 +3417,7 @@ return(this.serverIncludePath);
 }
 set
 {
-this.serverIncludePath = Common.Normalize(value);
+this.serverIncludePath = Util.NormalizeBlank(value);
 }
 }
 [Category("Studio")]
@@ -3431,7 +3431,7 @@ return(this.loaderFile);
 }
 set
 {
-this.loaderFile = Common.Normalize(value);
+this.loaderFile = Util.NormalizeBlank(value);
 }
 }
 [Category("Studio")]
@@ -3445,7 +3445,7 @@ return(this.snippetsFile);
 }
 set
 {
-this.snippetsFile = Common.Normalize(value);
+this.snippetsFile = Util.NormalizeBlank(value);
 }
 }
 [Category("Studio")]
@@ -3459,7 +3459,7 @@ return(this.basicHTMLFile);
 }
 set
 {
-this.basicHTMLFile = Common.Normalize(value);
+this.basicHTMLFile = Util.NormalizeBlank(value);
 }
 }
 [Category("Studio")]
@@ -3473,7 +3473,7 @@ return(this.modernDHTMLFile);
 }
 set
 {
-this.modernDHTMLFile = Common.Normalize(value);
+this.modernDHTMLFile = Util.NormalizeBlank(value);
 }
 }
 [Category("Studio")]
@@ -3487,7 +3487,7 @@ return(this.coreLibraryFile);
 }
 set
 {
-this.coreLibraryFile = Common.Normalize(value);
+this.coreLibraryFile = Util.NormalizeBlank(value);
 }
 }
 [Category("Objects")]
@@ -3899,26 +3899,26 @@ if (this.licensed)
 {
 return;
 }
-string productKey = Common.Decode("Tpguxbsf]Dpbmftzt]DTXfcNfov/NWD");
-KeyHashHandler handler = this.HashKeyEOffset;
-bool valid = Common.ValidateLicense(productKey, 7, this.userData, handler);
+string productKey = Util.ShiftDecode("Tpguxbsf]Dpbmftzt]DTXfcNfov/NWD");
+StringPairValidator handler = this.HashKeyEOffset;
+bool valid = Util.IsLicensed(productKey, 7, this.userData, handler);
 if (!valid)
 {
-string suiteKey = Common.Decode("Tpguxbsf]Dpbmftzt]VJFohjoft/NWD");
+string suiteKey = Util.ShiftDecode("Tpguxbsf]Dpbmftzt]VJFohjoft/NWD");
 handler = this.HashKeyBOffset;
-valid = Common.ValidateLicense(suiteKey, 7, this.userData, handler);
+valid = Util.IsLicensed(suiteKey, 7, this.userData, handler);
 }
 if (!valid)
 {
-string completeKey = Common.Decode("Tpguxbsf]Dpbmftzt]VJFohjoft/Dpnqmfuf");
+string completeKey = Util.ShiftDecode("Tpguxbsf]Dpbmftzt]VJFohjoft/Dpnqmfuf");
 handler = this.HashKeyA;
-valid = Common.ValidateLicense(completeKey, 7, this.userData, handler);
+valid = Util.IsLicensed(completeKey, 7, this.userData, handler);
 }
 if (!valid)
 {
-string menuCompleteKey = Common.Decode("Tpguxbsf]Dpbmftzt]XNDpnqmfuf");
+string menuCompleteKey = Util.ShiftDecode("Tpguxbsf]Dpbmftzt]XNDpnqmfuf");
 handler = this.HashKeyAOffset;
-valid = Common.ValidateLicense(menuCompleteKey, 7, this.userData, handler);
+valid = Util.IsLicensed(menuCompleteKey, 7, this.userData, handler);
 }
 if (!valid)
 {
@@ -3940,12 +3940,12 @@ if (count == 0)
 return(false);
 }
 string groupElement = "Group";
-if (!Common.IsEmpty(prefix))
+if (!Util.IsNullOrEmpty(prefix))
 {
 groupElement = prefix + groupElement;
 }
 string itemElement = "Item";
-if (!Common.IsEmpty(prefix))
+if (!Util.IsNullOrEmpty(prefix))
 {
 itemElement = prefix + itemElement;
 }
@@ -3953,13 +3953,13 @@ for (int i = 0; i < count; i++)
 {
 writer.WriteStartElement(groupElement);
 Group group = this.groups[i];
-if (!group.WriteXml(writer, prefix))
+if (!group.WriteAttributes(writer, prefix))
 {
 return(false);
 }
 Items items = group.Items;
 int itemCount = items.Count;
-for (; itemCount > 0 && items[itemCount - 1].IsNotice(); itemCount--)
+for (; itemCount > 0 && items[itemCount - 1].IsClientSerializationDisabled(); itemCount--)
 {
 }
 for (int j = 0; j < itemCount; j++)

@@ -1705,7 +1705,7 @@ namespace Norsarex.WebMenu.Mvc
 			{
 				return false;
 			}
-			result = Util.WriteStringAttribute(writer, docType.ToString(), "DocType", "None");
+			result = Util.WriteStringAttribute(writer, docType.ToString(), "DocType", "HTML5");
 			if(result == false)
 			{
 				return false;

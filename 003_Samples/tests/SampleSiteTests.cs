@@ -45,10 +45,12 @@ namespace Samples.Tests
                     }
                 }
 
-                Assert.Contains("<style type=\"text/css\">", html);
-                Assert.Contains("SampleMenu", html);
-                Assert.Contains("Contents", html);
-                Assert.Contains("<script", html);
+                // IncludeScript: the style sheet and markup come as escaped document.write strings
+                // beside the shared client script.
+                Assert.Contains("document.write(\"<style type=\\\"text/css\\\">", html);
+                Assert.Contains(".SampleMenuMenuBar{", html);
+                Assert.Contains(">Contents<", html);
+                Assert.Contains("function SampleMenuMenuBarInit()", html);
             }
             finally
             {

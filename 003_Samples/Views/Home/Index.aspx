@@ -6,7 +6,10 @@
     <title>Norsarex WebMenu for ASP.NET MVC - Sample</title>
 </head>
 <body>
-    <%= Html.Norsarex_WebMenu()
+    <%-- IncludeScript writes the shared client script and document.write calls for the style and menu;
+         "</" is written as "<\/" so that no closing tag inside those strings ends this script block. --%>
+    <script type="text/javascript"><%= Html.Norsarex_WebMenu()
+        .IncludeScript(true)
         .UserAgent(Request.UserAgent)
         .GeneratedPrefix("SampleMenu")
         .MenuBar(bar => bar.DisplayMode(DisplayModeConstants.Horizontal).HoverColor("#c0c0ff"))
@@ -30,6 +33,6 @@
                 items.Add().ID("About").Caption("About").URL("#about");
             });
         })
-        .RenderControl() %>
+        .RenderControl().ToHtmlString().Replace("</", "<\\/") %></script>
 </body>
 </html>
