@@ -16,7 +16,7 @@ namespace Norsarex.WebMenu.Core
 
         internal CodeWriter(object target, string basePath)
         {
-            // Escaping starts off; only SetEscaped or WriteEscaped turns it on.
+            // Escaping starts off; only SetEscaped or WriteScript turns it on.
             escape = false;
             this.basePath = basePath;
             this.target = target;
@@ -167,7 +167,7 @@ namespace Norsarex.WebMenu.Core
         /// is written through this one, so it is escaped twice. When off, escaping is switched on
         /// only for this value.
         /// </summary>
-        internal void WriteEscaped(string value)
+        internal void WriteScript(string value)
         {
             if (escape)
             {

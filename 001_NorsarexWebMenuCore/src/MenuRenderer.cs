@@ -703,9 +703,9 @@ namespace Norsarex.WebMenu.Core
                                 writer.Write("_");
                                 writer.WriteInt(itemIndex);
                             }
-                            // WriteJson is used because the script text sits inside a quoted
+                            // WriteScript is used because the script text sits inside a quoted
                             // JavaScript string within an HTML attribute.
-                            writer.Write("','"); writer.WriteJson(onClick); writer.Write("');\"");
+                            writer.Write("','"); writer.WriteScript(onClick); writer.Write("');\"");
                         }
                         else if (!Util.IsNullOrEmpty(url))
                         {
@@ -1510,7 +1510,7 @@ namespace Norsarex.WebMenu.Core
                             if (!Util.IsNullOrEmpty(onMenuBarClick))
                             {
                                 writer.Write(",'");
-                                writer.WriteJson(onMenuBarClick);
+                                writer.WriteScript(onMenuBarClick);
                                 writer.Write("'");
                             }
                             else

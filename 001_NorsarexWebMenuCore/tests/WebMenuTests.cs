@@ -87,9 +87,11 @@ namespace Norsarex.WebMenu.Core.Tests
         {
             WebMenu menu = BuildMenu();
             menu.UserAgent = Browser;
+            menu.Groups[0].Items[0].OnClick = "show('open')";
             string html = menu.RenderControl().ToString();
 
             Assert.Contains("<style type=\"text/css\">", html);
+            Assert.Contains("'Root_0_0','show(\\'open\\')');\"", html);
             Assert.Contains(".cswmMenuBar{background-color:#c0c0ff;", html);
             Assert.Contains("font-size:13px", html);
             Assert.Contains("font-family:Verdana", html);

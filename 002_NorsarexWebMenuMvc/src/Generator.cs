@@ -702,9 +702,9 @@ namespace Norsarex.WebMenu.Mvc
                                 writer.Write("_");
                                 writer.WriteInt(itemIndex);
                             }
-                            // WriteAttributeScript is used because the script text sits inside a quoted
+                            // WriteEscaped is used because the script text sits inside a quoted
                             // JavaScript string within an HTML attribute.
-                            writer.Write("','"); writer.WriteAttributeScript(onClick); writer.Write("');\"");
+                            writer.Write("','"); writer.WriteEscaped(onClick); writer.Write("');\"");
                         }
                         else if (!Util.IsNullOrEmpty(url))
                         {
@@ -1509,7 +1509,7 @@ namespace Norsarex.WebMenu.Mvc
                             if (!Util.IsNullOrEmpty(onMenuBarClick))
                             {
                                 writer.Write(",'");
-                                writer.WriteAttributeScript(onMenuBarClick);
+                                writer.WriteEscaped(onMenuBarClick);
                                 writer.Write("'");
                             }
                             else
