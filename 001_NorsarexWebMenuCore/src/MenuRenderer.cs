@@ -721,7 +721,9 @@ namespace Norsarex.WebMenu.Core
                                 writer.Write("_");
                                 writer.WriteInt(itemIndex);
                             }
-                            writer.Write("','"); writer.Write(url); writer.Write("');\"");
+                            // The URL also sits inside a quoted JavaScript string within an HTML attribute, and a double
+                            // quote is written as an entity so that it does not end the attribute.
+                            writer.Write("','"); writer.WriteScript(url.Replace("\"", "&quot;")); writer.Write("');\"");
                         }
                         // The style attribute is written only if at least one override applies, to
                         // keep untouched items short.

@@ -1295,6 +1295,11 @@ if (propertyName == "SelectedTextColor")
 this.SelectedTextColor = propertyValue;
 return;
 }
+if (propertyName == "ServerEvents")
+{
+this.serverEvents = (ServerEventsConstants)Enum.Parse(this.serverEvents.GetType(), propertyValue);
+return;
+}
 if (propertyName == "ServerImagePath")
 {
 this.ServerImagePath = propertyValue;
@@ -1912,8 +1917,8 @@ this.brandingHidden = true;
 
 /// <summary>
 /// Depth-first search over standard-style items. The index is compared before position advances.
-/// Items marked as notices do not advance the position, so the index counts only the user's own
-/// items. position is shared across the recursion and across top-level groups.
+/// Items marked as notices never match and do not advance the position, so the index counts only
+/// the user's own items. position is shared across the recursion and across top-level groups.
 /// </summary>
 private bool FindItemAt(int index, Group group, ref Item found, ref int position)
 {
@@ -1922,7 +1927,7 @@ for (int count = group.Items.Count, i = 0; i < count; i++)
 Item item = group.Items[i];
 if (item.Style == StyleConstants.Normal)
 {
-if (index == position)
+if (index == position && !item.IsClientSerializationDisabled())
 {
 found = item;
 return(true);
@@ -2696,8 +2701,15 @@ public virtual void LoadXml(string file)
 // is read.
 XmlTextReader reader = new XmlTextReader(file);
 reader.XmlResolver = null;
-bool success = this.ReadXml(reader);
+bool success;
+try
+{
+success = this.ReadXml(reader);
+}
+finally
+{
 reader.Close();
+}
 if (!success)
 {
 throw new Exception("File I/O error occurred");

@@ -193,6 +193,11 @@ namespace Norsarex.WebMenu.Core.Tests
                 WebMenu fromFile = new WebMenu();
                 fromFile.LoadXml(file);
                 AssertIsBuiltMenu(fromFile);
+
+                // A file that fails to parse is closed again, so it can be opened for writing.
+                File.WriteAllText(file, "<WebMenu><Group></WebMenu>");
+                Assert.Throws<XmlException>(() => new WebMenu().LoadXml(file));
+                new FileStream(file, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
             }
             finally
             {
@@ -374,10 +379,11 @@ namespace Norsarex.WebMenu.Core.Tests
         [Fact]
         public void LoadXml_SkipsAttributesItCannotApply_AndReadsTheRest()
         {
-            WebMenu menu = FromXml("<WebMenu BorderSize=\"9\" ZIndex=\"12\" MenuBar-BorderSize=\"x\" ItemFont-Family=\"Tahoma\">"
+            WebMenu menu = FromXml("<WebMenu BorderSize=\"9\" ServerEvents=\"Disabled\" ZIndex=\"12\" MenuBar-BorderSize=\"x\" ItemFont-Family=\"Tahoma\">"
                 + "<Group ID=\"Bad ID\" Caption=\"A\"><Item Style=\"Bogus\" Caption=\"B\"><Group IconWidth=\"x\" ID=\"Inner\" /></Item></Group></WebMenu>");
             Assert.Equal(new[] { 2, 12, 2, 0 }, new[] { menu.BorderSize, menu.ZIndex, menu.MenuBar.BorderSize, menu.GroupsCounter });
             Assert.Equal("Tahoma", menu.ItemFont.Family);
+            Assert.Contains(" ServerEvents=\"Disabled\"", Xml(menu));
             Assert.Equal(new[] { "Root_0", "A" }, new[] { menu.Groups[0].ID, menu.Groups[0].Caption });
             Item item = menu.Groups[0].Items[0];
             Assert.Equal(StyleConstants.Normal, item.Style);

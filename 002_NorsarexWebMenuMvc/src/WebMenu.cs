@@ -1440,6 +1440,10 @@ namespace Norsarex.WebMenu.Mvc
 							{
 								SelectedTextColor = propertyValue;
 							}
+							else if(propertyName == "ServerEvents")
+							{
+								serverEvents = (ServerEventsConstants)Enum.Parse(serverEvents.GetType(), propertyValue);
+							}
 							else if(propertyName == "ServerImagePath")
 							{
 								ServerImagePath = propertyValue;
@@ -3444,8 +3448,15 @@ namespace Norsarex.WebMenu.Mvc
 			// fetched while reading.
 			reader.DtdProcessing = DtdProcessing.Ignore;
 			reader.XmlResolver = null;
-			bool result = ReadXml(reader);
-			reader.Close();
+			bool result;
+			try
+			{
+				result = ReadXml(reader);
+			}
+			finally
+			{
+				reader.Close();
+			}
 			if(result == false)
 			{
 				throw new Exception("File I/O error occurred");

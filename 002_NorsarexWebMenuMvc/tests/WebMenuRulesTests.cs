@@ -106,11 +106,11 @@ namespace NorsarexWebMenuMvc.Tests
         [Fact]
         public void LoadXml_SkipsUnparsableAttributesAndKeepsTheRest()
         {
-            string xml = "<WebMenu BorderSize=\"9\" ZIndex=\"high\" HideTimer=\"400\" MenuBar-BorderSize=\"x\" MenuBar-HoverColor=\"#123456\">"
+            string xml = "<WebMenu BorderSize=\"9\" ServerEvents=\"Disabled\" ZIndex=\"high\" HideTimer=\"400\" MenuBar-BorderSize=\"x\" MenuBar-HoverColor=\"#123456\">"
                 + "<Group ID=\"A\" IconWidth=\"wide\" Caption=\"A\"><Item Caption=\"One\" Style=\"Line\" DividerHeight=\"2\" /></Group></WebMenu>";
             string saved = Xml(new WebMenuBuilder().LoadXml(new XmlTextReader(new StringReader(xml))));
 
-            Assert.Contains("<WebMenu HideTimer=\"400\" MenuBar-HoverColor=\"#123456\">", saved);
+            Assert.Contains("<WebMenu HideTimer=\"400\" ServerEvents=\"Disabled\" MenuBar-HoverColor=\"#123456\">", saved);
             Assert.Contains("<Group Caption=\"A\" ID=\"A\">", saved);
             Assert.Contains("<Item Caption=\"One\" DividerHeight=\"2\" />", saved);
         }
