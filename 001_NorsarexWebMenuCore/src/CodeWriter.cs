@@ -10,15 +10,15 @@ namespace Norsarex.WebMenu.Core
     class CodeWriter
     {
         bool escape;
-        string basePath;
+        string prefix;
         object target;
         StringBuilder buffer;
 
-        internal CodeWriter(object target, string basePath)
+        internal CodeWriter(object target, string prefix)
         {
             // Escaping starts off; only SetEscaped or WriteScript turns it on.
             escape = false;
-            this.basePath = basePath;
+            this.prefix = prefix;
             this.target = target;
             buffer = new StringBuilder("");
         }
@@ -38,8 +38,7 @@ namespace Norsarex.WebMenu.Core
                 for (int i = 0; i < length; i++)
                 {
                     char ch = value[i];
-                    char current = ch;
-                    switch (current)
+                    switch (ch)
                     {
                         case '\n':
                             {
@@ -97,7 +96,7 @@ namespace Norsarex.WebMenu.Core
         }
 
         /// <summary>
-        /// A null value writes nothing, not even the base path. Otherwise the base path is written
+        /// A null value writes nothing, not even the prefix. Otherwise the prefix is written
         /// straight in front of the value, with no separator added.
         /// </summary>
         internal void WritePrefixed(string value)
@@ -106,7 +105,7 @@ namespace Norsarex.WebMenu.Core
             {
                 return;
             }
-            Write(basePath);
+            Write(prefix);
             Write(value);
         }
 
@@ -173,11 +172,10 @@ namespace Norsarex.WebMenu.Core
             {
                 // A null target makes sure the inner builder keeps its output so GetOutput can
                 // return it.
-                CodeWriter inner = new CodeWriter(null, basePath);
+                CodeWriter inner = new CodeWriter(null, prefix);
                 inner.SetEscaped(true);
                 inner.Write(value);
-                String output = inner.GetOutput();
-                Write(output);
+                Write(inner.GetOutput());
             }
             else
             {
@@ -202,12 +200,11 @@ namespace Norsarex.WebMenu.Core
             for (int i = 0; i < length; i++)
             {
                 char ch = value[i];
-                char current = ch;
                 // Splits the switch at '&': the control characters, '"' and '&' fall below it,
                 // while '<', '>', '\\' and '/' fall above.
-                if (current <= '&')
+                if (ch <= '&')
                 {
-                    switch (current)
+                    switch (ch)
                     {
                         case '\b':
                             {
@@ -255,7 +252,7 @@ namespace Norsarex.WebMenu.Core
                 }
                 else
                 {
-                    switch (current)
+                    switch (ch)
                     {
                         case '<':
                             {
