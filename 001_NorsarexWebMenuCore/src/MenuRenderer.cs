@@ -17,8 +17,6 @@ namespace Norsarex.WebMenu.Core
         /// </summary>
         internal static void RenderStyles(WebMenu menu, CodeWriter writer)
         {
-            // This read has no visible effect here. The prefix is applied inside WritePrefixed.
-            _ = menu.GeneratedPrefix;
             string backgroundColor = menu.BackgroundColor;
             string backgroundImage = menu.BackgroundImage;
             int borderSize = menu.BorderSize;
@@ -30,8 +28,7 @@ namespace Norsarex.WebMenu.Core
             string outerHighlightColor = menu.OuterHighlightColor;
             string outerShadowColor = menu.OuterShadowColor;
             string popupIcon = menu.PopupIcon;
-            PopupModeConstants popupMode = PopupModeConstants.Vertical;
-            popupMode = menu.PopupMode;
+            PopupModeConstants popupMode = menu.PopupMode;
             string scrollDownActiveImage = menu.ScrollDownActiveImage;
             string scrollDownEnabledImage = menu.ScrollDownEnabledImage;
             bool scrollEnabled = menu.ScrollEnabled;
@@ -40,7 +37,6 @@ namespace Norsarex.WebMenu.Core
             string selectedHighlightColor = menu.SelectedHighlightColor;
             string selectedPopupIcon = menu.SelectedPopupIcon;
             string selectedShadowColor = menu.SelectedShadowColor;
-            _ = menu.SelectedTextColor;
             string serverImagePath = menu.ServerImagePath;
             string shadowColor = menu.ShadowColor;
             bool shadowEnabled = menu.ShadowEnabled;
@@ -52,7 +48,7 @@ namespace Norsarex.WebMenu.Core
             // the server path. If the chosen path is empty, it stays null. RenderGroup and
             // RenderMenu repeat this rule, and all three must agree or image URLs will differ
             // between the CSS and the markup.
-            string? imagePath = null;
+            string imagePath = null;
             if (menu.IsDesignMode() && !menu.IsExpired())
             {
                 if (!Util.IsNullOrEmpty(localImagePath))
@@ -99,8 +95,7 @@ namespace Norsarex.WebMenu.Core
             bool dragEnabled = menuBar.AbsoluteDragEnabled;
             string barBackgroundColor = menuBar.BackgroundColor;
             int barBorderSize = menuBar.BorderSize;
-            DisplayModeConstants displayMode = DisplayModeConstants.None;
-            displayMode = menuBar.DisplayMode;
+            DisplayModeConstants displayMode = menuBar.DisplayMode;
             string barInnerHighlightColor = menuBar.InnerHighlightColor;
             string barInnerShadowColor = menuBar.InnerShadowColor;
             string barOuterHighlightColor = menuBar.OuterHighlightColor;
@@ -250,7 +245,6 @@ namespace Norsarex.WebMenu.Core
         /// </summary>
         internal static void RenderScript(WebMenu menu, GenerateConstants generate, CodeWriter writer)
         {
-            _ = menu.GeneratedPrefix;
             // Begin Scripts
             writer.Write("\r\n");
             if (generate == GenerateConstants.ModernDHTML)
@@ -365,13 +359,12 @@ namespace Norsarex.WebMenu.Core
 
             string localImagePath = menu.LocalImagePath;
             int maxTextLength = menu.MaxTextLength;
-            PopupModeConstants popupMode = PopupModeConstants.Vertical;
-            popupMode = menu.PopupMode;
+            PopupModeConstants popupMode = menu.PopupMode;
             bool scrollEnabled = menu.ScrollEnabled;
             string menuSelectedHighlightColor = menu.SelectedHighlightColor;
             string menuSelectedShadowColor = menu.SelectedShadowColor;
             string serverImagePath = menu.ServerImagePath;
-            string? imagePath = null;
+            string imagePath = null;
 
             if (menu.IsDesignMode() && !menu.IsExpired())
             {
@@ -586,7 +579,7 @@ namespace Norsarex.WebMenu.Core
                     {
                         itemHasSelectedShadow = true;
                     }
-                    string? icon = null;
+                    string icon = null;
                     // The disabled icon is used only when the item is disabled and has one.
                     // Otherwise the normal icon is used, which may be empty.
                     if (!enabled && !Util.IsNullOrEmpty(disabledIconImage))
@@ -957,13 +950,11 @@ namespace Norsarex.WebMenu.Core
             string prefix = menu.GeneratedPrefix;
             bool isLicensed = menu.IsLicensed();
             int accessorKeyCode = menu.AccessorKeyCode;
-            AccessorModifierConstants accessorModifier = AccessorModifierConstants.None;
-            accessorModifier = menu.AccessorModifier;
+            AccessorModifierConstants accessorModifier = menu.AccessorModifier;
             string backgroundColor = menu.BackgroundColor;
             int borderSize = menu.BorderSize;
             string disabledTextColor = menu.DisabledTextColor;
-            DocTypeConstants docType = DocTypeConstants.HTML5;
-            docType = menu.DocType;
+            DocTypeConstants docType = menu.DocType;
             EffectConstants effect = menu.Effect;
             string groupSelected = menu.GroupSelected;
             bool hideOnMouseOut = menu.HideOnMouseOut;
@@ -972,8 +963,7 @@ namespace Norsarex.WebMenu.Core
             bool insertHandlers = menu.InsertHandlers;
             string onHide = menu.OnHide;
             string onShow = menu.OnShow;
-            PopupModeConstants popupMode = PopupModeConstants.Vertical;
-            popupMode = menu.PopupMode;
+            PopupModeConstants popupMode = menu.PopupMode;
             bool scrollEnabled = menu.ScrollEnabled;
             string selectedBackgroundImage = menu.SelectedBackgroundImage;
             string selectedColor = menu.SelectedColor;
@@ -983,7 +973,7 @@ namespace Norsarex.WebMenu.Core
             string serverImagePath = menu.ServerImagePath;
             int showTimer = menu.ShowTimer;
             int zIndex = menu.ZIndex;
-            string? imagePath = null;
+            string imagePath = null;
 
             if (menu.IsDesignMode() && !menu.IsExpired())
             {
@@ -1016,16 +1006,13 @@ namespace Norsarex.WebMenu.Core
             bool dragEnabled = menuBar.AbsoluteDragEnabled;
             bool dockEnabled = menuBar.AbsoluteDockEnabled;
             bool dockPaddingAdjust = menuBar.AbsoluteDockPaddingAdjust;
-            AbsoluteDockStateConstants dockState = AbsoluteDockStateConstants.UnDocked;
-            dockState = menuBar.AbsoluteDockState;
+            AbsoluteDockStateConstants dockState = menuBar.AbsoluteDockState;
             int absoluteLeft = menuBar.AbsoluteLeft;
             int absoluteTop = menuBar.AbsoluteTop;
             string barBackgroundColor = menuBar.BackgroundColor;
             int barBorderSize = menuBar.BorderSize;
-            DisplayModeConstants displayMode = DisplayModeConstants.None;
-            displayMode = menuBar.DisplayMode;
-            DisplayStyleConstants displayStyle = DisplayStyleConstants.Normal;
-            displayStyle = menuBar.DisplayStyle;
+            DisplayModeConstants displayMode = menuBar.DisplayMode;
+            DisplayStyleConstants displayStyle = menuBar.DisplayStyle;
             string hoverColor = menuBar.HoverColor;
             string hoverHighlightColor = menuBar.HoverHighlightColor;
             string hoverShadowColor = menuBar.HoverShadowColor;
@@ -1071,7 +1058,7 @@ namespace Norsarex.WebMenu.Core
             for (int index = 0; index < groupCount; index++)
             {
                 Group group = groups[index];
-                string? groupId = group.ID;
+                string groupId = group.ID;
                 if (groupId == null)
                 {
                     return;
@@ -1424,7 +1411,6 @@ namespace Norsarex.WebMenu.Core
                         string caption = group.Caption;
                         bool clickOnMouseDown = group.ClickOnMouseDown;
                         string disabledIconImage = group.DisabledIconImage;
-                        _ = group.DownLevelURL;
                         bool enabled = group.Enabled;
                         int iconHeight = group.IconHeight;
                         string iconImage = group.IconImage;
@@ -1458,8 +1444,7 @@ namespace Norsarex.WebMenu.Core
                         if (showMenuBarItem)
                         {
                             Items items = group.Items;
-                            int itemCount = -1;
-                            itemCount = items.Count;
+                            int itemCount = items.Count;
                             writer.Write("<div class=\"");
                             writer.WritePrefixed("ButtonBorder\" id=\"");
                             writer.WritePrefixed("XC"); writer.Write(clientId);
@@ -1899,9 +1884,7 @@ namespace Norsarex.WebMenu.Core
         /// </summary>
         internal static string GetMenuBarInitScript(WebMenu menu)
         {
-            string script = "";
-            string prefix = menu.GeneratedPrefix;
-            return script + prefix + "MenuBarInit()";
+            return menu.GeneratedPrefix + "MenuBarInit()";
         }
 
         /// <summary>
@@ -1909,9 +1892,7 @@ namespace Norsarex.WebMenu.Core
         /// </summary>
         internal static string GetRefreshScript(WebMenu menu)
         {
-            string script = "";
-            string prefix = menu.GeneratedPrefix;
-            return script + prefix + "Refresh()";
+            return menu.GeneratedPrefix + "Refresh()";
         }
         #endregion
     }
