@@ -114,7 +114,7 @@ namespace Norsarex.WebMenu.Core
         /// <summary>
         /// Appends an existing item without creating a new one and without any bounds check.
         /// </summary>
-        internal void _Insert(Item item)
+        internal void AppendItem(Item item)
         {
             items.Insert(items.Count, item);
         }
@@ -651,13 +651,13 @@ namespace Norsarex.WebMenu.Core
             }
         }
         /// <summary>
-        /// Reads the fields in exactly the order _Persist writes them, and the two must be changed
+        /// Reads the fields in exactly the order SaveMenuBarStream writes them, and the two must be changed
         /// together. There is no field tag or length in the stream, so a field that is added,
         /// dropped or reordered on one side shifts every field after it. Returns false as soon as
         /// any read fails. Fields read before the failure keep their new values, so the object can
         /// be left partly loaded.
         /// </summary>
-        internal bool _Load(Stream stream)
+        internal bool LoadMenuBarStream(Stream stream)
         {
             uint token = 0;
             UInt16 majorVersion = 0;
@@ -666,7 +666,7 @@ namespace Norsarex.WebMenu.Core
             if (!Util.ReadHeader(stream, ref token, ref majorVersion, ref minorVersion, ref releaseVersion))
                 return false;
             // Four tokens are accepted, so streams tagged with any of them load through this one
-            // reader. _Persist always writes the first token, so a reload of saved data passes
+            // reader. SaveMenuBarStream always writes the first token, so a reload of saved data passes
             // this check.
             if ((token != 0x12d38c4d) && (token != 0x12de8c4d) && (token != 0x12e48c4d) && (token != 0x12ea8c4d))
                 return false;
@@ -764,15 +764,15 @@ namespace Norsarex.WebMenu.Core
             return true;
         }
         /// <summary>
-        /// Writes the binary layout that _Load reads back, field for field. New fields must go at
-        /// the end and be paired with a release check in _Load, so that older streams, which stop
+        /// Writes the binary layout that LoadMenuBarStream reads back, field for field. New fields must go at
+        /// the end and be paired with a release check in LoadMenuBarStream, so that older streams, which stop
         /// earlier, still load.
         /// </summary>
-        internal bool _Persist(Stream stream)
+        internal bool SaveMenuBarStream(Stream stream)
         {
-            // This token is one of the four _Load accepts. The numbers passed here become the
-            // version info that _Load later compares with its release thresholds.
-            if (!Util.WriteHeader(stream, 0x12d38c4d, 7, 0))
+            // This token is one of the four LoadMenuBarStream accepts. The numbers passed here become the
+            // version info that LoadMenuBarStream later compares with its release thresholds.
+            if (!Util.WriteHeader(stream, 0x12d38c4d, Util.FormatMajorVersion, Util.FormatMinorVersion))
                 return false;
             if (!Util.WriteBool16(stream, absoluteDragEnabled))
                 return false;
@@ -822,7 +822,7 @@ namespace Norsarex.WebMenu.Core
                 return false;
             if (!Util.WriteString(stream, onUnDock))
                 return false;
-            // The last three fields are written unconditionally. _Load reads them only when the
+            // The last three fields are written unconditionally. LoadMenuBarStream reads them only when the
             // stream's release is at least 66, 97 and 106.
             if (!Util.WriteBool16(stream, showOnMouseOver))
                 return false;
@@ -838,7 +838,7 @@ namespace Norsarex.WebMenu.Core
         /// raise no error. Assignment goes through the public setters, so their range checks and
         /// blank normalising apply. Convert and Enum.Parse throw on text they cannot parse.
         /// </summary>
-        internal void _AssignToProperty(String name, String value)
+        internal void ProcessSpecificMenuBarProperty(String name, String value)
         {
             if (name == null || value == null)
                 return;
@@ -919,18 +919,18 @@ namespace Norsarex.WebMenu.Core
         /// <summary>
         /// Writes each setting as an XML attribute named "MenuBar-" followed by the property name.
         /// The last argument of each call is the same default the constructor sets.
-        /// _AssignToProperty expects the name without the prefix, so any caller that reads these
+        /// ProcessSpecificMenuBarProperty expects the name without the prefix, so any caller that reads these
         /// attributes back has to strip "MenuBar-" first. Stops at the first failed write and
         /// returns false.
         /// </summary>
-        internal bool _Persist(XmlTextWriter writer)
+        internal bool SaveSpecificMenuBarProperties(XmlTextWriter writer)
         {
             if (!Util.WriteBoolAttribute(writer, absoluteDockEnabled, "MenuBar-AbsoluteDockEnabled", true))
                 return false;
             if (!Util.WriteBoolAttribute(writer, absoluteDockPaddingAdjust, "MenuBar-AbsoluteDockPaddingAdjust", true))
                 return false;
             // Enums are written through ToString, giving the member name. This is the form that
-            // Enum.Parse in _AssignToProperty reads back.
+            // Enum.Parse in ProcessSpecificMenuBarProperty reads back.
             if (!Util.WriteStringAttribute(writer, absoluteDockState.ToString(), "MenuBar-AbsoluteDockState", "UnDocked"))
                 return false;
             if (!Util.WriteBoolAttribute(writer, absoluteDragEnabled, "MenuBar-AbsoluteDragEnabled", true))

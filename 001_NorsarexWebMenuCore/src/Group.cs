@@ -10,20 +10,20 @@ namespace Norsarex.WebMenu.Core
 		//---------------------------------------------------------
 		// Read a group object from the stream reader
 		// object
-		internal bool Read(System.IO.Stream sr) 
+		internal bool Read(System.IO.Stream stream) 
 		{
 			// Read header
-			uint dwFileId = 0;
-			ushort verMajor = 0;
-			ushort verMinor = 0;
-			ushort verBuild = 0;
+			uint signature = 0;
+			ushort majorVersion = 0;
+			ushort minorVersion = 0;
+			ushort buildNumber = 0;
 			// A failed header read returns false with no fields changed. A failure partway through
 			// the member reads also returns false, but the fields already read stay assigned, so
 			// the group is then partly updated.
-			if (!Util.ReadHeader(sr, ref  dwFileId, ref  verMajor, ref  verMinor, ref  verBuild)) return false;
+			if (!Util.ReadHeader(stream, ref  signature, ref  majorVersion, ref  minorVersion, ref  buildNumber)) return false;
 
 			// Check that we recognise the file
-			switch (dwFileId)	
+			switch (signature)	
 			{
 				// Any of these file identifiers is accepted and all are parsed with the same field
 				// layout; only the build number changes which fields are present. Any other
@@ -39,12 +39,12 @@ namespace Norsarex.WebMenu.Core
 			}
 
 			// Read members
-			if (!Util.ReadString(sr, ref identifier)) return false;
+			if (!Util.ReadString(stream, ref identifier)) return false;
             // Each block below is gated on the build number from the header alone, so a stream
             // from an older build reads only the fields that existed then and the rest get the
             // defaults set here. A new field must be appended at the end of Write and read here
             // under a new, higher build threshold, or older streams will be read out of step.
-            if ( verBuild < 43 )
+            if ( buildNumber < 43 )
             {
 			    // These defaults are the same values the constructor sets, so a group loaded from
 			    // an old stream looks the same as a newly built one.
@@ -53,22 +53,22 @@ namespace Norsarex.WebMenu.Core
             }
             else
             {
-			    if (!Util.ReadString(sr, ref outerHighlightColor))
+			    if (!Util.ReadString(stream, ref outerHighlightColor))
 				    return false;
-			    if (!Util.ReadString(sr, ref outerShadowColor))
+			    if (!Util.ReadString(stream, ref outerShadowColor))
 				    return false;
-			    if (!Util.ReadString(sr, ref innerHighlightColor))
+			    if (!Util.ReadString(stream, ref innerHighlightColor))
 				    return false;
-			    if (!Util.ReadString(sr, ref innerShadowColor))
+			    if (!Util.ReadString(stream, ref innerShadowColor))
 				    return false;
-			    if (!Util.ReadString(sr, ref backgroundColor))
+			    if (!Util.ReadString(stream, ref backgroundColor))
 				    return false;
-			    if (!Util.ReadString(sr, ref selectedColor))
+			    if (!Util.ReadString(stream, ref selectedColor))
 				    return false;
-			    if (!Util.ReadString(sr, ref backgroundImage))
+			    if (!Util.ReadString(stream, ref backgroundImage))
 				    return false;
             }
-            if ( verBuild < 64 )
+            if ( buildNumber < 64 )
             {
                 // Before caption existed in the stream, the identifier also served as the caption,
                 // so an old group keeps showing the same text.
@@ -77,23 +77,23 @@ namespace Norsarex.WebMenu.Core
             }
             else
             {
-			    if (!Util.ReadString(sr, ref caption))
+			    if (!Util.ReadString(stream, ref caption))
 				    return false;
-			    if (!Util.ReadString(sr, ref downLevelURL))
+			    if (!Util.ReadString(stream, ref downLevelURL))
 				    return false;
             }
-			if (verBuild < 66 )
+			if (buildNumber < 66 )
 			{
 				showMenuBarItem = true;
 			}
-			else if (!Util.ReadBool16(sr, ref showMenuBarItem))
+			else if (!Util.ReadBool16(stream, ref showMenuBarItem))
 			    return false;
-			if (verBuild < 71)
+			if (buildNumber < 71)
 				userData = null;
 			else
 			{
 				string userDataStr = null;
-				if (!Util.ReadString(sr, ref userDataStr))
+				if (!Util.ReadString(stream, ref userDataStr))
 					return false;
 				// An empty stored string is read back as no user data, which matches what Write
 				// stores for missing or non-string data.
@@ -102,23 +102,23 @@ namespace Norsarex.WebMenu.Core
 				else
 					userData = userDataStr;
 			}
-			if (verBuild < 79)
+			if (buildNumber < 79)
 			{
 				selectedHighlightColor = "Inherited"; selectedShadowColor = "Inherited"; selectedBackgroundImage = "Inherited";
 				onMenuBarClick = null;
 			}
 			else
 			{
-			    if (!Util.ReadString(sr, ref selectedHighlightColor))
+			    if (!Util.ReadString(stream, ref selectedHighlightColor))
 				    return false;
-			    if (!Util.ReadString(sr, ref selectedShadowColor))
+			    if (!Util.ReadString(stream, ref selectedShadowColor))
 				    return false;
-			    if (!Util.ReadString(sr, ref selectedBackgroundImage))
+			    if (!Util.ReadString(stream, ref selectedBackgroundImage))
 				    return false;
-			    if (!Util.ReadString(sr, ref onMenuBarClick))
+			    if (!Util.ReadString(stream, ref onMenuBarClick))
 				    return false;
 			}
-			if (verBuild < 94)
+			if (buildNumber < 94)
 			{
 				iconWidth = 0; iconHeight = 0; iconPaddingRight = 0; iconImage = null; iconToolTip = null;
 				// Before build 94 click-on-mouse-down did not exist in the stream, and true
@@ -127,40 +127,40 @@ namespace Norsarex.WebMenu.Core
 			}
 			else
 			{
-			    if (!Util.ReadInt32(sr, ref iconWidth))
+			    if (!Util.ReadInt32(stream, ref iconWidth))
 				    return false;
-			    if (!Util.ReadInt32(sr, ref iconHeight))
+			    if (!Util.ReadInt32(stream, ref iconHeight))
 				    return false;
-			    if (!Util.ReadInt32(sr, ref iconPaddingRight))
+			    if (!Util.ReadInt32(stream, ref iconPaddingRight))
 				    return false;
-			    if (!Util.ReadString(sr, ref iconImage))
+			    if (!Util.ReadString(stream, ref iconImage))
 				    return false;
-			    if (!Util.ReadString(sr, ref iconToolTip))
+			    if (!Util.ReadString(stream, ref iconToolTip))
 				    return false;
-			    if (!Util.ReadBool16(sr, ref clickOnMouseDown))
+			    if (!Util.ReadBool16(stream, ref clickOnMouseDown))
 				    return false;
 			}
-			if (verBuild < 106)
+			if (buildNumber < 106)
 			{
 				htmlAboveItems = null; htmlBelowItems = null;
 			}
 			else
 			{
-				if (!Util.ReadString(sr, ref htmlAboveItems))
+				if (!Util.ReadString(stream, ref htmlAboveItems))
 					return false;
-				if (!Util.ReadString(sr, ref htmlBelowItems))
+				if (!Util.ReadString(stream, ref htmlBelowItems))
 					return false;
 			}
-			if (verBuild < 107)
+			if (buildNumber < 107)
 			{
 				// Groups from before build 107 are read as enabled with no disabled icon.
 				enabled = true; disabledIconImage = null;
 			}
 			else
 			{
-				if (!Util.ReadBool16(sr, ref enabled))
+				if (!Util.ReadBool16(stream, ref enabled))
 					return false;
-				if (!Util.ReadString(sr, ref disabledIconImage))
+				if (!Util.ReadString(stream, ref disabledIconImage))
 					return false;
 			}
 			return true;
@@ -169,34 +169,34 @@ namespace Norsarex.WebMenu.Core
 		//---------------------------------------------------------
 		// Write a group object to the stream writer
 		// ojbect
-		internal bool Write(System.IO.Stream sr) 
+		internal bool Write(System.IO.Stream stream) 
 		{
 			// Write header
-			if (!Util.WriteHeader(sr, 315853899u, 7, 0))
+			if (!Util.WriteHeader(stream, 315853899u, Util.FormatMajorVersion, Util.FormatMinorVersion))
 				return false;
 
 			// Write members
-			if (!Util.WriteString(sr, identifier))
+			if (!Util.WriteString(stream, identifier))
 				return false;
-			if (!Util.WriteString(sr, outerHighlightColor))
+			if (!Util.WriteString(stream, outerHighlightColor))
 				return false;
-			if (!Util.WriteString(sr, outerShadowColor))
+			if (!Util.WriteString(stream, outerShadowColor))
 				return false;
-			if (!Util.WriteString(sr, innerHighlightColor))
+			if (!Util.WriteString(stream, innerHighlightColor))
 				return false;
-			if (!Util.WriteString(sr, innerShadowColor))
+			if (!Util.WriteString(stream, innerShadowColor))
 				return false;
-			if (!Util.WriteString(sr, backgroundColor))
+			if (!Util.WriteString(stream, backgroundColor))
 				return false;
-			if (!Util.WriteString(sr, selectedColor))
+			if (!Util.WriteString(stream, selectedColor))
 				return false;
-			if (!Util.WriteString(sr, backgroundImage))
+			if (!Util.WriteString(stream, backgroundImage))
 				return false;
-			if (!Util.WriteString(sr, caption))
+			if (!Util.WriteString(stream, caption))
 				return false;
-			if (!Util.WriteString(sr, downLevelURL))
+			if (!Util.WriteString(stream, downLevelURL))
 				return false;
-			if (!Util.WriteBool16(sr, showMenuBarItem))
+			if (!Util.WriteBool16(stream, showMenuBarItem))
 				return false;
 			// Only a non-empty string user data goes to the stream; any other object, or an empty
 			// string, is written as null. Read turns a null or empty string back into null, so
@@ -204,41 +204,41 @@ namespace Norsarex.WebMenu.Core
 			string userDataStr = null;
 			if (userData is string && ((string)userData).Length > 0)
 				userDataStr = (string)userData;
-			if (!Util.WriteString(sr, userDataStr))
+			if (!Util.WriteString(stream, userDataStr))
 				return false;
-			if (!Util.WriteString(sr, selectedHighlightColor))
+			if (!Util.WriteString(stream, selectedHighlightColor))
 				return false;
-			if (!Util.WriteString(sr, selectedShadowColor))
+			if (!Util.WriteString(stream, selectedShadowColor))
 				return false;
-			if (!Util.WriteString(sr, selectedBackgroundImage))
+			if (!Util.WriteString(stream, selectedBackgroundImage))
 				return false;
-			if (!Util.WriteString(sr, onMenuBarClick))
+			if (!Util.WriteString(stream, onMenuBarClick))
 				return false;
-			if (!Util.WriteInt32(sr, iconWidth))
+			if (!Util.WriteInt32(stream, iconWidth))
 				return false;
-			if (!Util.WriteInt32(sr, iconHeight))
+			if (!Util.WriteInt32(stream, iconHeight))
 				return false;
-			if (!Util.WriteInt32(sr, iconPaddingRight))
+			if (!Util.WriteInt32(stream, iconPaddingRight))
 				return false;
-			if (!Util.WriteString(sr, iconImage))
+			if (!Util.WriteString(stream, iconImage))
 				return false;
-			if (!Util.WriteString(sr, iconToolTip))
+			if (!Util.WriteString(stream, iconToolTip))
 				return false;
-			if (!Util.WriteBool16(sr, clickOnMouseDown))
+			if (!Util.WriteBool16(stream, clickOnMouseDown))
 				return false;
-			if (!Util.WriteString(sr, htmlAboveItems))
+			if (!Util.WriteString(stream, htmlAboveItems))
 				return false;
-			if (!Util.WriteString(sr, htmlBelowItems))
+			if (!Util.WriteString(stream, htmlBelowItems))
 				return false;
-			if (!Util.WriteBool16(sr, enabled))
+			if (!Util.WriteBool16(stream, enabled))
 				return false;
-			if (!Util.WriteString(sr, disabledIconImage))
+			if (!Util.WriteString(stream, disabledIconImage))
 				return false;
 			return true;
 		}
 		//---------------------------------------------------------
-		// Set a group object's property as localized from resources
-		internal void SetLocalizedProperty(string name, string value) 
+		// Set a group object's property from an XML attribute
+		internal void SetAttribute(string name, string value) 
 		{
 			if (name == null || value == null)
 				return;
@@ -315,7 +315,7 @@ namespace Norsarex.WebMenu.Core
 						ShowMenuBarItem = Convert.ToBoolean(value);
 					break;
 				case 'U':
-					// Only the string form of user data can be set from resources. It passes
+					// Only the string form of user data can be set from an attribute. It passes
 					// through the UserDataString setter, which stores null for an empty result.
 					if (name == "UserDataString")
 						UserDataString = value;
@@ -326,7 +326,7 @@ namespace Norsarex.WebMenu.Core
 		//---------------------------------------------------------
 		// Render the properties as attributes of the XmlTextWriter
 		// writer object
-		internal bool WriteAttributes(XmlTextWriter writer, string target) 
+		internal bool WriteAttributes(XmlTextWriter writer, string prefix) 
 		{
 			// Attributes are written in alphabetical order of their names. Each call gets a
 			// default value, and the helper skips values equal to it.
@@ -370,9 +370,9 @@ namespace Norsarex.WebMenu.Core
 				return false;
 			if (!Util.WriteStringAttribute(writer, outerShadowColor, "OuterShadowColor", "Inherited"))
 				return false;
-			// The runat attribute is written only when a target is given; an empty target means
-			// HTML. A failure writing it returns false, but an HTML target skips it and goes on.
-			if (!Util.IsNullOrEmpty(target) && !Util.WriteStringAttribute(writer, "server", "runat", ""))
+			// The runat attribute is written only when a tag prefix is given; an empty prefix means
+			// HTML. A failure writing it returns false, but an empty prefix skips it and goes on.
+			if (!Util.IsNullOrEmpty(prefix) && !Util.WriteStringAttribute(writer, "server", "runat", ""))
 				return false;
 			if (!Util.WriteStringAttribute(writer, selectedBackgroundImage, "SelectedBackgroundImage", "Inherited"))
 				return false;

@@ -209,7 +209,7 @@ namespace Norsarex.WebMenu.Core
                 if (userDataText == null || userDataText.Length == 0)
                     this.userData = null;
                 else
-                    this.userData = (object) userDataText;
+                    this.userData = userDataText;
             }
 
             //
@@ -235,7 +235,7 @@ namespace Norsarex.WebMenu.Core
         internal bool WriteToStream(Stream stream) {
             // The writer always emits the newest layout, with every versioned block.
             // ReadFromStream must accept this header and read all of those blocks back.
-            if (Util.WriteHeader(stream, 315853897u, 7, 0) == false)
+            if (Util.WriteHeader(stream, 315853897u, Util.FormatMajorVersion, Util.FormatMinorVersion) == false)
                 return false;
 
             if (Util.WriteInt32(stream, (int) this.style) == false)
@@ -597,7 +597,7 @@ namespace Norsarex.WebMenu.Core
 
                     while (reader.MoveToNextAttribute() == true) {
                         try {
-                            newGroup.SetLocalizedProperty(reader.Name, reader.Value);
+                            newGroup.SetAttribute(reader.Name, reader.Value);
                         }
                         catch {
                         }
@@ -857,7 +857,7 @@ namespace Norsarex.WebMenu.Core
                 if (text == null || text.Length == 0)
                     this.userData = null;
                 else
-                    this.userData = (object) text;
+                    this.userData = text;
             }
         }
 

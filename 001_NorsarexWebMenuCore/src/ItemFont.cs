@@ -8,7 +8,7 @@ namespace Norsarex.WebMenu.Core
   /// </summary>
   public class ItemFont : Font
   {
-    public ItemFont() : base(1)
+    public ItemFont() : base(Util.ItemFontKind)
     {
     }
     [Category("Layout")]

@@ -450,7 +450,7 @@ if (!this.buttonFont.Load(stream))
 {
 return(false);
 }
-if (!this.menuBar._Load(stream))
+if (!this.menuBar.LoadMenuBarStream(stream))
 {
 return(false);
 }
@@ -717,7 +717,7 @@ return(true);
 /// </summary>
 private bool WriteState(Stream stream)
 {
-if (!Util.WriteHeader(stream, 315853902, 7, 0))
+if (!Util.WriteHeader(stream, 315853902, Util.FormatMajorVersion, Util.FormatMinorVersion))
 {
 return(false);
 }
@@ -905,7 +905,7 @@ if (!this.buttonFont.Save(stream))
 {
 return(false);
 }
-if (!this.menuBar._Persist(stream))
+if (!this.menuBar.SaveMenuBarStream(stream))
 {
 return(false);
 }
@@ -1415,7 +1415,7 @@ while (reader.MoveToNextAttribute())
 {
 try
 {
-group.SetLocalizedProperty(reader.Name, reader.Value);
+group.SetAttribute(reader.Name, reader.Value);
 }
 catch
 {
@@ -1454,7 +1454,7 @@ try
 string attributeName = reader.Name;
 if (attributeName.StartsWith("MenuBar-"))
 {
-this.menuBar._AssignToProperty(attributeName.Substring(8), reader.Value);
+this.menuBar.ProcessSpecificMenuBarProperty(attributeName.Substring(8), reader.Value);
 }
 else if (attributeName.StartsWith("ButtonFont-"))
 {
@@ -1746,7 +1746,7 @@ if (!Util.WriteInt32Attribute(writer, this.zIndex, "ZIndex", 999))
 {
 return(false);
 }
-if (!this.menuBar._Persist(writer))
+if (!this.menuBar.SaveSpecificMenuBarProperties(writer))
 {
 return(false);
 }
