@@ -8,7 +8,7 @@ namespace Norsarex.WebMenu.Core.Tests
     public class WebMenuTests
     {
         const string Browser = "Mozilla/5.0 (X11; Linux x86_64) AppleWebKit/537.36 (KHTML, like Gecko) Chrome/120.0 Safari/537.36";
-        const string Neither = "curl/8.0";
+        const string OtherAgent = "curl/8.0";
         // Only the shared client script declares the list that every menu registers with.
         const string SharedScript = "iswmXK=[]";
 
@@ -81,7 +81,6 @@ namespace Norsarex.WebMenu.Core.Tests
             return menu;
         }
 
-        // Job 1
         [Fact]
         public void RenderControl_WritesStylesMarkupAndScriptForABrowser_PlainMarkupForOtherAgents()
         {
@@ -113,7 +112,7 @@ namespace Norsarex.WebMenu.Core.Tests
             Assert.Contains("iswmXK.push(cswmNX);", html);
             Assert.DoesNotContain(SharedScript, html);
 
-            menu.UserAgent = Neither;
+            menu.UserAgent = OtherAgent;
             string plain = menu.RenderControl().ToString();
             Assert.Contains(".cswmMenuBar{background-color:#c0c0ff;", plain);
             Assert.Contains("<table", plain);
@@ -123,7 +122,6 @@ namespace Norsarex.WebMenu.Core.Tests
             Assert.Contains("var cswmDetectedBrowser=\"BasicHTML\"", plain);
         }
 
-        // Job 2
         [Fact]
         public void IncludeAndInstanceScript_WriteEscapedDocumentWrites_SharedScriptOnlyWithInclude()
         {
@@ -145,7 +143,6 @@ namespace Norsarex.WebMenu.Core.Tests
             Assert.DoesNotContain(SharedScript, instance);
         }
 
-        // Job 3
         [Fact]
         public void GenerateMethods_WriteEachPart_AndRefuseAnUnknownType()
         {
@@ -171,7 +168,7 @@ namespace Norsarex.WebMenu.Core.Tests
             Assert.Equal("TopMenuBarInit()", menu.GenerateOnLoadEvent());
             Assert.Equal("TopRefresh()", menu.GenerateOnResizeEvent());
             // A user agent overrides the type argument.
-            menu.UserAgent = Neither;
+            menu.UserAgent = OtherAgent;
             Assert.Contains("<table", menu.GenerateWebMenu(GenerateConstants.ModernDHTML));
 
             GenerateConstants unknown = (GenerateConstants)2;
@@ -181,7 +178,6 @@ namespace Norsarex.WebMenu.Core.Tests
             Assert.Throws<Exception>(() => menu.GenerateInstanceScript((GenerateConstants)(-1)));
         }
 
-        // Job 4
         [Fact]
         public void SaveXml_ThenLoadXml_GivesBackTheMenu_ThroughAFileAndThroughXmlTextWriterAndReader()
         {
@@ -206,7 +202,6 @@ namespace Norsarex.WebMenu.Core.Tests
             AssertIsBuiltMenu(FromXml(Xml(menu)));
         }
 
-        // Job 5
         [Fact]
         public void SaveState_ThenLoadState_GivesBackTheMenu_ThroughAFileAndAStream_AndRefusesOtherFiles()
         {
@@ -235,7 +230,6 @@ namespace Norsarex.WebMenu.Core.Tests
             AssertIsBuiltMenu(fromStream);
         }
 
-        // Job 6
         [Fact]
         public void FindGroupAndFindItem_FindByIdentifierInNestedGroups_ResetRestoresDefaults()
         {
@@ -256,7 +250,6 @@ namespace Norsarex.WebMenu.Core.Tests
             Assert.Equal(Xml(new WebMenu()), Xml(menu));
         }
 
-        // Job 7
         [Fact]
         public void RenderAbout_WritesTheAboutLinesWithHtmlBreaks()
         {
@@ -266,7 +259,6 @@ namespace Norsarex.WebMenu.Core.Tests
             Assert.Contains("Build 130", about);
         }
 
-        // Job 8
         [Fact]
         public void UnlicensedMenu_GetsNoticeItemsOnce_WhichAreNeverSaved_AndAKeyInUserDataDoesNotLicenseIt()
         {
