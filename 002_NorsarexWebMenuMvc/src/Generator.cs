@@ -10,14 +10,12 @@ namespace Norsarex.WebMenu.Mvc
         #region Methods
 
         /// <summary>
-        /// Writes the shared style sheet for one menu. Class names go through WritePath, so
+        /// Writes the shared style sheet for one menu. Class names go through WritePrefixed, so
         /// every rule is scoped to this menu's prefix, and the generated script and markup must use
         /// the same suffixes.
         /// </summary>
         internal static void GenerateStyleSheet(WebMenu menu, ScriptBuilder writer)
         {
-            // This read has no visible effect here. The prefix is applied inside WritePath.
-            _ = menu.GeneratedPrefix;
             string backgroundColor = menu.BackgroundColor;
             string backgroundImage = menu.BackgroundImage;
             int borderSize = menu.BorderSize;
@@ -29,8 +27,7 @@ namespace Norsarex.WebMenu.Mvc
             string outerHighlightColor = menu.OuterHighlightColor;
             string outerShadowColor = menu.OuterShadowColor;
             string popupIcon = menu.PopupIcon;
-            PopupModeConstants popupMode = PopupModeConstants.Vertical;
-            popupMode = menu.PopupMode;
+            PopupModeConstants popupMode = menu.PopupMode;
             string scrollDownActiveImage = menu.ScrollDownActiveImage;
             string scrollDownEnabledImage = menu.ScrollDownEnabledImage;
             bool scrollEnabled = menu.ScrollEnabled;
@@ -39,7 +36,6 @@ namespace Norsarex.WebMenu.Mvc
             string selectedHighlightColor = menu.SelectedHighlightColor;
             string selectedPopupIcon = menu.SelectedPopupIcon;
             string selectedShadowColor = menu.SelectedShadowColor;
-            _ = menu.SelectedTextColor;
             string serverImagePath = menu.ServerImagePath;
             string shadowColor = menu.ShadowColor;
             bool shadowEnabled = menu.ShadowEnabled;
@@ -98,8 +94,7 @@ namespace Norsarex.WebMenu.Mvc
             bool dragEnabled = menuBar.AbsoluteDragEnabled;
             string barBackgroundColor = menuBar.BackgroundColor;
             int barBorderSize = menuBar.BorderSize;
-            DisplayModeConstants displayMode = DisplayModeConstants.None;
-            displayMode = menuBar.DisplayMode;
+            DisplayModeConstants displayMode = menuBar.DisplayMode;
             string barInnerHighlightColor = menuBar.InnerHighlightColor;
             string barInnerShadowColor = menuBar.InnerShadowColor;
             string barOuterHighlightColor = menuBar.OuterHighlightColor;
@@ -131,8 +126,8 @@ namespace Norsarex.WebMenu.Mvc
             // The Reset rules neutralise page styles on everything inside the menu. DockSpace
             // starts hidden, and the script shows it while a bar is being dragged near a dock
             // edge.
-            writer.Write("."); writer.WritePath("Reset,."); writer.WritePath("Reset *,."); writer.WritePath("Reset input{box-sizing:content-box;line-height:normal;margin:0px;max-width:none;padding:0px;}."); writer.WritePath("DockSpace{background-image:"); writer.WriteImageUrl("data:image/gif;base64,", "R0lGODlhBAAEAIAAAAAAAP///ywAAAAABAAEAAACBYRzCWgFADs="); writer.Write(";display:none;filter:alpha(opacity=30);left:0px;opacity:0.3;position:fixed;width:100%;}.");
-            writer.WritePath("MenuBar{background-color:"); writer.WriteColor(barBackgroundColor); writer.Write(";");
+            writer.Write("."); writer.WritePrefixed("Reset,."); writer.WritePrefixed("Reset *,."); writer.WritePrefixed("Reset input{box-sizing:content-box;line-height:normal;margin:0px;max-width:none;padding:0px;}."); writer.WritePrefixed("DockSpace{background-image:"); writer.WriteImageUrl("data:image/gif;base64,", "R0lGODlhBAAEAIAAAAAAAP///ywAAAAABAAEAAACBYRzCWgFADs="); writer.Write(";display:none;filter:alpha(opacity=30);left:0px;opacity:0.3;position:fixed;width:100%;}.");
+            writer.WritePrefixed("MenuBar{background-color:"); writer.WriteColor(barBackgroundColor); writer.Write(";");
             // The bar gets a 1px outer border when it has a border size, or whenever a horizontal
             // bar can dock. Docking needs the border so the bar looks the same docked and
             // undocked.
@@ -163,23 +158,23 @@ namespace Norsarex.WebMenu.Mvc
             if (displayMode == DisplayModeConstants.Horizontal && dragEnabled | dockEnabled) { writer.Write("position:fixed;z-index:"); writer.WriteInt(zIndex); writer.Write(";"); }
             // The inner bar border appears only for border size 2, or for a dockable horizontal
             // bar, matching the outer-border rule above.
-            writer.Write("}."); writer.WritePath("MenuBarBorder{"); if (barBorderSize == 2 || displayMode == DisplayModeConstants.Horizontal & dockEnabled) { writer.Write("border-top-color:"); writer.WriteColor(barInnerHighlightColor); writer.Write(";border-right-color:"); writer.WriteColor(barInnerShadowColor); writer.Write(";border-bottom-color:"); writer.WriteColor(barInnerShadowColor); writer.Write(";border-left-color:"); writer.WriteColor(barInnerHighlightColor); writer.Write(";border-style:solid;border-width:1px;"); }
+            writer.Write("}."); writer.WritePrefixed("MenuBarBorder{"); if (barBorderSize == 2 || displayMode == DisplayModeConstants.Horizontal & dockEnabled) { writer.Write("border-top-color:"); writer.WriteColor(barInnerHighlightColor); writer.Write(";border-right-color:"); writer.WriteColor(barInnerShadowColor); writer.Write(";border-bottom-color:"); writer.WriteColor(barInnerShadowColor); writer.Write(";border-left-color:"); writer.WriteColor(barInnerHighlightColor); writer.Write(";border-style:solid;border-width:1px;"); }
             // Handle padding follows the reduced button padding but is capped at 2px. With
             // configured top padding 3, reduced to 2, this writes 2px. With configured 2, reduced
             // to 1, it writes 1px.
-            writer.Write("}."); writer.WritePath("Handle{cursor:move;display:inline-block;"); if (buttonPaddingTop > 1) { writer.Write("padding-top:2px;"); } else if (buttonPaddingTop > 0) { writer.Write("padding-top:1px;"); }
+            writer.Write("}."); writer.WritePrefixed("Handle{cursor:move;display:inline-block;"); if (buttonPaddingTop > 1) { writer.Write("padding-top:2px;"); } else if (buttonPaddingTop > 0) { writer.Write("padding-top:1px;"); }
             writer.Write("padding-right:2px;"); if (buttonPaddingBottom > 1) { writer.Write("padding-bottom:2px;"); } else if (buttonPaddingBottom > 0) { writer.Write("padding-bottom:1px;"); }
-            writer.Write("padding-left:2px;}."); writer.WritePath("HandleBorder{border-top-color:"); writer.WriteColor(barInnerHighlightColor); writer.Write(";border-right-color:"); writer.WriteColor(barInnerShadowColor); writer.Write(";border-bottom-color:");
+            writer.Write("padding-left:2px;}."); writer.WritePrefixed("HandleBorder{border-top-color:"); writer.WriteColor(barInnerHighlightColor); writer.Write(";border-right-color:"); writer.WriteColor(barInnerShadowColor); writer.Write(";border-bottom-color:");
             // HandleBorder takes one more pixel off to allow for its own 1px border. For example,
             // reduced padding 5 becomes 4px.
             writer.WriteColor(barInnerShadowColor); writer.Write(";border-left-color:"); writer.WriteColor(barInnerHighlightColor); writer.Write(";border-style:solid;border-width:1px;"); if (buttonPaddingTop > 0) { writer.Write("padding-top:"); writer.WriteInt(buttonPaddingTop - 1); writer.Write("px;"); }
             if (buttonPaddingBottom > 0) { writer.Write("padding-bottom:"); writer.WriteInt(buttonPaddingBottom - 1); writer.Write("px;"); }
-            writer.Write("vertical-align:top;width:1px;}."); writer.WritePath("ButtonBorder{border-style:solid;border-width:0px;cursor:"); writer.Write(mouseCursor); writer.Write(";"); if (displayMode == DisplayModeConstants.Horizontal) { writer.Write("display:inline-block;"); }
-            writer.Write("padding:2px;vertical-align:top;}."); writer.WritePath("EnabledButton{display:inline-block;padding-top:"); writer.WriteInt(buttonPaddingTop); writer.Write("px;padding-right:"); writer.WriteInt(buttonPaddingRight);
+            writer.Write("vertical-align:top;width:1px;}."); writer.WritePrefixed("ButtonBorder{border-style:solid;border-width:0px;cursor:"); writer.Write(mouseCursor); writer.Write(";"); if (displayMode == DisplayModeConstants.Horizontal) { writer.Write("display:inline-block;"); }
+            writer.Write("padding:2px;vertical-align:top;}."); writer.WritePrefixed("EnabledButton{display:inline-block;padding-top:"); writer.WriteInt(buttonPaddingTop); writer.Write("px;padding-right:"); writer.WriteInt(buttonPaddingRight);
             writer.Write("px;padding-bottom:"); writer.WriteInt(buttonPaddingBottom); writer.Write("px;padding-left:"); writer.WriteInt(buttonPaddingLeft); writer.Write("px;text-decoration:"); writer.Write(buttonTextDecoration); writer.Write(";}.");
-            writer.WritePath("DisabledButton{color:"); writer.WriteColor(disabledTextColor); writer.Write(";display:inline-block;padding-top:"); writer.WriteInt(buttonPaddingTop); writer.Write("px;padding-right:"); writer.WriteInt(buttonPaddingRight);
+            writer.WritePrefixed("DisabledButton{color:"); writer.WriteColor(disabledTextColor); writer.Write(";display:inline-block;padding-top:"); writer.WriteInt(buttonPaddingTop); writer.Write("px;padding-right:"); writer.WriteInt(buttonPaddingRight);
             writer.Write("px;padding-bottom:"); writer.WriteInt(buttonPaddingBottom); writer.Write("px;padding-left:"); writer.WriteInt(buttonPaddingLeft); writer.Write("px;text-decoration:"); writer.Write(buttonTextDecoration); writer.Write(";}.");
-            writer.WritePath("ButtonIcon{display:inline-block;vertical-align:middle;}."); writer.WritePath("Popup{background-color:"); writer.WriteColor(backgroundColor); writer.Write(";background-image:");
+            writer.WritePrefixed("ButtonIcon{display:inline-block;vertical-align:middle;}."); writer.WritePrefixed("Popup{background-color:"); writer.WriteColor(backgroundColor); writer.Write(";background-image:");
             writer.WriteImageUrl(imagePath, backgroundImage); writer.Write(";");
             if (shadowEnabled)
             {
@@ -195,14 +190,14 @@ namespace Norsarex.WebMenu.Mvc
             writer.Write(itemSize); writer.Write(";font-style:"); writer.Write(itemStyle); writer.Write(";font-weight:"); writer.Write(itemWeight); writer.Write(";text-align:left;left:-2500px;-moz-user-select:none;-ms-user-select:none;-webkit-user-select:none;position:absolute;top:-2500px;white-space:nowrap;z-index:");
             // Popups and scrollers stack 1000 above the bar's zIndex so they always cover it. For
             // example, zIndex 999 gives 1999.
-            writer.WriteInt(zIndex + 1000); writer.Write(";}."); writer.WritePath("OuterBorder{border-top-color:"); writer.WriteColor(outerHighlightColor); writer.Write(";border-right-color:");
+            writer.WriteInt(zIndex + 1000); writer.Write(";}."); writer.WritePrefixed("OuterBorder{border-top-color:"); writer.WriteColor(outerHighlightColor); writer.Write(";border-right-color:");
             // Border size below 1 removes the outer popup border. Size 1 or more draws it at 1px.
             writer.WriteColor(outerShadowColor); writer.Write(";border-bottom-color:"); writer.WriteColor(outerShadowColor); writer.Write(";border-left-color:"); writer.WriteColor(outerHighlightColor); writer.Write(";border-style:solid;border-width:"); if (borderSize < 1) { writer.Write("0"); } else { writer.Write("1"); }
-            writer.Write("px;}."); writer.WritePath("InnerBorder{border-top-color:"); writer.WriteColor(innerHighlightColor); writer.Write(";border-right-color:"); writer.WriteColor(innerShadowColor);
+            writer.Write("px;}."); writer.WritePrefixed("InnerBorder{border-top-color:"); writer.WriteColor(innerHighlightColor); writer.Write(";border-right-color:"); writer.WriteColor(innerShadowColor);
             // The inner popup border is drawn only for border size 2 or more.
             writer.Write(";border-bottom-color:"); writer.WriteColor(innerShadowColor); writer.Write(";border-left-color:"); writer.WriteColor(innerHighlightColor); writer.Write(";border-style:solid;border-width:"); if (borderSize < 2) { writer.Write("0"); }
             else { writer.Write("1"); }
-            writer.Write("px;}."); writer.WritePath("ItemBorder{border-top-color:"); writer.WriteColor(selectedHighlightColor); writer.Write(";border-right-color:");
+            writer.Write("px;}."); writer.WritePrefixed("ItemBorder{border-top-color:"); writer.WriteColor(selectedHighlightColor); writer.Write(";border-right-color:");
             // Horizontal popup mode lays items, dividers and the HTML blocks side by side with
             // inline-block.
             writer.WriteColor(selectedShadowColor); writer.Write(";border-bottom-color:"); writer.WriteColor(selectedShadowColor); writer.Write(";border-left-color:"); writer.WriteColor(selectedHighlightColor); writer.Write(";border-style:solid;border-width:0px;"); if (popupMode == PopupModeConstants.Horizontal) { writer.Write("display:inline-block;"); }
@@ -211,34 +206,34 @@ namespace Norsarex.WebMenu.Mvc
             // condition must match the script's check on the selected highlight and shadow
             // settings.
             if (!Util.IsNullOrEmpty(selectedHighlightColor) || !Util.IsNullOrEmpty(selectedShadowColor)) { writer.Write("padding:1px;"); }
-            writer.Write("}."); writer.WritePath("HtmlAbove{"); if (popupMode == PopupModeConstants.Horizontal) { writer.Write("display:inline-block;"); }
-            writer.Write("}."); writer.WritePath("HtmlBelow{"); if (popupMode == PopupModeConstants.Horizontal) { writer.Write("display:inline-block;"); }
-            writer.Write("}."); writer.WritePath("Divider{"); if (popupMode == PopupModeConstants.Horizontal) { writer.Write("display:inline-block;"); }
+            writer.Write("}."); writer.WritePrefixed("HtmlAbove{"); if (popupMode == PopupModeConstants.Horizontal) { writer.Write("display:inline-block;"); }
+            writer.Write("}."); writer.WritePrefixed("HtmlBelow{"); if (popupMode == PopupModeConstants.Horizontal) { writer.Write("display:inline-block;"); }
+            writer.Write("}."); writer.WritePrefixed("Divider{"); if (popupMode == PopupModeConstants.Horizontal) { writer.Write("display:inline-block;"); }
             // Zero font size and line height let a divider be exactly its set height, with no text
             // line added.
             writer.Write("font-size:0px;line-height:0px;}.");
             // Item padding is written as margin on the inner element, so the outer ItemBorder
             // keeps its own 1px padding for the hover border.
-            writer.WritePath("EnabledItem{display:inline-block;margin-top:"); writer.WriteInt(itemPaddingTop); writer.Write("px;margin-right:"); writer.WriteInt(itemPaddingRight);
+            writer.WritePrefixed("EnabledItem{display:inline-block;margin-top:"); writer.WriteInt(itemPaddingTop); writer.Write("px;margin-right:"); writer.WriteInt(itemPaddingRight);
             writer.Write("px;margin-bottom:"); writer.WriteInt(itemPaddingBottom); writer.Write("px;margin-left:"); writer.WriteInt(itemPaddingLeft); writer.Write("px;text-decoration:"); writer.Write(itemTextDecoration); writer.Write(";}.");
-            writer.WritePath("DisabledItem{color:"); writer.WriteColor(disabledTextColor); writer.Write(";display:inline-block;margin-top:"); writer.WriteInt(itemPaddingTop); writer.Write("px;margin-right:"); writer.WriteInt(itemPaddingRight);
+            writer.WritePrefixed("DisabledItem{color:"); writer.WriteColor(disabledTextColor); writer.Write(";display:inline-block;margin-top:"); writer.WriteInt(itemPaddingTop); writer.Write("px;margin-right:"); writer.WriteInt(itemPaddingRight);
             writer.Write("px;margin-bottom:"); writer.WriteInt(itemPaddingBottom); writer.Write("px;margin-left:"); writer.WriteInt(itemPaddingLeft); writer.Write("px;text-decoration:"); writer.Write(itemTextDecoration); writer.Write(";}.");
             // With no popup icon configured, a built-in inline image is used. The same applies to
             // each icon rule below.
-            writer.WritePath("ItemIcon{display:inline-block;vertical-align:middle;}."); writer.WritePath("PopupIcon{background-image:"); if (!Util.IsNullOrEmpty(popupIcon)) { writer.WriteImageUrl(imagePath, popupIcon); }
+            writer.WritePrefixed("ItemIcon{display:inline-block;vertical-align:middle;}."); writer.WritePrefixed("PopupIcon{background-image:"); if (!Util.IsNullOrEmpty(popupIcon)) { writer.WriteImageUrl(imagePath, popupIcon); }
             else { writer.WriteImageUrl("data:image/gif;base64,", "R0lGODlhCgAKAJEAAAAAAMDAwAAAAAAAACH5BAkAAAEALAAAAAAKAAoAAAggAAMIHEiwYAAABgcCQJhwIcOCDh8qXNhQIkGLCTMODAgAOw=="); }
-            writer.Write(";display:inline-block;height:10px;margin-right:5px;vertical-align:middle;width:10px;}."); writer.WritePath("SelectedPopupIcon{background-image:"); if (!Util.IsNullOrEmpty(selectedPopupIcon)) { writer.WriteImageUrl(imagePath, selectedPopupIcon); }
+            writer.Write(";display:inline-block;height:10px;margin-right:5px;vertical-align:middle;width:10px;}."); writer.WritePrefixed("SelectedPopupIcon{background-image:"); if (!Util.IsNullOrEmpty(selectedPopupIcon)) { writer.WriteImageUrl(imagePath, selectedPopupIcon); }
             else { writer.WriteImageUrl("data:image/gif;base64,", "R0lGODlhCgAKAJEAAMDAwP///wAAAAAAACH5BAkAAAAALAAAAAAKAAoAAAggAAEIHEiwIIAABgcGQJhwIcOCDh8qXNhQIkGLCTMODAgAOw=="); }
-            writer.Write(";display:inline-block;height:10px;margin-right:5px;vertical-align:middle;width:10px;}."); writer.WritePath("Scroller{background-color:"); writer.WriteColor(backgroundColor); writer.Write(";display:none;left:-2500px;padding-top:2px;padding-bottom:2px;position:absolute;text-align:center;top:-2500px;z-index:");
+            writer.Write(";display:inline-block;height:10px;margin-right:5px;vertical-align:middle;width:10px;}."); writer.WritePrefixed("Scroller{background-color:"); writer.WriteColor(backgroundColor); writer.Write(";display:none;left:-2500px;padding-top:2px;padding-bottom:2px;position:absolute;text-align:center;top:-2500px;z-index:");
             // When scrolling is off, scroll arrows get no image at all, whatever images are
             // configured.
-            writer.WriteInt(zIndex + 1000); writer.Write(";}."); writer.WritePath("ScrollUpActiveImage{background-image:"); if (!scrollEnabled) { writer.Write("none"); } else if (!Util.IsNullOrEmpty(scrollUpActiveImage)) { writer.WriteImageUrl(imagePath, scrollUpActiveImage); }
+            writer.WriteInt(zIndex + 1000); writer.Write(";}."); writer.WritePrefixed("ScrollUpActiveImage{background-image:"); if (!scrollEnabled) { writer.Write("none"); } else if (!Util.IsNullOrEmpty(scrollUpActiveImage)) { writer.WriteImageUrl(imagePath, scrollUpActiveImage); }
             else { writer.WriteImageUrl("data:image/gif;base64,", "R0lGODlhCgAKAJEAAMDAwP///wAAAAAAACH5BAkAAAAALAAAAAAKAAoAAAgbAAEIHEiwoMGDBwMgDMDQIMOHBB9KREixIsGAADs="); }
-            writer.Write(";display:inline-block;height:10px;width:10px;}."); writer.WritePath("ScrollUpEnabledImage{background-image:"); if (!scrollEnabled) { writer.Write("none"); } else if (!Util.IsNullOrEmpty(scrollUpEnabledImage)) { writer.WriteImageUrl(imagePath, scrollUpEnabledImage); }
+            writer.Write(";display:inline-block;height:10px;width:10px;}."); writer.WritePrefixed("ScrollUpEnabledImage{background-image:"); if (!scrollEnabled) { writer.Write("none"); } else if (!Util.IsNullOrEmpty(scrollUpEnabledImage)) { writer.WriteImageUrl(imagePath, scrollUpEnabledImage); }
             else { writer.WriteImageUrl("data:image/gif;base64,", "R0lGODlhCgAKAJEAAAAAAMDAwAAAAAAAACH5BAkAAAEALAAAAAAKAAoAAAgbAAMIHEiwoMGDBwEgBMDQIMOHBB9KREixIsGAADs="); }
-            writer.Write(";display:inline-block;height:10px;width:10px;}."); writer.WritePath("ScrollDownActiveImage{background-image:"); if (!scrollEnabled) { writer.Write("none"); } else if (!Util.IsNullOrEmpty(scrollDownActiveImage)) { writer.WriteImageUrl(imagePath, scrollDownActiveImage); }
+            writer.Write(";display:inline-block;height:10px;width:10px;}."); writer.WritePrefixed("ScrollDownActiveImage{background-image:"); if (!scrollEnabled) { writer.Write("none"); } else if (!Util.IsNullOrEmpty(scrollDownActiveImage)) { writer.WriteImageUrl(imagePath, scrollDownActiveImage); }
             else { writer.WriteImageUrl("data:image/gif;base64,", "R0lGODlhCgAKAJEAAMDAwP///wAAAAAAACH5BAkAAAAALAAAAAAKAAoAAAgbAAEIHEiwoMGDBAMoXBggIUODCxE2REixosGAADs="); }
-            writer.Write(";display:inline-block;height:10px;width:10px;}."); writer.WritePath("ScrollDownEnabledImage{background-image:"); if (!scrollEnabled) { writer.Write("none"); } else if (!Util.IsNullOrEmpty(scrollDownEnabledImage)) { writer.WriteImageUrl(imagePath, scrollDownEnabledImage); }
+            writer.Write(";display:inline-block;height:10px;width:10px;}."); writer.WritePrefixed("ScrollDownEnabledImage{background-image:"); if (!scrollEnabled) { writer.Write("none"); } else if (!Util.IsNullOrEmpty(scrollDownEnabledImage)) { writer.WriteImageUrl(imagePath, scrollDownEnabledImage); }
             else { writer.WriteImageUrl("data:image/gif;base64,", "R0lGODlhCgAKAJEAAAAAAMDAwAAAAAAAACH5BAkAAAEALAAAAAAKAAoAAAgbAAMIHEiwoMGDBAEoXAggIUODCxE2REixosGAADs="); }
             writer.Write(";display:inline-block;height:10px;width:10px;}"); writer.Write("\r\n"); if (!menu.IsUserDataKeyMatched()) { writer.Write("/* End WebMenu */\r\n"); }
         }
@@ -249,7 +244,6 @@ namespace Norsarex.WebMenu.Mvc
         /// </summary>
         internal static void GenerateLoader(WebMenu menu, GenerateConstants generate, ScriptBuilder writer)
         {
-            _ = menu.GeneratedPrefix;
             // Begin Scripts
             writer.Write("\r\n");
             if (generate == GenerateConstants.ModernDHTML)
@@ -364,8 +358,7 @@ namespace Norsarex.WebMenu.Mvc
 
             string localImagePath = menu.LocalImagePath;
             int maxTextLength = menu.MaxTextLength;
-            PopupModeConstants popupMode = PopupModeConstants.Vertical;
-            popupMode = menu.PopupMode;
+            PopupModeConstants popupMode = menu.PopupMode;
             bool scrollEnabled = menu.ScrollEnabled;
             string menuSelectedHighlightColor = menu.SelectedHighlightColor;
             string menuSelectedShadowColor = menu.SelectedShadowColor;
@@ -458,13 +451,13 @@ namespace Norsarex.WebMenu.Mvc
             {
                 // Popup
                 writer.Write("<div class=\"");
-                writer.WritePath("Popup\" id=\"");
+                writer.WritePrefixed("Popup\" id=\"");
                 // The NR prefix plus the group id forms the popup id that the script looks up to
                 // show this group.
-                writer.WritePath("NR"); writer.Write(groupId); writer.Write("\">");
+                writer.WritePrefixed("NR"); writer.Write(groupId); writer.Write("\">");
                 // OuterBorder
                 writer.Write("<div class=\"");
-                writer.WritePath("OuterBorder");
+                writer.WritePrefixed("OuterBorder");
                 // Inline border colors are written only for the sides whose colors are not
                 // inherited, overriding the CSS rule.
                 if (hasOuterHighlight | hasOuterShadow)
@@ -477,7 +470,7 @@ namespace Norsarex.WebMenu.Mvc
                 writer.Write("\">");
                 // InnerBorder
                 writer.Write("<div class=\"");
-                writer.WritePath("InnerBorder");
+                writer.WritePrefixed("InnerBorder");
                 if (hasInnerHighlight | hasInnerShadow)
                 {
                     writer.Write("\" style=\"");
@@ -492,10 +485,10 @@ namespace Norsarex.WebMenu.Mvc
                     writer.Write("<div class=\"");
                     // Hovering HTML above the items cancels the pending hide and closes deeper
                     // selections at this level. Leaving it starts the hide timer again.
-                    writer.WritePath("HtmlAbove\" onmouseover=\"iswmFX(");
-                    writer.WritePath("NX,");
+                    writer.WritePrefixed("HtmlAbove\" onmouseover=\"iswmFX(");
+                    writer.WritePrefixed("NX,");
                     writer.WriteInt(level); writer.Write(");\" onmouseout=\"iswmIW(");
-                    writer.WritePath("NX);\">");
+                    writer.WritePrefixed("NX);\">");
                     writer.Write(htmlAboveItems); writer.Write("</div>");
                 }
                 // Items
@@ -609,8 +602,8 @@ namespace Norsarex.WebMenu.Mvc
                         }
                         // Item
                         writer.Write("<div class=\"");
-                        writer.WritePath("ItemBorder\" id=\"");
-                        writer.WritePath("YT");
+                        writer.WritePrefixed("ItemBorder\" id=\"");
+                        writer.WritePrefixed("YT");
                         // Item id fallback is "groupId_index", for example "3_0" for the first
                         // item of group 3. The onclick branches below must build the same id,
                         // because the script finds the element by it.
@@ -625,7 +618,7 @@ namespace Norsarex.WebMenu.Mvc
                             writer.WriteInt(itemIndex);
                         }
                         writer.Write("\" onmouseover=\"iswmFA(");
-                        writer.WritePath("NX,this,");
+                        writer.WritePrefixed("NX,this,");
                         writer.WriteInt(level);
                         // Zero means no submenu. The script shows a popup only when this argument
                         // names a group.
@@ -685,13 +678,13 @@ namespace Norsarex.WebMenu.Mvc
                         }
                         writer.Write(")"); if (!Util.IsNullOrEmpty(onMouseOver)) { writer.Write(";"); writer.Write(onMouseOver); }
                         writer.Write(";\" onmouseout=\"iswmWN(");
-                        writer.WritePath("NX)"); if (!Util.IsNullOrEmpty(onMouseOut)) { writer.Write(";"); writer.Write(onMouseOut); }
+                        writer.WritePrefixed("NX)"); if (!Util.IsNullOrEmpty(onMouseOut)) { writer.Write(";"); writer.Write(onMouseOut); }
                         writer.Write(";\"");
                         // Click script takes priority over the URL. An item with both runs only
                         // the script.
                         if (!Util.IsNullOrEmpty(onClick))
                         {
-                            writer.Write(" onclick=\"iswmTL("); writer.WritePath("NX,'");
+                            writer.Write(" onclick=\"iswmTL("); writer.WritePrefixed("NX,'");
                             if (!Util.IsNullOrEmpty(itemId))
                             {
                                 writer.Write(itemId);
@@ -709,7 +702,7 @@ namespace Norsarex.WebMenu.Mvc
                         else if (!Util.IsNullOrEmpty(url))
                         {
                             writer.Write(" onclick=\"iswmGX(");
-                            writer.WritePath("NX,'");
+                            writer.WritePrefixed("NX,'");
                             if (!Util.IsNullOrEmpty(itemId))
                             {
                                 writer.Write(itemId);
@@ -764,12 +757,12 @@ namespace Norsarex.WebMenu.Mvc
                             writer.Write("\"");
                         }
                         writer.Write("><div class=\"");
-                        if (enabled) { writer.WritePath("EnabledItem"); } else { writer.WritePath("DisabledItem"); }
+                        if (enabled) { writer.WritePrefixed("EnabledItem"); } else { writer.WritePrefixed("DisabledItem"); }
                         writer.Write("\">");
                         if (!Util.IsNullOrEmpty(icon))
                         {
                             writer.Write("<div class=\"");
-                            writer.WritePath("ItemIcon\"");
+                            writer.WritePrefixed("ItemIcon\"");
                             if (!Util.IsNullOrEmpty(iconImage) && !Util.IsNullOrEmpty(disabledIconImage))
                             {
                                 writer.Write(" data-iswmme=\"");
@@ -823,7 +816,7 @@ namespace Norsarex.WebMenu.Mvc
                         {
                             // PopupIcon
                             writer.Write("<div class=\"");
-                            writer.WritePath("PopupIcon\"></div>");
+                            writer.WritePrefixed("PopupIcon\"></div>");
                         }
                         // groupIndex moves on only for items with a subgroup, so ids stay
                         // consecutive across the whole menu tree.
@@ -842,11 +835,11 @@ namespace Norsarex.WebMenu.Mvc
                         string dividerImage = item.DividerImage;
                         string dividerImageAlignment = item.DividerImageAlignment;
                         writer.Write("<div class=\"");
-                        writer.WritePath("Divider\" onmouseover=\"iswmQN(");
-                        writer.WritePath("NX,");
+                        writer.WritePrefixed("Divider\" onmouseover=\"iswmQN(");
+                        writer.WritePrefixed("NX,");
                         writer.WriteInt(level); writer.Write(");");
                         writer.Write("\" onmouseout=\"iswmZL(");
-                        writer.WritePath("NX);\" style=\"");
+                        writer.WritePrefixed("NX);\" style=\"");
                         // A background image replaces the divider color. They are never both
                         // written.
                         if (!Util.IsNullOrEmpty(dividerBackgroundImage))
@@ -895,10 +888,10 @@ namespace Norsarex.WebMenu.Mvc
                 if (!Util.IsNullOrEmpty(htmlBelowItems))
                 {
                     writer.Write("<div class=\"");
-                    writer.WritePath("HtmlBelow\" onmouseover=\"iswmFX(");
-                    writer.WritePath("NX,");
+                    writer.WritePrefixed("HtmlBelow\" onmouseover=\"iswmFX(");
+                    writer.WritePrefixed("NX,");
                     writer.WriteInt(level); writer.Write(");\" onmouseout=\"iswmIW(");
-                    writer.WritePath("NX);\">");
+                    writer.WritePrefixed("NX);\">");
                     writer.Write(htmlBelowItems); writer.Write("</div>");
                 }
                 // End Popup
@@ -908,26 +901,26 @@ namespace Norsarex.WebMenu.Mvc
                 {
                     // ScrollUpEnabledImage
                     writer.Write("<div class=\"");
-                    writer.WritePath("Scroller\" id=\"");
-                    writer.WritePath("DB"); writer.Write(groupId);
+                    writer.WritePrefixed("Scroller\" id=\"");
+                    writer.WritePrefixed("DB"); writer.Write(groupId);
                     writer.Write("\" onmouseover=\"iswmOC(");
-                    writer.WritePath("NX,");
+                    writer.WritePrefixed("NX,");
                     writer.WriteInt(level); writer.Write(",'");
                     writer.Write(groupId); writer.Write("');\" onmouseout=\"iswmBK(");
-                    writer.WritePath("NX,'"); writer.Write(groupId);
+                    writer.WritePrefixed("NX,'"); writer.Write(groupId);
                     writer.Write("');\"><div class=\"");
-                    writer.WritePath("ScrollUpEnabledImage\"></div></div>");
+                    writer.WritePrefixed("ScrollUpEnabledImage\"></div></div>");
                     // ScrollDownEnabledImage
                     writer.Write("<div class=\"");
-                    writer.WritePath("Scroller\" id=\"");
-                    writer.WritePath("KT"); writer.Write(groupId);
+                    writer.WritePrefixed("Scroller\" id=\"");
+                    writer.WritePrefixed("KT"); writer.Write(groupId);
                     writer.Write("\" onmouseover=\"iswmWA(");
-                    writer.WritePath("NX,");
+                    writer.WritePrefixed("NX,");
                     writer.WriteInt(level); writer.Write(",'");
                     writer.Write(groupId); writer.Write("');\" onmouseout=\"iswmBK(");
-                    writer.WritePath("NX,'"); writer.Write(groupId);
+                    writer.WritePrefixed("NX,'"); writer.Write(groupId);
                     writer.Write("');\"><div class=\"");
-                    writer.WritePath("ScrollDownEnabledImage\"></div></div>");
+                    writer.WritePrefixed("ScrollDownEnabledImage\"></div></div>");
                 }
             }
             // The recursion runs even when nothing was written, but the Basic HTML case returned
@@ -956,13 +949,11 @@ namespace Norsarex.WebMenu.Mvc
             string prefix = menu.GeneratedPrefix;
             bool isLicensed = menu.IsLicensed();
             int accessorKeyCode = menu.AccessorKeyCode;
-            AccessorModifierConstants accessorModifier = AccessorModifierConstants.None;
-            accessorModifier = menu.AccessorModifier;
+            AccessorModifierConstants accessorModifier = menu.AccessorModifier;
             string backgroundColor = menu.BackgroundColor;
             int borderSize = menu.BorderSize;
             string disabledTextColor = menu.DisabledTextColor;
-            DocTypeConstants docType = DocTypeConstants.HTML5;
-            docType = menu.DocType;
+            DocTypeConstants docType = menu.DocType;
             EffectConstants effect = menu.Effect;
             string groupSelected = menu.GroupSelected;
             bool hideOnMouseOut = menu.HideOnMouseOut;
@@ -971,8 +962,7 @@ namespace Norsarex.WebMenu.Mvc
             bool insertHandlers = menu.InsertHandlers;
             string onHide = menu.OnHide;
             string onShow = menu.OnShow;
-            PopupModeConstants popupMode = PopupModeConstants.Vertical;
-            popupMode = menu.PopupMode;
+            PopupModeConstants popupMode = menu.PopupMode;
             bool scrollEnabled = menu.ScrollEnabled;
             string selectedBackgroundImage = menu.SelectedBackgroundImage;
             string selectedColor = menu.SelectedColor;
@@ -1015,16 +1005,13 @@ namespace Norsarex.WebMenu.Mvc
             bool dragEnabled = menuBar.AbsoluteDragEnabled;
             bool dockEnabled = menuBar.AbsoluteDockEnabled;
             bool dockPaddingAdjust = menuBar.AbsoluteDockPaddingAdjust;
-            AbsoluteDockStateConstants dockState = AbsoluteDockStateConstants.UnDocked;
-            dockState = menuBar.AbsoluteDockState;
+            AbsoluteDockStateConstants dockState = menuBar.AbsoluteDockState;
             int absoluteLeft = menuBar.AbsoluteLeft;
             int absoluteTop = menuBar.AbsoluteTop;
             string barBackgroundColor = menuBar.BackgroundColor;
             int barBorderSize = menuBar.BorderSize;
-            DisplayModeConstants displayMode = DisplayModeConstants.None;
-            displayMode = menuBar.DisplayMode;
-            DisplayStyleConstants displayStyle = DisplayStyleConstants.Normal;
-            displayStyle = menuBar.DisplayStyle;
+            DisplayModeConstants displayMode = menuBar.DisplayMode;
+            DisplayStyleConstants displayStyle = menuBar.DisplayStyle;
             string hoverColor = menuBar.HoverColor;
             string hoverHighlightColor = menuBar.HoverHighlightColor;
             string hoverShadowColor = menuBar.HoverShadowColor;
@@ -1060,7 +1047,7 @@ namespace Norsarex.WebMenu.Mvc
                     writer.Write("<!-- NOT LICENSED FOR PRODUCTION USE -->\r\n");
                 }
             }
-            writer.Write("<div class=\""); writer.WritePath("Reset\">");
+            writer.Write("<div class=\""); writer.WritePrefixed("Reset\">");
             Groups groups = menu.Groups;
             int groupCount = groups.Count;
             // Assign client ids to the top level groups
@@ -1390,16 +1377,16 @@ namespace Norsarex.WebMenu.Mvc
                 if (displayMode == DisplayModeConstants.Horizontal && dockEnabled)
                 {
                     // DockSpace
-                    writer.Write("<div class=\""); writer.WritePath("DockSpace\" id=\""); writer.WritePath("JI"); writer.Write("\"></div>");
+                    writer.Write("<div class=\""); writer.WritePrefixed("DockSpace\" id=\""); writer.WritePrefixed("JI"); writer.Write("\"></div>");
                 }
                 if (displayMode == DisplayModeConstants.Horizontal || displayMode == DisplayModeConstants.Vertical)
                 {
                     // MenuBar
                     writer.Write("<div class=\"");
-                    writer.WritePath("MenuBar\" id=\"");
-                    writer.WritePath("SI"); writer.Write("\">");
+                    writer.WritePrefixed("MenuBar\" id=\"");
+                    writer.WritePrefixed("SI"); writer.Write("\">");
                     writer.Write("<div class=\"");
-                    writer.WritePath("MenuBarBorder\">");
+                    writer.WritePrefixed("MenuBarBorder\">");
                 }
                 // The drag handle exists only for a draggable horizontal bar. Mouse-down on it
                 // starts a drag in the script.
@@ -1407,10 +1394,10 @@ namespace Norsarex.WebMenu.Mvc
                 {
                     // Handle
                     writer.Write("<div class=\"");
-                    writer.WritePath("Handle\" onmousedown=\"iswmUC(");
-                    writer.WritePath("NX"); writer.Write(",event);\">");
+                    writer.WritePrefixed("Handle\" onmousedown=\"iswmUC(");
+                    writer.WritePrefixed("NX"); writer.Write(",event);\">");
                     writer.Write("<div class=\"");
-                    writer.WritePath("HandleBorder\">");
+                    writer.WritePrefixed("HandleBorder\">");
                     writer.Write("&nbsp;"); writer.Write("</div>");
                     writer.Write("</div>");
                 }
@@ -1423,7 +1410,6 @@ namespace Norsarex.WebMenu.Mvc
                         string caption = group.Caption;
                         bool clickOnMouseDown = group.ClickOnMouseDown;
                         string disabledIconImage = group.DisabledIconImage;
-                        _ = group.DownLevelURL;
                         bool enabled = group.Enabled;
                         int iconHeight = group.IconHeight;
                         string iconImage = group.IconImage;
@@ -1457,13 +1443,12 @@ namespace Norsarex.WebMenu.Mvc
                         if (showMenuBarItem)
                         {
                             Items items = group.Items;
-                            int itemCount = -1;
-                            itemCount = items.Count;
+                            int itemCount = items.Count;
                             writer.Write("<div class=\"");
-                            writer.WritePath("ButtonBorder\" id=\"");
-                            writer.WritePath("XC"); writer.Write(clientId);
+                            writer.WritePrefixed("ButtonBorder\" id=\"");
+                            writer.WritePrefixed("XC"); writer.Write(clientId);
                             writer.Write("\" onmouseover=\"iswmPW(");
-                            writer.WritePath("NX"); writer.Write(",this,'");
+                            writer.WritePrefixed("NX"); writer.Write(",this,'");
                             writer.Write(clientId); writer.Write("'");
                             // The trailing 0 or 1 tells the script whether the button has a popup.
                             // Buttons without items get no popup.
@@ -1476,7 +1461,7 @@ namespace Norsarex.WebMenu.Mvc
                                 writer.Write(",1");
                             }
                             writer.Write(");\" onmouseout=\"iswmFZ(");
-                            writer.WritePath("NX"); writer.Write(",this");
+                            writer.WritePrefixed("NX"); writer.Write(",this");
                             if (itemCount == 0)
                             {
                                 writer.Write(",0");
@@ -1496,10 +1481,10 @@ namespace Norsarex.WebMenu.Mvc
                             else
                             {
                                 writer.Write(" onmousedown=\"iswmUO(");
-                                writer.WritePath("NX"); writer.Write(",this);\" onclick");
+                                writer.WritePrefixed("NX"); writer.Write(",this);\" onclick");
                             }
                             writer.Write("=\"iswmBF(");
-                            writer.WritePath("NX"); writer.Write(",this,'"); writer.Write(clientId); writer.Write("'");
+                            writer.WritePrefixed("NX"); writer.Write(",this,'"); writer.Write(clientId); writer.Write("'");
                             if (itemCount == 0)
                             {
                                 writer.Write(",0");
@@ -1529,18 +1514,18 @@ namespace Norsarex.WebMenu.Mvc
                             writer.Write("<div class=\"");
                             if (enabled)
                             {
-                                writer.WritePath("EnabledButton");
+                                writer.WritePrefixed("EnabledButton");
                             }
                             else
                             {
-                                writer.WritePath("DisabledButton");
+                                writer.WritePrefixed("DisabledButton");
                             }
                             writer.Write("\">");
                             if (!Util.IsNullOrEmpty(icon))
                             {
                                 // ButtonIcon
                                 writer.Write("<div class=\"");
-                                writer.WritePath("ButtonIcon\"");
+                                writer.WritePrefixed("ButtonIcon\"");
                                 if (!Util.IsNullOrEmpty(iconImage) && !Util.IsNullOrEmpty(disabledIconImage))
                                 {
                                     writer.Write(" data-iswmme=\"");
@@ -1586,7 +1571,7 @@ namespace Norsarex.WebMenu.Mvc
                                 if (displayMode == DisplayModeConstants.Vertical && itemCount > 0)
                                 {
                                     writer.Write("<div class=\"");
-                                    writer.WritePath("PopupIcon\"></div>");
+                                    writer.WritePrefixed("PopupIcon\"></div>");
                                 }
                             }
                             else
@@ -1632,7 +1617,7 @@ namespace Norsarex.WebMenu.Mvc
                 // reads the innerHTML of this hidden element, decodes the entities and parses it.
                 // Each key is written only when it differs from the default filled in by the
                 // script, so changing a default here requires the same change in GenerateLoader.
-                writer.WritePath("BH"); writer.Write("\" style=\"display:none;\">{");
+                writer.WritePrefixed("BH"); writer.Write("\" style=\"display:none;\">{");
                 writer.Write("&quot;iswmDT&quot;:"); writer.WriteInt((int)docType);
                 if (accessorKeyCode != 0)
                 {
@@ -1839,54 +1824,54 @@ namespace Norsarex.WebMenu.Mvc
             writer.Write("<script type=\"text/javascript\">");
             if (generate == GenerateConstants.BasicHTML)
             {
-                writer.Write("var "); writer.WritePath("DetectedBrowser=\"BasicHTML\";function ");
+                writer.Write("var "); writer.WritePrefixed("DetectedBrowser=\"BasicHTML\";function ");
                 // Show
-                writer.WritePath("Show(id,srcid, relpos,offsetX,offsetY,absolutepos){}function ");
+                writer.WritePrefixed("Show(id,srcid, relpos,offsetX,offsetY,absolutepos){}function ");
                 // ShowInFrame
-                writer.WritePath("ShowInFrame(MenuID,x,y){}function ");
+                writer.WritePrefixed("ShowInFrame(MenuID,x,y){}function ");
                 // Hide
-                writer.WritePath("Hide(){}function ");
+                writer.WritePrefixed("Hide(){}function ");
                 // HideNow
-                writer.WritePath("HideNow(){}function ");
+                writer.WritePrefixed("HideNow(){}function ");
                 // Refresh
-                writer.WritePath("Refresh(){}function ");
+                writer.WritePrefixed("Refresh(){}function ");
                 // MenuBarInit
-                writer.WritePath("MenuBarInit(){}function ");
+                writer.WritePrefixed("MenuBarInit(){}function ");
                 // ButtonEnable
-                writer.WritePath("ButtonEnable(id,state){}function ");
+                writer.WritePrefixed("ButtonEnable(id,state){}function ");
                 // ItemEnable
-                writer.WritePath("ItemEnable(id,state){}");
+                writer.WritePrefixed("ItemEnable(id,state){}");
             }
             if (generate == GenerateConstants.ModernDHTML)
             {
                 // NX holds this menu's prefix. It is the key the shared script uses for settings,
                 // state and element ids, which lets several menus share one page.
-                writer.Write("var "); writer.WritePath("DetectedBrowser=\"ModernDHTML\";var "); writer.WritePath("NX=\"");
+                writer.Write("var "); writer.WritePrefixed("DetectedBrowser=\"ModernDHTML\";var "); writer.WritePrefixed("NX=\"");
                 writer.Write(prefix); writer.Write("\";");
                 // The typeof check skips registration when the shared script is not present.
                 // Registered menus receive the page-level load, resize, scroll and key events.
-                writer.Write("if(typeof iswmXK!=\"undefined\"){iswmXK.push("); writer.WritePath("NX);");
+                writer.Write("if(typeof iswmXK!=\"undefined\"){iswmXK.push("); writer.WritePrefixed("NX);");
                 if (menu.IsDesignerStudio()) { writer.Write("iswmUN=false;"); }
                 writer.Write("}");
                 // Show
-                writer.Write("function "); writer.WritePath("Show(id,srcid, relpos,offsetX,offsetY,absolutepos){");
-                writer.Write("iswmAV("); writer.WritePath("NX"); writer.Write(",id,srcid, relpos,offsetX,offsetY,absolutepos);}");
+                writer.Write("function "); writer.WritePrefixed("Show(id,srcid, relpos,offsetX,offsetY,absolutepos){");
+                writer.Write("iswmAV("); writer.WritePrefixed("NX"); writer.Write(",id,srcid, relpos,offsetX,offsetY,absolutepos);}");
                 // ShowInFrame
-                writer.Write("function "); writer.WritePath("ShowInFrame(MenuID,x,y){");
-                writer.Write("iswmID("); writer.WritePath("NX"); writer.Write(",MenuID,x,y);}");
+                writer.Write("function "); writer.WritePrefixed("ShowInFrame(MenuID,x,y){");
+                writer.Write("iswmID("); writer.WritePrefixed("NX"); writer.Write(",MenuID,x,y);}");
                 // Hide
-                writer.Write("function "); writer.WritePath("Hide(){iswmGS("); writer.WritePath("NX"); writer.Write(");}");
+                writer.Write("function "); writer.WritePrefixed("Hide(){iswmGS("); writer.WritePrefixed("NX"); writer.Write(");}");
                 // HideNow
-                writer.Write("function "); writer.WritePath("HideNow(){iswmJV("); writer.WritePath("NX"); writer.Write(");}");
+                writer.Write("function "); writer.WritePrefixed("HideNow(){iswmJV("); writer.WritePrefixed("NX"); writer.Write(");}");
                 // Refresh
-                writer.Write("function "); writer.WritePath("Refresh(){iswmTM("); writer.WritePath("NX"); writer.Write(");}");
+                writer.Write("function "); writer.WritePrefixed("Refresh(){iswmTM("); writer.WritePrefixed("NX"); writer.Write(");}");
                 // MenuBarInit
-                writer.Write("function "); writer.WritePath("MenuBarInit(){iswmAC("); writer.WritePath("NX"); writer.Write(",arguments);}");
+                writer.Write("function "); writer.WritePrefixed("MenuBarInit(){iswmAC("); writer.WritePrefixed("NX"); writer.Write(",arguments);}");
                 // ButtonEnable
-                writer.Write("function "); writer.WritePath("ButtonEnable(id,state){iswmFI("); writer.WritePath("NX");
+                writer.Write("function "); writer.WritePrefixed("ButtonEnable(id,state){iswmFI("); writer.WritePrefixed("NX");
                 writer.Write(",id,state);}");
                 // ItemEnable
-                writer.Write("function "); writer.WritePath("ItemEnable(id,state){iswmZN("); writer.WritePath("NX"); writer.Write(",id,state);}");
+                writer.Write("function "); writer.WritePrefixed("ItemEnable(id,state){iswmZN("); writer.WritePrefixed("NX"); writer.Write(",id,state);}");
             }
             writer.Write("</script>\r\n");
             if (!menu.IsUserDataKeyMatched()) { writer.Write("<!-- End WebMenu -->\r\n"); }
@@ -1898,9 +1883,7 @@ namespace Norsarex.WebMenu.Mvc
         /// </summary>
         internal static string GenerateOnLoadEvent(WebMenu menu)
         {
-            string script = "";
-            string prefix = menu.GeneratedPrefix;
-            return script + prefix + "MenuBarInit()";
+            return menu.GeneratedPrefix + "MenuBarInit()";
         }
 
         /// <summary>
@@ -1908,9 +1891,7 @@ namespace Norsarex.WebMenu.Mvc
         /// </summary>
         internal static string GenerateOnResizeEvent(WebMenu menu)
         {
-            string script = "";
-            string prefix = menu.GeneratedPrefix;
-            return script + prefix + "Refresh()";
+            return menu.GeneratedPrefix + "Refresh()";
         }
         #endregion
     }

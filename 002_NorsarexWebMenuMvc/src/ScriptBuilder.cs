@@ -10,15 +10,15 @@ namespace Norsarex.WebMenu.Mvc
     class ScriptBuilder
     {
         bool escape;
-        string basePath;
+        string prefix;
         object target;
         StringBuilder buffer;
 
-        internal ScriptBuilder(object target, string basePath)
+        internal ScriptBuilder(object target, string prefix)
         {
             // Escaping starts off; only SetEscape or WriteEscaped turns it on.
             escape = false;
-            this.basePath = basePath;
+            this.prefix = prefix;
             this.target = target;
             buffer = new StringBuilder("");
         }
@@ -38,8 +38,7 @@ namespace Norsarex.WebMenu.Mvc
                 for (int i = 0; i < length; i++)
                 {
                     char ch = value[i];
-                    char current = ch;
-                    switch (current)
+                    switch (ch)
                     {
                         case '\n':
                             {
@@ -97,16 +96,16 @@ namespace Norsarex.WebMenu.Mvc
         }
 
         /// <summary>
-        /// A null value writes nothing, not even the base path. Otherwise the base path is written
+        /// A null value writes nothing, not even the prefix. Otherwise the prefix is written
         /// straight in front of the value, with no separator added.
         /// </summary>
-        internal void WritePath(string value)
+        internal void WritePrefixed(string value)
         {
             if (value == null)
             {
                 return;
             }
-            Write(basePath);
+            Write(prefix);
             Write(value);
         }
 
@@ -173,11 +172,10 @@ namespace Norsarex.WebMenu.Mvc
             {
                 // A null target makes sure the inner builder keeps its output so GetOutput can
                 // return it.
-                ScriptBuilder inner = new ScriptBuilder(null, basePath);
+                ScriptBuilder inner = new ScriptBuilder(null, prefix);
                 inner.SetEscape(true);
                 inner.Write(value);
-                String output = inner.GetOutput();
-                Write(output);
+                Write(inner.GetOutput());
             }
             else
             {
@@ -202,12 +200,11 @@ namespace Norsarex.WebMenu.Mvc
             for (int i = 0; i < length; i++)
             {
                 char ch = value[i];
-                char current = ch;
                 // Splits the switch at '&': the control characters, '"' and '&' fall below it,
                 // while '<', '>', '\\' and '/' fall above.
-                if (current <= '&')
+                if (ch <= '&')
                 {
-                    switch (current)
+                    switch (ch)
                     {
                         case '\b':
                             {
@@ -255,7 +252,7 @@ namespace Norsarex.WebMenu.Mvc
                 }
                 else
                 {
-                    switch (current)
+                    switch (ch)
                     {
                         case '<':
                             {
