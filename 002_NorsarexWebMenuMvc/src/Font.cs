@@ -102,7 +102,7 @@ namespace Norsarex.WebMenu.Mvc
   /// </summary>
   internal bool Save(System.IO.Stream stream)
   {
-   bool success = Util.WriteHeader(stream, 315853896, (ushort)7, 0);
+   bool success = Util.WriteHeader(stream, 315853896, Util.VersionMajor, Util.VersionMinor);
    if(!success)
    {
     return false;

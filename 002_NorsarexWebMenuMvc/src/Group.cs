@@ -69,17 +69,17 @@ namespace Norsarex.WebMenu.Mvc
         /// <exclude/>
         internal bool Deserialize(System.IO.Stream stream)
         {
-            uint dwVersion = 0;
-            UInt16 wHiVersion = 0;
-            UInt16 wLoVersion = 0;
-            UInt16 wSerializedVersion = 0;
+            uint signature = 0;
+            UInt16 majorVersion = 0;
+            UInt16 minorVersion = 0;
+            UInt16 build = 0;
 
             bool result = Util.ReadHeader(
                 stream,
-                ref dwVersion,
-                ref wHiVersion,
-                ref wLoVersion,
-                ref wSerializedVersion);
+                ref signature,
+                ref majorVersion,
+                ref minorVersion,
+                ref build);
             if (!result)
             {
                 return false;
@@ -87,7 +87,7 @@ namespace Norsarex.WebMenu.Mvc
 
             // Only these format tags are accepted. Any other tag makes the whole read fail before
             // any field is touched, so a new tag written by Serialize must also be added here.
-            switch (dwVersion)
+            switch (signature)
             {
                 case 315395146:
                 case 315853899:
@@ -111,7 +111,7 @@ namespace Norsarex.WebMenu.Mvc
             // Each version gate adds fields to the stream, so the reads must stay in this exact
             // order. A stream older than 43 has no colour or background image strings, and those
             // fields fall back to "Inherited", the same value the constructor uses.
-            if (wSerializedVersion < 43)
+            if (build < 43)
             {
                 outerHighlightColor = "Inherited";
                 outerShadowColor = "Inherited";
@@ -168,7 +168,7 @@ namespace Norsarex.WebMenu.Mvc
 
             // Streams older than 64 store no caption, so the identifier is used as the caption.
             // Such streams also have no down-level URL.
-            if (wSerializedVersion < 64)
+            if (build < 64)
             {
                 caption = identifier;
                 downLevelURL = null;
@@ -189,7 +189,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Before 66 the menubar item is always shown, which matches the constructor default.
-            if (wSerializedVersion < 66)
+            if (build < 66)
             {
                 showMenuBarItem = true;
             }
@@ -204,7 +204,7 @@ namespace Norsarex.WebMenu.Mvc
 
             // Streams from 71 on always carry a user data string slot. An empty string there means
             // no user data, so both null and "" read back as null.
-            if (wSerializedVersion < 71)
+            if (build < 71)
             {
                 userData = null;
             }
@@ -229,7 +229,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // The selected-state colours and the click handler arrived together at 79.
-            if (wSerializedVersion < 79)
+            if (build < 79)
             {
                 selectedHighlightColor = "Inherited";
                 selectedShadowColor = "Inherited";
@@ -266,7 +266,7 @@ namespace Norsarex.WebMenu.Mvc
             // The icon fields and ClickOnMouseDown arrived together at version 94. Older streams
             // get zero sizes, no icon and a mouse-down click, which match the constructor
             // defaults.
-            if (wSerializedVersion < 94)
+            if (build < 94)
             {
                 iconWidth = 0;
                 iconHeight = 0;
@@ -315,7 +315,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Streams older than 106 carry no extra markup around the items.
-            if (wSerializedVersion < 106)
+            if (build < 106)
             {
                 htmlAboveItems = null;
                 htmlBelowItems = null;
@@ -337,7 +337,7 @@ namespace Norsarex.WebMenu.Mvc
 
             // Streams older than 107 carry no enabled flag, so the group is treated as enabled
             // with no disabled icon.
-            if (wSerializedVersion < 107)
+            if (build < 107)
             {
                 enabled = true;
                 disabledIconImage = null;
@@ -363,13 +363,13 @@ namespace Norsarex.WebMenu.Mvc
         /// <exclude/>
         internal bool Serialize(System.IO.Stream stream)
         {
-            // The tag written here is one that Deserialize accepts. The order of the Emit calls
+            // The tag written here is one that Deserialize accepts. The order of the write calls
             // below must match the order of the reads in Deserialize, because the binary format
             // has no field names.
             bool result = Util.WriteHeader(stream,
                 315853899u,
-                7,
-                0);
+                Util.VersionMajor,
+                Util.VersionMinor);
             if (!result)
             {
                 return false;
@@ -545,7 +545,7 @@ namespace Norsarex.WebMenu.Mvc
         }
 
         /// <exclude/>
-        internal void Deactivate(string name, string value)
+        internal void SetAttribute(string name, string value)
         {
             if (name == null || value == null)
             {
@@ -677,7 +677,7 @@ namespace Norsarex.WebMenu.Mvc
                 case 'U':
                     if (name == "UserDataString")
                     {
-                        // This goes through the UserDataString setter, which decodes the text and
+                        // This goes through the UserDataString setter, which normalises the text and
                         // turns empty text into null user data.
                         this.UserDataString = value;
                     }
@@ -686,7 +686,7 @@ namespace Norsarex.WebMenu.Mvc
         }
 
         /// <exclude/>
-        internal bool Serialize(XmlTextWriter writer, string location)
+        internal bool Serialize(XmlTextWriter writer, string prefix)
         {
             bool result;
             result = Util.WriteStringAttribute(writer, this.backgroundColor, "BackgroundColor", "Inherited");
@@ -811,8 +811,8 @@ namespace Norsarex.WebMenu.Mvc
                 return false;
             }
 
-            // runat="server" is added only when the location is not an aspx location.
-            if (!Util.IsNullOrEmpty(location))
+            // runat="server" is added only when a tag prefix is given.
+            if (!Util.IsNullOrEmpty(prefix))
             {
                 result = Util.WriteStringAttribute(writer, "server", "runat", "");
                 if (!result)
@@ -949,14 +949,14 @@ namespace Norsarex.WebMenu.Mvc
             set
             {
                 // Whitespace anywhere in the identifier is rejected with an exception before
-                // decoding. The check runs on the raw value, not on the decoded one.
+                // normalising. The check runs on the raw value, not on the normalised one.
                 for (int i = 0; i < value.Length; i++)
                 {
                     if(Char.IsWhiteSpace(value[i]))
                         throw new Exception("Invalid property value");
                 }
-                // The identifier is stored decoded. The markup writer emits the stored field, so a
-                // value set here is written back in its decoded form.
+                // The identifier is stored normalised. The markup writer emits the stored field, so a
+                // value set here is written back in its normalised form.
                 this.identifier = Util.NormalizeBlank(value);
             }
         }
@@ -973,7 +973,7 @@ namespace Norsarex.WebMenu.Mvc
             }
             set
             {
-                // Every string setter stores the decoded value from Util.NormalizeBlank. Values
+                // Every string setter stores the value returned by Util.NormalizeBlank. Values
                 // read from a binary stream bypass the setters and are stored as read.
                 this.outerHighlightColor = Util.NormalizeBlank(value);
             }

@@ -287,7 +287,7 @@ namespace Norsarex.WebMenu.Mvc
             // Every field below is written unconditionally. The header written here must therefore
             // name a layout that ReadBinary reads in full; otherwise the trailing fields would be
             // left unread and the next sibling item would start reading in the wrong place.
-            bool result = Util.WriteHeader(stream, 315853897u, 7, 0);
+            bool result = Util.WriteHeader(stream, 315853897u, Util.VersionMajor, Util.VersionMinor);
 
             if(!result)return(false);
             
@@ -672,7 +672,7 @@ namespace Norsarex.WebMenu.Mvc
                     {
                         try
                         {
-                            newGroup.Deactivate(reader.Name, reader.Value);
+                            newGroup.SetAttribute(reader.Name, reader.Value);
                         }
                         catch(Exception)
                         {

@@ -174,9 +174,9 @@ namespace Norsarex.WebMenu.Mvc
         /// <remarks>
         /// This maps to the VBScript function <b>mob_LoadMenuBarStream</b>.
         /// </remarks>
-        /// <param name="memoryStream">The stream that contains the menubar object.</param>
+        /// <param name="stream">The stream that contains the menubar object.</param>
         /// <returns>True if the menubar object was loaded from the specified stream.</returns>
-        internal bool LoadMenuBarStream(Stream memoryStream)
+        internal bool LoadMenuBarStream(Stream stream)
         {
             // The stream tag and its three version parts are filled in by Util.ReadHeader.
             // Only streamRevision is used afterwards, to decide which trailing fields are present.
@@ -193,7 +193,7 @@ namespace Norsarex.WebMenu.Mvc
             ushort streamRevision = 0;
 
             // Get the first tag in the stream.
-            bool success = Util.ReadHeader(memoryStream, ref streamTag, ref streamMajor, ref streamMinor, ref streamRevision);
+            bool success = Util.ReadHeader(stream, ref streamTag, ref streamMajor, ref streamMinor, ref streamRevision);
 
             // If not successful.
             if (!success)
@@ -230,7 +230,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Read the absolute drag enabled property.
-            success = Util.ReadBool16(memoryStream, ref absoluteDragEnabled);
+            success = Util.ReadBool16(stream, ref absoluteDragEnabled);
 
             // If not successful.
             if (!success)
@@ -240,7 +240,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Read the absolute dock enabled property.
-            success = Util.ReadBool16(memoryStream, ref absoluteDockEnabled);
+            success = Util.ReadBool16(stream, ref absoluteDockEnabled);
 
             // If not successful.
             if (!success)
@@ -250,7 +250,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Read the absolute dock padding adjust property.
-            success = Util.ReadBool16(memoryStream, ref absoluteDockPaddingAdjust);
+            success = Util.ReadBool16(stream, ref absoluteDockPaddingAdjust);
 
             // If not successful.
             if (!success)
@@ -259,7 +259,7 @@ namespace Norsarex.WebMenu.Mvc
                 return false;
             }
 
-            // Declare some properties to hold enumerations.
+            // Declare some locals to hold enumerations.
             int intMode = 0;
             // The dock state is read into an int and cast without going through the
             // AbsoluteDockState setter. The 0 to 2 range check is not applied on load, so a stored
@@ -268,7 +268,7 @@ namespace Norsarex.WebMenu.Mvc
             int intState = 0;
 
             // Read the display mode property.
-            success = Util.ReadInt32(memoryStream, ref intMode);
+            success = Util.ReadInt32(stream, ref intMode);
 
             // If not successful.
             if (!success)
@@ -281,7 +281,7 @@ namespace Norsarex.WebMenu.Mvc
             displayMode = (DisplayModeConstants)intMode;
 
             // Read the absolute dock state property.
-            success = Util.ReadInt32(memoryStream, ref intState);
+            success = Util.ReadInt32(stream, ref intState);
 
             // If not successful.
             if (!success)
@@ -294,7 +294,7 @@ namespace Norsarex.WebMenu.Mvc
             absoluteDockState = (AbsoluteDockStateConstants)intState;
 
             // Read the border size property.
-            success = Util.ReadInt32(memoryStream, ref borderSize);
+            success = Util.ReadInt32(stream, ref borderSize);
 
             // If not successful.
             if (!success)
@@ -304,7 +304,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Read the absolute left property.
-            success = Util.ReadInt32(memoryStream, ref absoluteLeft);
+            success = Util.ReadInt32(stream, ref absoluteLeft);
 
             // If not successful.
             if (!success)
@@ -314,7 +314,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Read the absolute top property.
-            success = Util.ReadInt32(memoryStream, ref absoluteTop);
+            success = Util.ReadInt32(stream, ref absoluteTop);
 
             // If not successful.
             if (!success)
@@ -324,7 +324,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Read the outer highlight color property.
-            success = Util.ReadString(memoryStream, ref outerHighlightColor);
+            success = Util.ReadString(stream, ref outerHighlightColor);
 
             // If not successful.
             if (!success)
@@ -334,7 +334,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Read the outer shadow color property.
-            success = Util.ReadString(memoryStream, ref outerShadowColor);
+            success = Util.ReadString(stream, ref outerShadowColor);
 
             // If not successful.
             if (!success)
@@ -344,7 +344,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Read the inner highlight color property.
-            success = Util.ReadString(memoryStream, ref innerHighlightColor);
+            success = Util.ReadString(stream, ref innerHighlightColor);
 
             // If not successful.
             if (!success)
@@ -354,7 +354,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Read the inner shadow color property.
-            success = Util.ReadString(memoryStream, ref innerShadowColor);
+            success = Util.ReadString(stream, ref innerShadowColor);
 
             // If not successful.
             if (!success)
@@ -364,7 +364,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Read the background color property.
-            success = Util.ReadString(memoryStream, ref backgroundColor);
+            success = Util.ReadString(stream, ref backgroundColor);
 
             // If not successful.
             if (!success)
@@ -374,7 +374,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Read the selected color property.
-            success = Util.ReadString(memoryStream, ref selectedColor);
+            success = Util.ReadString(stream, ref selectedColor);
 
             // If not successful.
             if (!success)
@@ -384,7 +384,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Read the selected text color property.
-            success = Util.ReadString(memoryStream, ref selectedTextColor);
+            success = Util.ReadString(stream, ref selectedTextColor);
 
             // If not successful.
             if (!success)
@@ -394,7 +394,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Read the selected highlight color property.
-            success = Util.ReadString(memoryStream, ref selectedHighlightColor);
+            success = Util.ReadString(stream, ref selectedHighlightColor);
 
             // If not successful.
             if (!success)
@@ -404,7 +404,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Read the selected shadow color property.
-            success = Util.ReadString(memoryStream, ref selectedShadowColor);
+            success = Util.ReadString(stream, ref selectedShadowColor);
 
             // If not successful.
             if (!success)
@@ -414,7 +414,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Read the hover color property.
-            success = Util.ReadString(memoryStream, ref hoverColor);
+            success = Util.ReadString(stream, ref hoverColor);
 
             // If not successful.
             if (!success)
@@ -424,7 +424,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Read the hover text color property.
-            success = Util.ReadString(memoryStream, ref hoverTextColor);
+            success = Util.ReadString(stream, ref hoverTextColor);
 
             // If not successful.
             if (!success)
@@ -434,7 +434,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Read the hover highlight color property.
-            success = Util.ReadString(memoryStream, ref hoverHighlightColor);
+            success = Util.ReadString(stream, ref hoverHighlightColor);
 
             // If not successful.
             if (!success)
@@ -444,7 +444,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Read the hover shadow color property.
-            success = Util.ReadString(memoryStream, ref hoverShadowColor);
+            success = Util.ReadString(stream, ref hoverShadowColor);
 
             // If not successful.
             if (!success)
@@ -454,7 +454,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Read the on-drag end action property.
-            success = Util.ReadString(memoryStream, ref onDragEnd);
+            success = Util.ReadString(stream, ref onDragEnd);
 
             // If not successful.
             if (!success)
@@ -464,7 +464,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Read the on-dock action property.
-            success = Util.ReadString(memoryStream, ref onDock);
+            success = Util.ReadString(stream, ref onDock);
 
             // If not successful.
             if (!success)
@@ -474,7 +474,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Read the on-undock action property.
-            success = Util.ReadString(memoryStream, ref onUnDock);
+            success = Util.ReadString(stream, ref onUnDock);
 
             // If not successful.
             if (!success)
@@ -492,7 +492,7 @@ namespace Norsarex.WebMenu.Mvc
             else
             {
                 // Read the show on mouse over property.
-                success = Util.ReadBool16(memoryStream, ref showOnMouseOver);
+                success = Util.ReadBool16(stream, ref showOnMouseOver);
 
                 // If not successful.
                 if (!success)
@@ -510,11 +510,11 @@ namespace Norsarex.WebMenu.Mvc
             }
             else
             {
-                // Declare a property to hold the enumeration.
+                // Declare a local to hold the enumeration.
                 int intStyle = 0;
 
                 // Read the display style property.
-                success = Util.ReadInt32(memoryStream, ref intStyle);
+                success = Util.ReadInt32(stream, ref intStyle);
 
                 // If not successful.
                 if (!success)
@@ -536,7 +536,7 @@ namespace Norsarex.WebMenu.Mvc
             else
             {
                 // Read the shift when selected property.
-                success = Util.ReadBool16(memoryStream, ref shiftWhenSelected);
+                success = Util.ReadBool16(stream, ref shiftWhenSelected);
 
                 // If not successful.
                 if (!success)
@@ -556,14 +556,14 @@ namespace Norsarex.WebMenu.Mvc
         /// <remarks>
         /// This maps to the VBScript function <b>mob_SaveMenuBarStream</b>.
         /// </remarks>
-        /// <param name="memoryStream">
+        /// <param name="stream">
         /// The stream to which the menubar object will be saved.
         /// </param>
         /// <returns>True if the menubar object was saved to the specified stream.</returns>
-        internal bool SaveMenuBarStream(Stream memoryStream)
+        internal bool SaveMenuBarStream(Stream stream)
         {
             // Write the menubar tag to the stream.
-            bool success = Util.WriteHeader(memoryStream, 315853901u, 7, 0);
+            bool success = Util.WriteHeader(stream, 315853901u, Util.VersionMajor, Util.VersionMinor);
 
             // If not successful.
             if (!success)
@@ -573,7 +573,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the absolute drag enabled property as a boolean.
-            success = Util.WriteBool16(memoryStream, absoluteDragEnabled);
+            success = Util.WriteBool16(stream, absoluteDragEnabled);
 
             // If not successful.
             if (!success)
@@ -583,7 +583,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the absolute dock enabled property as a boolean.
-            success = Util.WriteBool16(memoryStream, absoluteDockEnabled);
+            success = Util.WriteBool16(stream, absoluteDockEnabled);
 
             // If not successful.
             if (!success)
@@ -593,7 +593,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the absolute dock padding adjust property as a boolean.
-            success = Util.WriteBool16(memoryStream, absoluteDockPaddingAdjust);
+            success = Util.WriteBool16(stream, absoluteDockPaddingAdjust);
 
             // If not successful.
             if (!success)
@@ -603,7 +603,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the display mode property as an Int32.
-            success = Util.WriteInt32(memoryStream, (int)displayMode);
+            success = Util.WriteInt32(stream, (int)displayMode);
 
             // If not successful.
             if (!success)
@@ -613,7 +613,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the absolute dock state property as an Int32.
-            success = Util.WriteInt32(memoryStream, (int)absoluteDockState);
+            success = Util.WriteInt32(stream, (int)absoluteDockState);
 
             // If not successful.
             if (!success)
@@ -623,7 +623,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the border size property as an Int32.
-            success = Util.WriteInt32(memoryStream, borderSize);
+            success = Util.WriteInt32(stream, borderSize);
 
             // If not successful.
             if (!success)
@@ -633,7 +633,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the absolute left property as an Int32.
-            success = Util.WriteInt32(memoryStream, absoluteLeft);
+            success = Util.WriteInt32(stream, absoluteLeft);
 
             // If not successful.
             if (!success)
@@ -643,7 +643,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the absolute top property as an Int32.
-            success = Util.WriteInt32(memoryStream, absoluteTop);
+            success = Util.WriteInt32(stream, absoluteTop);
 
             // If not successful.
             if (!success)
@@ -653,7 +653,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the outer highlight color property as a String.
-            success = Util.WriteString(memoryStream, outerHighlightColor);
+            success = Util.WriteString(stream, outerHighlightColor);
 
             // If not successful.
             if (!success)
@@ -663,7 +663,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the outer shadow color property as a String.
-            success = Util.WriteString(memoryStream, outerShadowColor);
+            success = Util.WriteString(stream, outerShadowColor);
 
             // If not successful.
             if (!success)
@@ -673,7 +673,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the inner highlight color property as a String.
-            success = Util.WriteString(memoryStream, innerHighlightColor);
+            success = Util.WriteString(stream, innerHighlightColor);
 
             // If not successful.
             if (!success)
@@ -683,7 +683,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the inner shadow color property as a String.
-            success = Util.WriteString(memoryStream, innerShadowColor);
+            success = Util.WriteString(stream, innerShadowColor);
 
             // If not successful.
             if (!success)
@@ -693,7 +693,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the background color property as a String.
-            success = Util.WriteString(memoryStream, backgroundColor);
+            success = Util.WriteString(stream, backgroundColor);
 
             // If not successful.
             if (!success)
@@ -703,7 +703,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the selected color property as a String.
-            success = Util.WriteString(memoryStream, selectedColor);
+            success = Util.WriteString(stream, selectedColor);
 
             // If not successful.
             if (!success)
@@ -713,7 +713,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the selected text color property as a String.
-            success = Util.WriteString(memoryStream, selectedTextColor);
+            success = Util.WriteString(stream, selectedTextColor);
 
             // If not successful.
             if (!success)
@@ -723,7 +723,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the selected highlight color property as a String.
-            success = Util.WriteString(memoryStream, selectedHighlightColor);
+            success = Util.WriteString(stream, selectedHighlightColor);
 
             // If not successful.
             if (!success)
@@ -733,7 +733,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the selected shadow color property as a String.
-            success = Util.WriteString(memoryStream, selectedShadowColor);
+            success = Util.WriteString(stream, selectedShadowColor);
 
             // If not successful.
             if (!success)
@@ -743,7 +743,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the hover color property as a String.
-            success = Util.WriteString(memoryStream, hoverColor);
+            success = Util.WriteString(stream, hoverColor);
 
             // If not successful.
             if (!success)
@@ -753,7 +753,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the hover text color property as a String.
-            success = Util.WriteString(memoryStream, hoverTextColor);
+            success = Util.WriteString(stream, hoverTextColor);
 
             // If not successful.
             if (!success)
@@ -763,7 +763,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the hover highlight color property as a String.
-            success = Util.WriteString(memoryStream, hoverHighlightColor);
+            success = Util.WriteString(stream, hoverHighlightColor);
 
             // If not successful.
             if (!success)
@@ -773,7 +773,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the hover shadow color property as a String.
-            success = Util.WriteString(memoryStream, hoverShadowColor);
+            success = Util.WriteString(stream, hoverShadowColor);
 
             // If not successful.
             if (!success)
@@ -783,7 +783,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the on-drag end action property as a String.
-            success = Util.WriteString(memoryStream, onDragEnd);
+            success = Util.WriteString(stream, onDragEnd);
 
             // If not successful.
             if (!success)
@@ -793,7 +793,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the on-dock action property as a String.
-            success = Util.WriteString(memoryStream, onDock);
+            success = Util.WriteString(stream, onDock);
 
             // If not successful.
             if (!success)
@@ -803,7 +803,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the on-undock action property as a String.
-            success = Util.WriteString(memoryStream, onUnDock);
+            success = Util.WriteString(stream, onUnDock);
 
             // If not successful.
             if (!success)
@@ -813,7 +813,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the show on mouse over property as a boolean.
-            success = Util.WriteBool16(memoryStream, showOnMouseOver);
+            success = Util.WriteBool16(stream, showOnMouseOver);
 
             // If not successful.
             if (!success)
@@ -823,7 +823,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the display style property as an Int32.
-            success = Util.WriteInt32(memoryStream, (int)displayStyle);
+            success = Util.WriteInt32(stream, (int)displayStyle);
 
             // If not successful.
             if (!success)
@@ -833,7 +833,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the shift when selected property as a boolean.
-            success = Util.WriteBool16(memoryStream, shiftWhenSelected);
+            success = Util.WriteBool16(stream, shiftWhenSelected);
 
             // If not successful.
             if (!success)
@@ -1212,17 +1212,17 @@ namespace Norsarex.WebMenu.Mvc
         /// <summary>
         /// Function that saves specific menubar object properties.
         /// </summary>
-        /// <param name="xmlWriterUserData">
+        /// <param name="writer">
         /// The xml writer for which to save the specific menubar object properties.
         /// </param>
         /// <returns>True if the specific menubar object properties were saved.</returns>
         /// <remarks>
         /// This maps to the VBScript function <b>mob_SaveSpecificMenuBarProperties</b>.
         /// </remarks>
-        internal bool SaveSpecificMenuBarProperties(XmlTextWriter xmlWriterUserData)
+        internal bool SaveSpecificMenuBarProperties(XmlTextWriter writer)
         {
             // Save the absolute dock enabled property in the xml string.
-            bool success = Util.WriteBoolAttribute(xmlWriterUserData, absoluteDockEnabled, "MenuBar-AbsoluteDockEnabled", true);
+            bool success = Util.WriteBoolAttribute(writer, absoluteDockEnabled, "MenuBar-AbsoluteDockEnabled", true);
 
             // If not successful.
             if (!success)
@@ -1232,7 +1232,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the absolute dock padding adjust property in the xml string.
-            success = Util.WriteBoolAttribute(xmlWriterUserData, absoluteDockPaddingAdjust, "MenuBar-AbsoluteDockPaddingAdjust", true);
+            success = Util.WriteBoolAttribute(writer, absoluteDockPaddingAdjust, "MenuBar-AbsoluteDockPaddingAdjust", true);
 
             // If not successful.
             if (!success)
@@ -1242,7 +1242,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the absolute dock state property in the xml string.
-            success = Util.WriteStringAttribute(xmlWriterUserData, absoluteDockState.ToString(), "MenuBar-AbsoluteDockState", "UnDocked");
+            success = Util.WriteStringAttribute(writer, absoluteDockState.ToString(), "MenuBar-AbsoluteDockState", "UnDocked");
 
             // If not successful.
             if (!success)
@@ -1252,7 +1252,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the absolute drag enabled property in the xml string.
-            success = Util.WriteBoolAttribute(xmlWriterUserData, absoluteDragEnabled, "MenuBar-AbsoluteDragEnabled", true);
+            success = Util.WriteBoolAttribute(writer, absoluteDragEnabled, "MenuBar-AbsoluteDragEnabled", true);
 
             // If not successful.
             if (!success)
@@ -1262,7 +1262,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the absolute left property in the xml string.
-            success = Util.WriteInt32Attribute(xmlWriterUserData, absoluteLeft, "MenuBar-AbsoluteLeft", 10);
+            success = Util.WriteInt32Attribute(writer, absoluteLeft, "MenuBar-AbsoluteLeft", 10);
 
             // If not successful.
             if (!success)
@@ -1272,7 +1272,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the absolute top property in the xml string.
-            success = Util.WriteInt32Attribute(xmlWriterUserData, absoluteTop, "MenuBar-AbsoluteTop", 10);
+            success = Util.WriteInt32Attribute(writer, absoluteTop, "MenuBar-AbsoluteTop", 10);
 
             // If not successful.
             if (!success)
@@ -1282,7 +1282,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the background color property in the xml string.
-            success = Util.WriteStringAttribute(xmlWriterUserData, backgroundColor, "MenuBar-BackgroundColor", "#d4d0c8");
+            success = Util.WriteStringAttribute(writer, backgroundColor, "MenuBar-BackgroundColor", "#d4d0c8");
 
             // If not successful.
             if (!success)
@@ -1292,7 +1292,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the border size property in the xml string.
-            success = Util.WriteInt32Attribute(xmlWriterUserData, borderSize, "MenuBar-BorderSize", 2);
+            success = Util.WriteInt32Attribute(writer, borderSize, "MenuBar-BorderSize", 2);
 
             // If not successful.
             if (!success)
@@ -1302,7 +1302,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the display mode property in the xml string.
-            success = Util.WriteStringAttribute(xmlWriterUserData, displayMode.ToString(), "MenuBar-DisplayMode", "Horizontal");
+            success = Util.WriteStringAttribute(writer, displayMode.ToString(), "MenuBar-DisplayMode", "Horizontal");
 
             // If not successful.
             if (!success)
@@ -1312,7 +1312,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the display style property in the xml string.
-            success = Util.WriteStringAttribute(xmlWriterUserData, displayStyle.ToString(), "MenuBar-DisplayStyle", "Normal");
+            success = Util.WriteStringAttribute(writer, displayStyle.ToString(), "MenuBar-DisplayStyle", "Normal");
 
             // If not successful.
             if (!success)
@@ -1322,7 +1322,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the hover color property in the xml string.
-            success = Util.WriteStringAttribute(xmlWriterUserData, hoverColor, "MenuBar-HoverColor", "#d4d0c8");
+            success = Util.WriteStringAttribute(writer, hoverColor, "MenuBar-HoverColor", "#d4d0c8");
 
             // If not successful.
             if (!success)
@@ -1332,7 +1332,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the hover highlight color property in the xml string.
-            success = Util.WriteStringAttribute(xmlWriterUserData, hoverHighlightColor, "MenuBar-HoverHighlightColor", "#ffffff");
+            success = Util.WriteStringAttribute(writer, hoverHighlightColor, "MenuBar-HoverHighlightColor", "#ffffff");
 
             // If not successful.
             if (!success)
@@ -1342,7 +1342,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the hover shadow color property in the xml string.
-            success = Util.WriteStringAttribute(xmlWriterUserData, hoverShadowColor, "MenuBar-HoverShadowColor", "#808080");
+            success = Util.WriteStringAttribute(writer, hoverShadowColor, "MenuBar-HoverShadowColor", "#808080");
 
             // If not successful.
             if (!success)
@@ -1352,7 +1352,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the hover text color property in the xml string.
-            success = Util.WriteStringAttribute(xmlWriterUserData, hoverTextColor, "MenuBar-HoverTextColor", "#000000");
+            success = Util.WriteStringAttribute(writer, hoverTextColor, "MenuBar-HoverTextColor", "#000000");
 
             // If not successful.
             if (!success)
@@ -1362,7 +1362,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the inner highlight color property in the xml string.
-            success = Util.WriteStringAttribute(xmlWriterUserData, innerHighlightColor, "MenuBar-InnerHighlightColor", "#ffffff");
+            success = Util.WriteStringAttribute(writer, innerHighlightColor, "MenuBar-InnerHighlightColor", "#ffffff");
 
             // If not successful.
             if (!success)
@@ -1372,7 +1372,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the inner shadow color property in the xml string.
-            success = Util.WriteStringAttribute(xmlWriterUserData, innerShadowColor, "MenuBar-InnerShadowColor", "#808080");
+            success = Util.WriteStringAttribute(writer, innerShadowColor, "MenuBar-InnerShadowColor", "#808080");
 
             // If not successful.
             if (!success)
@@ -1382,7 +1382,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the on-dock action property in the xml string.
-            success = Util.WriteStringAttribute(xmlWriterUserData, onDock, "MenuBar-OnDock", "");
+            success = Util.WriteStringAttribute(writer, onDock, "MenuBar-OnDock", "");
 
             // If not successful.
             if (!success)
@@ -1392,7 +1392,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the on-drag end action property in the xml string.
-            success = Util.WriteStringAttribute(xmlWriterUserData, onDragEnd, "MenuBar-OnDragEnd", "");
+            success = Util.WriteStringAttribute(writer, onDragEnd, "MenuBar-OnDragEnd", "");
 
             // If not successful.
             if (!success)
@@ -1402,7 +1402,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the on-undock action property in the xml string.
-            success = Util.WriteStringAttribute(xmlWriterUserData, onUnDock, "MenuBar-OnUnDock", "");
+            success = Util.WriteStringAttribute(writer, onUnDock, "MenuBar-OnUnDock", "");
 
             // If not successful.
             if (!success)
@@ -1412,7 +1412,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the outer highlight color property in the xml string.
-            success = Util.WriteStringAttribute(xmlWriterUserData, outerHighlightColor, "MenuBar-OuterHighlightColor", "#d4d0c8");
+            success = Util.WriteStringAttribute(writer, outerHighlightColor, "MenuBar-OuterHighlightColor", "#d4d0c8");
 
             // If not successful.
             if (!success)
@@ -1422,7 +1422,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the outer shadow color property in the xml string.
-            success = Util.WriteStringAttribute(xmlWriterUserData, outerShadowColor, "MenuBar-OuterShadowColor", "#404040");
+            success = Util.WriteStringAttribute(writer, outerShadowColor, "MenuBar-OuterShadowColor", "#404040");
 
             // If not successful.
             if (!success)
@@ -1432,7 +1432,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the selected color property in the xml string.
-            success = Util.WriteStringAttribute(xmlWriterUserData, selectedColor, "MenuBar-SelectedColor", "#d4d0c8");
+            success = Util.WriteStringAttribute(writer, selectedColor, "MenuBar-SelectedColor", "#d4d0c8");
 
             // If not successful.
             if (!success)
@@ -1442,7 +1442,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the selected highlight color property in the xml string.
-            success = Util.WriteStringAttribute(xmlWriterUserData, selectedHighlightColor, "MenuBar-SelectedHighlightColor", "#808080");
+            success = Util.WriteStringAttribute(writer, selectedHighlightColor, "MenuBar-SelectedHighlightColor", "#808080");
 
             // If not successful.
             if (!success)
@@ -1452,7 +1452,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the selected shadow color property in the xml string.
-            success = Util.WriteStringAttribute(xmlWriterUserData, selectedShadowColor, "MenuBar-SelectedShadowColor", "#ffffff");
+            success = Util.WriteStringAttribute(writer, selectedShadowColor, "MenuBar-SelectedShadowColor", "#ffffff");
 
             // If not successful.
             if (!success)
@@ -1462,7 +1462,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the selected text color property in the xml string.
-            success = Util.WriteStringAttribute(xmlWriterUserData, selectedTextColor, "MenuBar-SelectedTextColor", "#000000");
+            success = Util.WriteStringAttribute(writer, selectedTextColor, "MenuBar-SelectedTextColor", "#000000");
 
             // If not successful.
             if (!success)
@@ -1472,7 +1472,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the shift when selected property in the xml string.
-            success = Util.WriteBoolAttribute(xmlWriterUserData, shiftWhenSelected, "MenuBar-ShiftWhenSelected", true);
+            success = Util.WriteBoolAttribute(writer, shiftWhenSelected, "MenuBar-ShiftWhenSelected", true);
 
             // If not successful.
             if (!success)
@@ -1482,7 +1482,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Save the show on mouse over property in the xml string.
-            success = Util.WriteBoolAttribute(xmlWriterUserData, showOnMouseOver, "MenuBar-ShowOnMouseOver", false);
+            success = Util.WriteBoolAttribute(writer, showOnMouseOver, "MenuBar-ShowOnMouseOver", false);
 
             // If not successful.
             if (!success)
@@ -1542,7 +1542,7 @@ namespace Norsarex.WebMenu.Mvc
             }
 
             // Any bool is accepted. Its default of true matches the DefaultValue attribute and the
-            // default passed to WriteXmlBoolAttribute.
+            // default passed to Util.WriteBoolAttribute.
             set
             {
                 absoluteDragEnabled = value;

@@ -8,7 +8,6 @@ using System.Web.Mvc.Html;
 
 namespace Norsarex.WebMenu.Mvc
 {
-	// Class definition part begins
 	internal class WebMenu
 	{
 		// State stream header
@@ -842,7 +841,7 @@ namespace Norsarex.WebMenu.Mvc
 		private bool WriteState(Stream stream)
 		{
 			// Save control signature
-			bool result = Util.WriteHeader(stream, 315853902, 7, 0);
+			bool result = Util.WriteHeader(stream, 315853902, Util.VersionMajor, Util.VersionMinor);
 			if(result == false)
 			{
 				return false;
@@ -1260,8 +1259,8 @@ namespace Norsarex.WebMenu.Mvc
 						case 'D':
 							if(propertyName == "DataSourceID")
 							{
-								// Set on the field directly; this property has no setter shown
-								// here.
+								// DataSourceID is assigned directly, without going through
+								// Util.NormalizeBlank.
 								dataSourceID = propertyValue;
 							}
 							else if(propertyName == "DisabledTextColor")
@@ -1559,7 +1558,7 @@ namespace Norsarex.WebMenu.Mvc
 					{
 						try
 						{
-							group.Deactivate(reader.Name, reader.Value);
+							group.SetAttribute(reader.Name, reader.Value);
 						}
 						catch
 						{
@@ -2875,8 +2874,7 @@ namespace Norsarex.WebMenu.Mvc
 		public System.Web.Mvc.MvcHtmlString RenderAbout()
 		{
 			// Line breaks become <br /> tags for display in HTML.
-			string About = this.About.Replace("\r\n", "<br />");
-			return System.Web.Mvc.MvcHtmlString.Create(About);
+			return System.Web.Mvc.MvcHtmlString.Create(this.About.Replace("\r\n", "<br />"));
 		}
 
 		[System.ComponentModel.Description("Renders the required code for this control instance.")]
@@ -2887,9 +2885,7 @@ namespace Norsarex.WebMenu.Mvc
 
 			// Generate WebMenu
 			Render(buffer);
-			string AltText = buffer.GetOutput();
-
-			return System.Web.Mvc.MvcHtmlString.Create(AltText);
+			return System.Web.Mvc.MvcHtmlString.Create(buffer.GetOutput());
 		}
 
 		// PUBLIC MEMBERS =========================================================
