@@ -13,8 +13,8 @@ namespace Samples
             // Routing must see the application root rather than the physical default page path, or
             // no MVC route would match this request.
             System.Web.HttpContext.Current.RewritePath(Request.ApplicationPath, /* setClientFilePath = */ false);
-            System.Web.IHttpHandler x = new System.Web.Mvc.MvcHttpHandler();
-            x.ProcessRequest(System.Web.HttpContext.Current);
+            System.Web.IHttpHandler httpHandler = new System.Web.Mvc.MvcHttpHandler();
+            httpHandler.ProcessRequest(System.Web.HttpContext.Current);
             // Restores the original path so later pipeline stages see the requested page.
             System.Web.HttpContext.Current.RewritePath(currentPath, /* setClientFilePath = */ false);
         }
